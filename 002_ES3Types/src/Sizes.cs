@@ -1,0 +1,4 @@
+/// <summary>
+/// Declared smallest to largest, so numeric comparison orders sizes.
+/// </summary>
+public enum Sizes { XS, S, M, L, XL}
