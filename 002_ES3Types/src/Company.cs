@@ -91,12 +91,12 @@ public class Company : MonoBehaviour
 	public void nextDay(){
 		Debug.Log ("Company nextDay");
 
-		for(int i =0; i < kiosks.all.Length; i ++)
+		for(int i =0; i < kiosks.all.Count; i ++)
 		{
 			kiosks.all[i].nextDay();
 		}
 
-		for(int i =0; i < lots.all.Length; i ++)
+		for(int i =0; i < lots.all.Count; i ++)
 		{
 			lots.all[i].nextDay();
 		}
@@ -112,7 +112,7 @@ public class Company : MonoBehaviour
 		}
 	}
 	public void nextWeek(){
-		for(int i =0; i < kiosks.all.Length; i ++)
+		for(int i =0; i < kiosks.all.Count; i ++)
 		{
 			kiosks.all[i].nextWeek();
 		}

@@ -239,7 +239,7 @@ public static class Helpers
 	public static Text AsBreakChance(this Text lbl, Coffeemachine.breakChances value)
 	{
 		lbl.text = value.ToString();
-		if (value == Coffeemachine.breakChances.none)
+		if (value == Coffeemachine.breakChances.no)
 		{
 			lbl.color = Color.green;
 		}

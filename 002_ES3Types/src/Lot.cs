@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-public enum Districts {Alba,Carul,Mur,Atlas}
-public enum Sizes {S=1,M=2,L=3,XL=4}
 public class Lot : ObjectBehaviour {
 
 	public string title;
@@ -62,7 +60,7 @@ public class Lot : ObjectBehaviour {
       this.gameObject.transform.GetComponent<SpriteRenderer>().enabled=false;
       this.gameObject.transform.GetComponentInChildren<BoxCollider2D>().enabled=false;
     }
-    if(location==Locations.notMine) {
+    if(location==Locations.shop) {
       transform.GetComponent<SpriteRenderer>().color = Color.white;
     }
     else {

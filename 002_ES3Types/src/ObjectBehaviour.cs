@@ -15,7 +15,7 @@ public class ObjectBehaviour : MonoBehaviour
 
     public int id;
     //UI
-    protected UIManagerScript UIManagerScript;
+    protected UIManagerScript og;
     //Game
     public Company company;
     protected Game game;

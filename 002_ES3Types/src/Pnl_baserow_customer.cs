@@ -124,14 +124,14 @@ public class Pnl_baserow_customer : MonoBehaviour
 
 			// Walking without wanting coffee lights the first stage; walking while wanting coffee
 			// lights the compare stage instead.
-			if (customer.state == Customer.states.walking && !customer.wantCoffee) //первичное перемещение
+			if (customer.state == Customer.states.walk && !customer.wantCoffee) //первичное перемещение
 			{
 				walk.color = new Color32(97, 169, 157, 255);
 				walk1.color = new Color32(97, 169, 157, 255);
 				walk2.color = new Color32(97, 169, 157, 255);
 			}
 
-			if (customer.state == Customer.states.walking && customer.wantCoffee) //не первичное перемещение
+			if (customer.state == Customer.states.walk && customer.wantCoffee) //не первичное перемещение
 			{
 				compare.color = new Color32(97, 169, 157, 255);
 				compare1.color = new Color32(97, 169, 157, 255);

@@ -1,4 +1,3 @@
-using Game.Environment;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

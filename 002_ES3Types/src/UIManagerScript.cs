@@ -263,6 +263,6 @@ public class UIManagerScript : MonoBehaviour
     public void ZoomOn(GameObject obj)
     {
         // Camera y is the obj's y plus z.
-        UIcam.transform.position = new Vector3((float)obj.GetComponent<obj>().x, (float)(obj.GetComponent<obj>().y + obj.GetComponent<obj>().z), 0f);
+        UIcam.transform.position = new Vector3((float)obj.GetComponent<IsoObjectPlacer>().x, (float)(obj.GetComponent<IsoObjectPlacer>().y + obj.GetComponent<IsoObjectPlacer>().z), 0f);
     }
 }

@@ -384,7 +384,7 @@ public class Worker : ObjectBehaviour
         // usable location restores some.
         if (Kiosk)
         {
-            if(kiosk.BaseKiosk.ergonomy == Ergonomy.horrible)
+            if(kiosk.BaseKiosk.ergonomy == Ergonomy.low)
                 spendEnergy(0.002f);
             if (kiosk.BaseKiosk.ergonomy == Ergonomy.normal)
                 spendEnergy(0.001f);
@@ -392,7 +392,7 @@ public class Worker : ObjectBehaviour
                 spendEnergy(0.0015f);
             if (operation == "brew")
             {
-                if (kiosk.BaseKiosk.ergonomy == Ergonomy.horrible)
+                if (kiosk.BaseKiosk.ergonomy == Ergonomy.low)
                     spendEnergy(0.02f);
                 if (kiosk.BaseKiosk.ergonomy == Ergonomy.normal)
                     spendEnergy(0.015f);

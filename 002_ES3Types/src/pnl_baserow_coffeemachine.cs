@@ -292,7 +292,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				string text = string.Empty;
 				if (coffeemachineOperation.enabledRequirements != null)
 				{
-					CoffeemachineOperation.Requirement[] enabledRequirements = coffeemachineOperation.enabledRequirements;
+					List<CoffeemachineOperation.Requirement> enabledRequirements = coffeemachineOperation.enabledRequirements;
 					foreach (CoffeemachineOperation.Requirement requirement in enabledRequirements)
 					{
 						if (!requirement.check(coffeemachine))

@@ -213,7 +213,7 @@ public class pnl_baserow_kiosk : MonoBehaviour
                 if (lbl_ergonomy)
                 {
                     lbl_ergonomy.text = kiosk.BaseKiosk.ergonomy.ToString();
-                    if (kiosk.BaseKiosk.ergonomy == Ergonomy.unusable) lbl_ergonomy.color = Color.red;
+                    if (kiosk.BaseKiosk.ergonomy == Ergonomy.low) lbl_ergonomy.color = Color.red;
                     if (kiosk.BaseKiosk.ergonomy == Ergonomy.normal) lbl_ergonomy.color = Color.yellow;
                     if (kiosk.BaseKiosk.ergonomy == Ergonomy.good) lbl_ergonomy.color = Color.green;
                     if (kiosk.BaseKiosk.ergonomy == Ergonomy.perfect) lbl_ergonomy.color = Color.blue;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game;
+using static Game;
 
 public class pnl_baserow_message : MonoBehaviour {
 	public Text lbl_from,lbl_fulltext,lbl_subject;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game;
+using static Game;
 public class pnl_loadGame : MonoBehaviour {
 	public GameObject rows;
 	public GameObject base_row;

@@ -1,4 +1,3 @@
-using Game.Environment;
 using UnityEngine;
 
 public class Tmp : MonoBehaviour

@@ -1,0 +1,31 @@
+// Stand-ins for the A* Pathfinding Project types named by the included 002_ES3Types/src/Pathfinding
+// fragments (interfaces and enums declared there are not repeated here). Empty shells.
+namespace Pathfinding
+{
+    public class Path { }
+    public class PathHandler { }
+    public class GraphNode { }
+    public class GraphUpdateObject { }
+    public struct GraphHitInfo { public UnityEngine.Vector3 point; public GraphNode node; }
+    public struct Int3 { public int x, y, z; public Int3(int x, int y, int z) { this.x = x; this.y = y; this.z = z; } }
+    public struct Progress { public float progress; public string description; }
+    public enum PathState { Created, PathQueue, Processing, ReturnQueue, Returned }
+}
+
+namespace Pathfinding.Util
+{
+    public class GraphTransform { }
+
+    public struct Guid
+    {
+        readonly System.Guid value;
+        Guid(System.Guid value) { this.value = value; }
+        public static Guid NewGuid() => new Guid(System.Guid.NewGuid());
+        public override string ToString() => value.ToString("N");
+    }
+}
+
+namespace Pathfinding.Serialization
+{
+    public class GraphSerializationContext { }
+}
