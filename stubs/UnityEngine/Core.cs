@@ -7,6 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
     public partial class Object
@@ -300,6 +301,12 @@ namespace UnityEngine
             return null;
         }
         public bool CompareTag(string t) { return tag == t; }
+        /// <summary>Calls the method by name on every script of the object that has it.</summary>
+        public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.DontRequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            foreach (Component c in components.ToArray()) if (c is MonoBehaviour && !c.destroyed) Lifecycle.Call(c, methodName);
+        }
 
         /// <summary>An active object by name, or by a path such as "NPC/walk" from a root object.</summary>
         public static GameObject Find(string name)
@@ -318,6 +325,13 @@ namespace UnityEngine
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
             }
+            if (parts.Length > 1 && !name.StartsWith("/"))
+                foreach (GameObject go in all.ToArray())
+                    if (go.name == parts[0] && go.activeInHierarchy)
+                    {
+                        Transform t = go.transform.Find(string.Join("/", parts.Skip(1)));
+                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    }
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }

@@ -23,6 +23,8 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested;
         public static int FrameCount;
+        /// <summary>The exceptions thrown by the scripts' messages, as the engine's console lists them.</summary>
+        public static readonly List<string> Errors = new List<string>();
 
         internal static void Register(MonoBehaviour b) { behaviours.Add(b); orderDirty = true; }
 
@@ -104,6 +106,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             ExecutionOrder.Clear();
             QuitRequested = false;
+            Errors.Clear();
             FrameCount = 0;
             fixedAccumulator = 0;
             Time.timeScale = 1; Time.time = 0; Time.fixedTime = 0; Time.unscaledTime = 0; Time.deltaTime = 0;
@@ -131,12 +134,17 @@ namespace UnityEngine
             return m;
         }
 
+        /// <summary>Calls the message; as in the engine, an exception is logged and the frame goes on.</summary>
         internal static void Call(Component c, string name)
         {
             MethodInfo m = Find(c.GetType(), name);
             if (m == null) return;
             try { m.Invoke(c, null); }
-            catch (TargetInvocationException e) { throw new Exception(c.GetType().Name + "." + name + ": " + e.InnerException.Message, e.InnerException); }
+            catch (TargetInvocationException e)
+            {
+                Engine.Errors.Add(c.GetType().Name + "." + name + ": " + e.InnerException);
+                Debug.LogException(e.InnerException);
+            }
         }
 
         /// <summary>Awake, then OnEnable if enabled: a component comes alive on an active object.</summary>

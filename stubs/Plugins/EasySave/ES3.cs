@@ -50,7 +50,9 @@ public class ES3File
     public void Save<T>(string key, T value)
     {
         ES3TypeMgr.Init();
+        ES3Refs.ClearPathCache();
         cache[key] = ES3Serializer.Write(value, null, true);
+        ES3Refs.ClearPathCache();
     }
 
     public T Load<T>(string key)
