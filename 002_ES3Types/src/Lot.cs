@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+public enum Districts {Alba,Carul,Mur,Atlas}
 public class Lot : ObjectBehaviour {
 
 	public string title;

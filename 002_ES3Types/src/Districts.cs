@@ -1,4 +1,0 @@
-/// <summary>
-/// Only one district is declared, with value 0.
-/// </summary>
-public enum Districts { downtown }
