@@ -25,11 +25,26 @@ public static class Host
         return GameScene.Build();
     }
 
+    /// <summary>An active object by its scene path; "name[2]" picks the third active child of that name.</summary>
     public static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = path.Contains("[") ? null : GameObject.Find(path);
+        if (go == null && path.Contains("["))
+        {
+            string[] parts = path.Trim('/').Split('/');
+            Transform t = Pick(Engine.Roots().Select(r => r.transform), parts[0]);
+            for (int i = 1; i < parts.Length && t != null; i++) t = Pick(t.Cast<Transform>(), parts[i]);
+            go = t == null ? null : t.gameObject;
+        }
         if (go == null) throw new ArgumentException("nothing active at " + path);
         return go;
+    }
+
+    static Transform Pick(IEnumerable<Transform> candidates, string part)
+    {
+        int index = 0, open = part.IndexOf('[');
+        if (open >= 0) { index = int.Parse(part.Substring(open + 1, part.Length - open - 2)); part = part.Substring(0, open); }
+        return candidates.Where(c => c.name == part && c.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
     }
 
     static PointerEventData Pointer(GameObject go, bool right = false)

@@ -208,6 +208,7 @@ public class Kiosks : MonoBehaviour {
     // Base references are resolved only after every kiosk has loaded.
     foreach(Kiosk kiosk in all) {
       kiosk.initBaseElements();
+      maxId = Mathf.Max(maxId, kiosk.id);
     }
     update();
   }

@@ -70,7 +70,7 @@ public class Pnl_loadGameRow: MonoBehaviour {
 		    { confirmation.SetActive(false); }
 		);
 		btn_confirm.onClick.AddListener(() => 
-		    { Game.gameGlobal.DeleteSavegame(savegame.id); }
+		    { Game.gameGlobal.DeleteSavegame(savegame.id); Destroy(gameObject); }
 		);
 	} 
 

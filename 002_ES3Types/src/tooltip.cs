@@ -73,7 +73,7 @@ public class tooltip : MonoBehaviour, IPointerExitHandler,IPointerClickHandler,I
 	void OnDisable()
 	{
 		baseTooltip.SetActive (false);
-		baseTooltip.GetComponentInChildren<Text>().text = string.Empty;
+		baseTooltip.GetComponentInChildren<Text>(true).text = string.Empty;
 		isActive = false;
 		Cursor.SetCursor (Game.gameGlobal.cursorDefaultTexture, new Vector2 (6f, 0f), cursorMode);
 		timeLeft = 0f;
@@ -95,7 +95,7 @@ public class tooltip : MonoBehaviour, IPointerExitHandler,IPointerClickHandler,I
 	public void OnPointerExit(PointerEventData eventData)
 	{
 		baseTooltip.SetActive(false);
-		baseTooltip.GetComponentInChildren<Text>().text = string.Empty;
+		baseTooltip.GetComponentInChildren<Text>(true).text = string.Empty;
 		isActive = false;
 		Cursor.SetCursor (Game.gameGlobal.cursorDefaultTexture, new Vector2 (6f, 0f), cursorMode);
 		timeLeft = 0f;

@@ -75,7 +75,10 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.fixedTime += Time.fixedDeltaTime;
+                float frameDelta = Time.deltaTime;
+                Time.deltaTime = Time.fixedDeltaTime;
                 foreach (MonoBehaviour b in Live()) if (Runs(b) && b.started) Lifecycle.Call(b, "FixedUpdate");
+                Time.deltaTime = frameDelta;
             }
             StartPending();
             foreach (MonoBehaviour b in Live()) if (Runs(b) && b.started) Lifecycle.Call(b, "Update");

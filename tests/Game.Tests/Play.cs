@@ -5,17 +5,36 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the game as the host does, on a fresh save folder and a fixed seed.</summary>
+/// <summary>Starts the game as the host does, on a fresh save folder and a fixed seed, and drives it as a player.</summary>
 public static class Play
 {
+    public const string NewGame = "Canvas/mainMenu/pnl_newGame/";
     public static string SaveDir;
 
-    public static Game Start(int seed = 1)
+    public static Game Start(int seed = 1, string saveDir = null)
     {
-        SaveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Game game = Host.Start(SaveDir, seed);
-        Engine.Run(2);
+        Run(2);
         return game;
+    }
+
+    /// <summary>Starts the game and then scenario 1 under the given company name.</summary>
+    public static Game Scenario(string name = "Test Co", int seed = 1)
+    {
+        Game game = Start(seed);
+        Host.Type(NewGame + "scenario/inpt_companyName", name);
+        Host.Click(NewGame + "scenario/btn_start");
+        Run(5);
+        return game;
+    }
+
+    /// <summary>Ends the day and sleeps through the night into the next morning.</summary>
+    public static void NextDay()
+    {
+        Host.Click("Canvas/mainIntefrace/pnl_time/btnEndWorkday");
+        Host.Click("Canvas/mainIntefrace/pnl_endDay/btn_nextDay");
+        Run(100);
     }
 
     /// <summary>Runs frames and fails on any exception the scripts threw.</summary>

@@ -66,7 +66,12 @@ public static partial class GameScene
         Handler("btn_start", sandbox, game.startNewSandboxGame);
 
         load.rows = Ui("rows", load.transform);
-        load.base_row = Template<Pnl_loadGameRow>("base_row", load.transform).gameObject;
+        Pnl_loadGameRow row = Template<Pnl_loadGameRow>("base_row", load.transform);
+        load.base_row = row.gameObject;
+        row.confirmation = Ui("confirmation", row.transform);
+        row.btn_cancel = Widget<Button>("btn_cancel", row.confirmation.transform);
+        row.btn_confirm = Widget<Button>("btn_confirm", row.confirmation.transform);
+        row.confirmation.SetActive(false);
 
         StartScreen splash = AddUi<StartScreen>("StartScreen", canvas);
         splash.developerBG = Widget<Image>("developerBG", splash.transform);
