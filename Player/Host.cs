@@ -25,7 +25,7 @@ public static class Host
         return GameScene.Build();
     }
 
-    /// <summary>An active object by its scene path; "name[2]" picks the third active child of that name.</summary>
+    /// <summary>An active object by its scene path; "name[2]" picks the third active child of that name, "[2]" the third active child.</summary>
     public static GameObject Find(string path)
     {
         GameObject go = path.Contains("[") ? null : GameObject.Find(path);
@@ -44,7 +44,7 @@ public static class Host
     {
         int index = 0, open = part.IndexOf('[');
         if (open >= 0) { index = int.Parse(part.Substring(open + 1, part.Length - open - 2)); part = part.Substring(0, open); }
-        return candidates.Where(c => c.name == part && c.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
+        return candidates.Where(c => (part == "" || c.name == part) && c.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
     }
 
     static PointerEventData Pointer(GameObject go, bool right = false)

@@ -60,7 +60,7 @@ public class tooltip : MonoBehaviour, IPointerExitHandler,IPointerClickHandler,I
 			// Any movement over the element hides the tooltip and restarts the 0.5 s delay.
 			if (oldMousePos != new Vector2 (Input.mousePosition.x, Input.mousePosition.y)) {
 				baseTooltip.SetActive(false);
-				baseTooltip.GetComponentInChildren<Text>().text = string.Empty;
+				baseTooltip.GetComponentInChildren<Text>(true).text = string.Empty;
 				isActive = false;
 				Cursor.SetCursor (Game.gameGlobal.cursorDefaultTexture, new Vector2 (6f, 0f), cursorMode);
 				timeLeft = 0.5f;

@@ -61,6 +61,7 @@ public static partial class GameScene
 
         // The kiosk picker of the advert rows: every kiosk of the company (the lots' picker lists only the free ones).
         Image pickerPnl = Panel("pnl_advert_kiosks", hud);
+        ui.openPnlGameObjects.Add(pickerPnl);
         pnl_usable_kiosks picker = pickerPnl.gameObject.AddComponent<pnl_usable_kiosks>();
         picker.rows = Ui("rows", picker.transform);
         picker.base_row = KioskRow(Template<Image>("base_row", picker.transform).gameObject).gameObject;
