@@ -109,7 +109,7 @@ public class Coffeemachines : MonoBehaviour
 		coffeemachine.updateData();
 		update();
 	}
-	public void buy(Coffeemachine coffeemachine){
+	public Coffeemachine buy(Coffeemachine coffeemachine){
 		// A new shop machine is cloned so the shop offer stays; a used one is moved out of the
 		// shop and its offer removed.
 		if (coffeemachine.used == false) {
@@ -125,12 +125,17 @@ public class Coffeemachines : MonoBehaviour
 			coffeemachine.investigated = true;
 			this.shop.removeOffer(coffeemachine);
 		}
+		// The machine gets an id no owned machine has: kiosks and saves link machines by id.
+		foreach (Coffeemachine cm in all) {
+			if (cm.id >= coffeemachine.id) coffeemachine.id = cm.id + 1;
+		}
 		coffeemachine.lastUpdateTick = Game.gameGlobal.tick;
 		// The charge uses the market value of the machine that is added, which is the clone for a
 		// new purchase.
 		company.finance.AddCashOut(coffeemachine.marketValue, CashOutTypes.PurchaseAssets);
 		all.Add (coffeemachine);
 		update();
+		return coffeemachine;
 	}
 	public void sell(Coffeemachine coffeemachine){
 		coffeemachine.gameObject.transform.SetParent (shop.gameObject.transform);

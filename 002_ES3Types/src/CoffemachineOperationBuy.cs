@@ -8,29 +8,9 @@ public class CoffemachineOperationBuy : CoffeemachineOperation
 		{
 			System.Action func = (delegate ()
 			{
-				// A new shop machine is cloned so the offer stays listed; a used one moves itself
-				// and its offer is removed.
-				if (!coffeemachine.used)
-				{
-                    GameObject newMachine = Object.Instantiate(coffeemachine.gameObject);
-                    
-					newMachine.gameObject.transform.SetParent(Game.gameGlobal.company.coffeemachines.usableHolder.gameObject.transform);
-					newMachine.GetComponent<Coffeemachine>().location = Coffeemachine.Locations.usable;
-					newMachine.GetComponent<Coffeemachine>().lastUpdateTick = Game.gameGlobal.tick;
-				}
-				else
-				{
-					coffeemachine.gameObject.transform.SetParent(Game.gameGlobal.company.coffeemachines.usableHolder.gameObject.transform);
-					coffeemachine.location = Coffeemachine.Locations.usable;
-					coffeemachine.investigated = true;
-					coffeemachine.lastUpdateTick = Game.gameGlobal.tick;
-                    Game.gameGlobal.coffemachineShop.removeOffer(coffeemachine);
-                }
-
-                // The shop price is charged in both branches, and the machine list is refreshed
-                // last, after the move.
-                Game.gameGlobal.company.finance.AddCashOut(coffeemachine.shopPrice, CashOutTypes.PurchaseAssets);
-                Game.gameGlobal.company.coffeemachines.update();
+				// Bought as from the shop: a clone or the used machine itself, registered, with an id
+				// of its own, paid at its market value.
+				Game.gameGlobal.company.coffeemachines.buy(coffeemachine);
             });
 
 			return func;
@@ -39,7 +19,7 @@ public class CoffemachineOperationBuy : CoffeemachineOperation
 		enabledRequirements.Add(new Requirement(delegate (Coffeemachine coffeemachine)
 		{
 			// Buying is enabled only while the machine is still in the shop.
-			return coffeemachine.location != Coffeemachine.Locations.shop;
+			return coffeemachine.location == Coffeemachine.Locations.shop;
 		}, "Can't buy owned coffeemachine."));
 	}
 

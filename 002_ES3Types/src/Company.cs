@@ -170,12 +170,15 @@ public class Company : MonoBehaviour
 
 
 	public void StartOperation(ObjectBehaviour obj, Doer doer, Operation operation){
-		// The check matches exact types only, so a subclass of either type starts no operation.
+		// The check matches exact types only, so a subclass of these types starts no operation.
 		if(obj.GetType() == typeof(Coffeemachine)){
 			coffeemachines.StartOperation((Coffeemachine) obj, doer, (CoffeemachineOperation) operation);
 		}
 		if(obj.GetType() == typeof(Kiosk)){
 			kiosks.StartOperation((Kiosk) obj, doer, (KioskOperation) operation);
+		}
+		if(obj.GetType() == typeof(Worker)){
+			workers.StartOperation((Worker) obj, doer, (WorkerOperation) operation);
 		}
 	}
 

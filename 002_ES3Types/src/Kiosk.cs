@@ -618,7 +618,7 @@ public class Kiosk : ObjectBehaviour {
 				(int) this.clearness, serviceQuality, minCoffeeTasteFactory, priceFactor, serviceFactor, tasteFactor, satisfaction, customer.Opinion(), logVariant);
 
 			//Запись статистики магазина
-			this.brewLog[this.gametime.day].logEntry.Insert(0, logEntry);
+			this.brewLog[this.gametime.day].logEntry.Add(logEntry);
 
 			this.barista.brewLog.Insert(0, logEntry);
 			this.brewRecipe.brewLog.Insert(0, logEntry);

@@ -146,13 +146,16 @@ public class KioskFinance : MonoBehaviour {
   }
 
 	/// <summary>
-	/// Week arrays are made here, so Update must not run before Start has set gametime.
+	/// Week arrays are made here unless a save has loaded them, so Update must not run before
+	/// Start has set gametime.
 	/// </summary>
 	void Start () {
 
-    resultWeek = new int[7];
-    incomeWeek = new int[7];
-    expencesWeek = new int[7];
+    if(resultWeek.Length == 0) {
+      resultWeek = new int[7];
+      incomeWeek = new int[7];
+      expencesWeek = new int[7];
+    }
 
     game = Game.gameGlobal;
     gametime = game.gametime;

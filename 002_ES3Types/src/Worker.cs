@@ -196,10 +196,9 @@ public class Worker : ObjectBehaviour
 
     public void addExp(int amount)
     {
-        // The XP text is written into the income label, while xp3d is the object that gets shown.
         if (kiosk)
         {
-            kiosk.income3d.GetComponent<TextMesh>().text = "+ " + amount + "XP";
+            kiosk.xp3d.GetComponent<TextMesh>().text = "+ " + amount + "XP";
             kiosk.xp3d.gameObject.SetActive(true);
         }
         // Example: 10 XP with the exp workstyle (koeff 1.5) adds 15. The int cast truncates, so 3
@@ -345,21 +344,35 @@ public class Worker : ObjectBehaviour
         operation = "brew";
     }
 
+    public override int getOperationTime(Doer doer, Operation operation)
+    {
+        return (int)(1000.0 * (doer.timeKoeff / 100.0));
+    }
+
+    public override int getOperationPrice(Doer doer, Operation operation)
+    {
+        return (int)(operation.basePrice * doer.priceKoeff / 100.0);
+    }
+
+    public override int getOperationPoints(Doer doer, Operation operation)
+    {
+        return (int)(operation.basePoints * doer.pointsKoeff / 100.0);
+    }
+
     public void FinishBrew(baseRecipe brewRecipe, int coffeQuality)
     {
-        // The brewed and quality checks run for every entry, not only the matched one.
         foreach (WorkerRecipe rec in recipes)
         {
             if (rec.baseRecipe == brewRecipe)
             {
                 rec.brewed++;
+
+                if (rec.brewed == 1)
+                    rec.quality = coffeQuality;
+
+                if (rec.brewed > 1)
+                    rec.quality = (int)((rec.quality * rec.brewed + coffeQuality) / (rec.brewed + 1));
             }
-
-            if (rec.brewed == 1)
-                rec.quality = coffeQuality;
-
-            if (rec.brewed > 1)
-                rec.quality = (int)((rec.quality * rec.brewed + coffeQuality) / (rec.brewed + 1));
         }
 
         operation = string.Empty;

@@ -42,8 +42,8 @@ public class Workers : MonoBehaviour
 
     public void update()
     {
-        // working, usable and office are cleared here, but only working is filled again, from
-        // kiosk baristas.
+        // working, usable and office are cleared here; working is filled again from kiosk
+        // baristas and usable from the free workers, office stays empty.
         working.Clear();
         usable.Clear();
         office.Clear();
@@ -52,6 +52,13 @@ public class Workers : MonoBehaviour
             if (kiosk.barista)
             {
                 working.Add(kiosk.barista);
+            }
+        }
+        foreach (var worker in all)
+        {
+            if (worker.location == ObjectBehaviour.Locations.usable)
+            {
+                usable.Add(worker);
             }
         }
 
@@ -119,6 +126,17 @@ public class Workers : MonoBehaviour
         // Each call lowers Salary by 4; the flag alone does not stop repeated calls from stacking.
         worker.bargained = true;
         worker.Salary -= 4;
+    }
+
+    public void StartOperation(Worker worker, Doer doer, WorkerOperation operation)
+    {
+        Task task = new GameObject("Task").AddComponent<Task>();
+        // Charged at task start, as cash out and as an office expense, like the other operations.
+        company.finance.AddCashOut(worker.getOperationPrice(doer, operation), CashOutTypes.Operations);
+        company.office.AddExpence(worker.getOperationPrice(doer, operation), ExpenceTypes.Salary);
+        task.InintiateTask(worker, operation.action(worker), worker.getOperationTime(doer, operation), operation.name + " worker (" + doer.name + ")");
+        worker.task = task;
+        company.office.StartTask(task);
     }
 
     public void assign(Kiosk kiosk, Worker worker)

@@ -184,10 +184,12 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					{
 						lbl_confirmationText.text = "Sell coffeemachine for " + Helpers.ToMoney(coffeemachine.GetSellPrice(), 2) + "? (" + Helpers.ToMoney(coffeemachine.GetSellDiscount(), 2) + " discount)";
 					}
+					btn_unconfirm.onClick.RemoveAllListeners();
 					btn_unconfirm.onClick.AddListener(delegate
 					{
 						confirmation.SetActive(value: false);
 					});
+					btn_confirm.onClick.RemoveAllListeners();
 					btn_confirm.onClick.AddListener(delegate
 					{
 						confirmation.SetActive(value: false);
@@ -209,7 +211,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 			{
 				base.transform.GetComponent<Button>().onClick.AddListener(delegate
 				{
-					foreach (pnl_baserow_coffeemachine pnl in pnl_usable_coffeemachines.pnls)
+					foreach (pnl_baserow_coffeemachine pnl in pnl_usable_coffeemachines.coffeemachinePnls)
 					{
 						pnl.selected.gameObject.SetActive(value: false);
 					}
@@ -224,11 +226,11 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 			{
 				btn_buy.GetComponent<Button>().onClick.AddListener(delegate
 				{
-					company.coffeemachines.buy(coffeemachine);
+					Coffeemachine bought = company.coffeemachines.buy(coffeemachine);
 					// Sets the machine's tick just behind the game tick, so the panel opened next
 					// sees it as changed and refreshes.
-					coffeemachine.lastUpdateTick = game.tick - 1;
-					UIManager.OpenBasePnl(coffeemachine);
+					bought.lastUpdateTick = game.tick - 1;
+					UIManager.OpenBasePnl(bought);
 				});
 			}
 			// Runs once now so the row is filled in before the first frame.

@@ -53,7 +53,7 @@ public class pnl_kiosk_coffeemachine: MonoBehaviour
 			row.SetActive(true);
 			lbl_name.text = coffeemachine.name;
 			lbl_productivity.text = coffeemachine.productivity.ToString() + " cups/hour";
-			lbl_wear.text = coffeemachine.condition.ToString("F0") + "%";
+			lbl_wear.text = (coffeemachine.condition / 100.0).ToString("F0") + "%";
 			// Market value is in cents; negative amounts in parentheses are rewritten with a
 			// leading minus.
 			lbl_value.text = string.Format("{0:C2}", coffeemachine.marketValue/100.00f).Replace("($", "-$").Replace(")", string.Empty);

@@ -159,5 +159,6 @@ public class pnl_lots : MonoBehaviour
             // text.
             lbl_rent.text = lbl_rent.text + "/day";
         }
+        updateVisibility();
     }
 }

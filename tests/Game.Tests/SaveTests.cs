@@ -44,8 +44,11 @@ public class SaveTests
     public void ALoadedGameBringsTheCompanyBackAsSaved()
     {
         Game game = Play.Scenario("Loader");
+        game.company.kiosks.all[0].finance.Profit(1250, ProfitTypes.CoffeeSale);
         Play.NextDay();
         int cash = game.company.finance.Cash;
+        int[] incomeWeek = game.company.kiosks.all[0].finance.incomeWeek;
+        int manager = game.company.office.production.manager.id;
         int kioskId = game.company.kiosks.all[0].id, lotId = game.company.kiosks.all[0].Lot.id;
         int workers = game.company.workers.all.Count, machines = game.company.coffeemachines.all.Count;
         string saveDir = Play.SaveDir;
@@ -63,6 +66,11 @@ public class SaveTests
         Assert.Same(game.company.kiosks.all[0], game.company.kiosks.all[0].Lot.Kiosk);
         Assert.Equal(workers, game.company.workers.all.Count);
         Assert.Equal(machines, game.company.coffeemachines.all.Count);
+        Assert.Equal(incomeWeek, game.company.kiosks.all[0].finance.incomeWeek);
+        Assert.Equal(manager, game.company.office.production.manager.id);
+        Assert.Same(game.company.office.production, game.company.office.production.manager.department);
+        game.company.kiosks.buy(game.kiosksShop.kiosksOffers[0]);
+        Assert.Equal(game.company.kiosks.all.Count, game.company.kiosks.all.Select(k => k.id).Distinct().Count());
     }
 
     [Fact]

@@ -16,7 +16,8 @@ public static partial class GameScene
         game.lotOutlineSprites = new[] { Blank(128, 64), Blank(128, 64), Blank(128, 64) };
         game.lotSpritesIcon = new[] { Blank(32, 32), Blank(32, 32), Blank(32, 32), Blank(32, 32), Blank(32, 32) };
 
-        // The lot prefab: the lots of both companies and of the shop are loaded as its copies.
+        // The lot prefab: the lots of both companies and of the shop are loaded as its copies. The
+        // collider sits on the lot itself, where the click reaches Lot.OnMouseDown.
         GameObject prefab = Prefab("Lot");
         prefab.AddComponent<SpriteRenderer>();
         Lot lot = prefab.AddComponent<Lot>();
@@ -24,7 +25,7 @@ public static partial class GameScene
         lot.visitsType = new int[4];
         lot.outline = prefab.AddComponent<Outline>();
         lot.outline.sprite = Add<SpriteRenderer>("outline", prefab.transform);
-        Add<BoxCollider2D>("collider", prefab.transform);
+        prefab.AddComponent<BoxCollider2D>();
         company.lots.prefab = competitor.lots.prefab = game.shopLots.prefab = prefab;
         competitor.lots.shop = game.shopLots;
 
@@ -36,6 +37,9 @@ public static partial class GameScene
         kioskPicker.rows = Ui("rows", kioskPicker.transform);
         kioskPicker.base_row = KioskRow(Template<Image>("base_row", kioskPicker.transform).gameObject).gameObject;
         Widget<Button>("btn_place", kioskPicker.base_row.transform);
+        GameObject sizeDiff = kioskPicker.base_row.GetComponent<pnl_baserow_kiosk>().sizeDiff = Ui("sizeDiff", kioskPicker.base_row.transform);
+        AddUi<Text>("Text", sizeDiff.transform).text = "Bigger than the lot";
+        sizeDiff.SetActive(false);
         Handler("btn_close", kioskPicker.transform, () => ui.ClosePanel(picker));
 
         // The lot list, with the lot shop inside it, beside the kiosk list.

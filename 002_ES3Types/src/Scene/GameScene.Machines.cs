@@ -20,14 +20,15 @@ public static partial class GameScene
             c.coffeemachines.usableHolder = c.coffeemachines.holder;
         }
 
-        // The operations, each with its price, points, department and tier.
+        // The operations, each with its price, points, department and tier (the first tier, which the scenario's production has).
         Coffeemachines machines = company.coffeemachines;
         Transform ops = Obj("operations", machines.transform).transform;
         Department production = company.office.production;
         machines.Operations.Add(Op<CoffeemachineOperationInvestigate>("Investigate", ops, "Find out wear speed, break chance and service state", 2000, 5, production, 1));
         machines.Operations.Add(Op<CoffeemachineOperationService>("Service", ops, "Service the coffeemachine: wear speed back to low", 5000, 10, production, 1));
-        machines.Operations.Add(Op<CoffeemachineOperationRepair>("Repair", ops, "Repair a broken coffeemachine", 10000, 20, production, 2));
-        machines.overhaulOperation = Op<CoffeemachineOperationOverhaul>("Overhaul", ops, "Overhaul the coffeemachine: condition back to full", 5000, 20, production, 2);
+        machines.Operations.Add(Op<CoffeemachineOperationRepair>("Repair", ops, "Repair a broken coffeemachine", 10000, 20, production, 1));
+        machines.overhaulOperation = Op<CoffeemachineOperationOverhaul>("Overhaul", ops, "Overhaul the coffeemachine: condition back to full", 5000, 20, production, 1);
+        machines.overhaulOperation.isAsset = true;
         machines.Operations.Add(machines.overhaulOperation);
         CoffeemachineOperationRemove remove = Op<CoffeemachineOperationRemove>("Remove", ops, "Remove the coffeemachine from its kiosk", 0, 0, null, 0);
         remove.isConfirmation = true;
