@@ -83,10 +83,7 @@ public class Coffeemachine : ObjectBehaviour
 		game = Game.gameGlobal;
 		company = Company.companyGlobal;
 		updateData();
-		// Condition is scaled to 10000 elsewhere in this class, but here it is divided by 100, so
-		// the value set here differs by a factor of 100 until FixedUpdate recomputes it with
-		// /10000.
-		leftCupsAmount = baseCoffemachine.baseCupsAmount * condition / 100;
+		leftCupsAmount = baseCoffemachine.baseCupsAmount * condition / 10000;
 		oneCupCost = shopPrice / baseCoffemachine.baseCupsAmount;
 		// FixedUpdate overwrites this with 10000 / baseCupsAmount * wS, so the start value only
 		// holds until the first physics step.

@@ -705,9 +705,7 @@ public class Customer : MonoBehaviour
             }
 
 
-            // Compares against the private price field, which is never assigned here, not the
-            // kiosk's recipe price.
-            if (coffee.maxPrice <= price)
+            if (coffee.maxPrice <= kiosk.GetRecipePrice(coffee.wantedRecipe))
             {
                 decisionResult = "Recipe are too expensive";
                 state = states.go_away;
@@ -793,9 +791,9 @@ public class Customer : MonoBehaviour
         kiosk.line.Remove(this);
         showBubble(5);
         transform.parent = GameObject.Find("NPC/away").transform;
-        // Skips past the line waypoints still ahead, then turns the next one into a point 40 units
-        // away with no action.
-        customerMove.currentWaypoint += indexInKiosk;
+        // Skips past the line waypoints still ahead to the last one, then turns it into a point 40
+        // units away with no action.
+        customerMove.currentWaypoint = customerMove.waypoints.Count - 1;
         customerMove.MoveWaypoint(customerMove.currentWaypoint, transform.position + new Vector3(40, 0, 0));
         customerMove.ClearAction(customerMove.currentWaypoint);
         customerMove.ChangeSpeed(speed);

@@ -20,9 +20,9 @@ public class Doer : MonoBehaviour
 			return;
 		}
 		// The first Doer to wake builds the shared fallback with time, price and chance factors of
-		// 1.
+		// 100 percent.
 		nullDuer = new Doer();
-		nullDuer.timeKoeff = nullDuer.priceKoeff = nullDuer.chanceKoeff = 1;
+		nullDuer.timeKoeff = nullDuer.priceKoeff = nullDuer.chanceKoeff = 100;
 	}
 
 	void Start()

@@ -436,7 +436,7 @@ public class Game : MonoBehaviour {
             addMessage(
                 "Bank", 
                 "Bankruptcy moderate risk notice", 
-                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[gametime.day - 1]) + "(an overdraft).\r\nYou are required to pay that overdraft and get positive cash balance within 3 days or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings may be taken against you if you do not comply with the requirements above.", 
+                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[Mathf.Max(gametime.day - 1, 0)]) + "(an overdraft).\r\nYou are required to pay that overdraft and get positive cash balance within 3 days or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings may be taken against you if you do not comply with the requirements above.", 
                 2
                 );
         }
@@ -444,7 +444,7 @@ public class Game : MonoBehaviour {
             addMessage(
                 "Bank", 
                 "Bankruptcy high risk notice", 
-                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[gametime.day - 1]) + "(an overdraft).\r\nThe creditor (bank) claims that the debt is due and payable by you.\r\nYou are required to pay that overdraft and get positive cash balance within 2 days or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings may be taken against you if you do not comply with the requirements above.", 
+                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[Mathf.Max(gametime.day - 1, 0)]) + "(an overdraft).\r\nThe creditor (bank) claims that the debt is due and payable by you.\r\nYou are required to pay that overdraft and get positive cash balance within 2 days or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings may be taken against you if you do not comply with the requirements above.", 
                 2
                 );
         }
@@ -452,7 +452,7 @@ public class Game : MonoBehaviour {
             addMessage(
                 "Bank", 
                 "Pre-bankruptcy notice", 
-                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[gametime.day - 1]) + "(an overdraft).\r\nThe creditor (bank) claims that the debt is due and payable by you.\r\nYou are required to pay that overdraft and get positive cash balance within 1 day (TODAY) or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings WILL be taken against you if you do not comply with the requirements above.", 
+                "Bank (\"the creditor\") claims you owe the creditor a debt of " + Helpers.ToMoney(company.finance.cash[Mathf.Max(gametime.day - 1, 0)]) + "(an overdraft).\r\nThe creditor (bank) claims that the debt is due and payable by you.\r\nYou are required to pay that overdraft and get positive cash balance within 1 day (TODAY) or make an arrangement to the creditor's satisfaction of the debt.\r\nBankruptcy proceedings WILL be taken against you if you do not comply with the requirements above.", 
                 1
             );
         }
@@ -482,10 +482,10 @@ public class Game : MonoBehaviour {
 
     public void goToNextDay() {
         // The time left until 20:00:00 is converted to ticks at 3 seconds per tick, 20 ticks per
-        // minute and 1200 per hour. For example, 19:59:00 gives 59 / 3 = 19 ticks.
+        // minute and 1200 per hour. For example, 19:59:00 gives 60 / 3 = 20 ticks.
         int hoursToNext = 19 - gametime.hour;
         int minutesToNext = 59 - gametime.minute;
-        int secondsToNext = 59 - gametime.second;
+        int secondsToNext = 60 - gametime.second;
         int ticksToNext = (int)(secondsToNext / 3f) + minutesToNext * 20 + hoursToNext * 1200;
         tick += ticksToNext;
         gametime.hour = 20;

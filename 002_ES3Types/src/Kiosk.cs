@@ -516,25 +516,25 @@ public class Kiosk : ObjectBehaviour {
 
 		foreach (Kiosk.KioskRecipe kr in this.recipes) {
 			if (kr.baseRecipe == brewRecipe) {
-				// customer is dereferenced here before the null check further down, so brewFinish
-				// needs a customer whenever the recipe is found.
-				log.Add(new logEntity(brewRecipe, customer, customer.coffee.price));
+				// Without a customer (the recipes tab's brew and sell buttons) the coffee sells at the
+				// kiosk's price for the recipe.
+				minCoffeePrice = customer != null ? customer.coffee.price : kr.price;
+				log.Add(new logEntity(brewRecipe, customer, minCoffeePrice));
 				// Daily counters are indexed by gametime.day, which must stay within 0..6 to fit
 				// these seven-slot arrays.
 				kr.sold[this.gametime.day]++;
-				kr.income[this.gametime.day] += customer.coffee.price;
+				kr.income[this.gametime.day] += minCoffeePrice;
 
 				foreach (Company.recipe cr in this.company.recipes) {
 					if (cr.baseRecipe == brewRecipe) {
 						cr.sold++;
-						cr.income[0] += customer.coffee.price;
+						cr.income[0] += minCoffeePrice;
 					}
 				}
 
-				minCoffeePrice = customer.coffee.price;
 				profitFromCoffee = minCoffeePrice;
 
-				this.finance.Profit(customer.coffee.price, ProfitTypes.CoffeeSale);
+				this.finance.Profit(minCoffeePrice, ProfitTypes.CoffeeSale);
                 
 				
 			    // Slots 7 and 5 of ingredients.all are treated as snack and bonus-drink stock. The
@@ -666,7 +666,7 @@ public class Kiosk : ObjectBehaviour {
 		income3d.gameObject.SetActive(true);
 
 		this.operation = Operations.none;
-		this.timerTotal = 0;
+		this.timerTotal = this.timerOrder = this.timerBrew = this.timerDelivery = 0;
 
 		barista.FinishBrew(brewRecipe, (int) minCoffeeTasteFactory);
 

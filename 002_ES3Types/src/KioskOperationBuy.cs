@@ -16,11 +16,12 @@ public class KioskOperationBuy : KioskOperation
                 Game.gameGlobal.kiosksShop.removeOffer(kiosk);
                 // The shop price is recorded as a purchase-assets outflow.
                 Game.gameGlobal.company.finance.AddCashOut(kiosk.shopPrice, CashOutTypes.PurchaseAssets);
+                Game.gameGlobal.company.kiosks.all.Add(kiosk);
                 Game.gameGlobal.company.kiosks.update();
             };
         };
-        // Requirement passes only when the kiosk is no longer in the shop.
-        enabledRequirements.Add(new Requirement(delegate (Kiosk kiosk) { return kiosk.location != ObjectBehaviour.Locations.shop; }, "Can't buy kiosk you."));
+        // Requirement passes only while the kiosk is in the shop.
+        enabledRequirements.Add(new Requirement(delegate (Kiosk kiosk) { return kiosk.location == ObjectBehaviour.Locations.shop; }, "Can't buy kiosk you."));
     }
 
     // Update is called once per frame

@@ -35,7 +35,7 @@ public class Lot : ObjectBehaviour {
   public void Start () {
     game = Game.gameGlobal;
     og = UIManagerScript.UIManagerGlobal;
-    company = Company.companyGlobal;
+    if(!company) company = Company.companyGlobal;
     outline = GetComponent<Outline>();
     UpdateData();
 	}

@@ -23,7 +23,7 @@ public class Pnl_kiosk_marketing_customer_details : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		if(lbl_name) { lbl_name.text = customer.name; }
+		if(lbl_name) { lbl_name.text = customer.baseCustomer.name; }
 
 	}
 	

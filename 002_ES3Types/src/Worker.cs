@@ -181,7 +181,7 @@ public class Worker : ObjectBehaviour
     public void Start()
     {
         game = Game.gameGlobal;
-        company = game.company;
+        if (!company) company = game.company;
         var sprite = game.faceGen.generate();
         icon = sprite;
         updateData();

@@ -1,14 +1,18 @@
 using UnityEngine;
 
-/// <summary>
-/// Assigns no action, so action keeps whatever value it already has.
-/// </summary>
 public class WorkerOperationEducate : WorkerOperation
 {
 
     void Start()
     {
-       
+        // The worker gains one skill level-up when the returned Action runs.
+        action = delegate (Worker worker)
+        {
+            return delegate ()
+            {
+                worker.lvlUps++;
+            };
+        };
     }
 
     void Update()

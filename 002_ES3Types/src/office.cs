@@ -106,7 +106,7 @@ public class office : MonoBehaviour
             if (task.active) task.workLeft--;
             // finishAction fires on the step workLeft reaches 0; removal comes one step later,
             // when it drops below 0.
-            if (task.workLeft == 0)
+            if (task.active && task.workLeft == 0)
             {
                 //task is over
                 task.finishAction.Invoke();

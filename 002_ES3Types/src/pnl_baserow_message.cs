@@ -36,6 +36,7 @@ public class pnl_baserow_message : MonoBehaviour {
 					message.closed=true;
 					// Records the tick of this change for code that watches message updates.
 					gameGlobal.lastMessageUpdateTick=gameGlobal.tick;
+					gameGlobal.clearMessages=true;
 				});
 			}
 			if (lbl_fulltext) {

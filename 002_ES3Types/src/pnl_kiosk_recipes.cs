@@ -121,8 +121,7 @@ public class pnl_kiosk_recipes : MonoBehaviour {
                     {
                         recipeRowPnl.btn_sell.onClick.AddListener(() =>
                         {
-                            kiosk.startBrew(kioskRrecipe.baseRecipe, null);
-                            kiosk.brewFinish();
+                            if (kiosk.startBrew(kioskRrecipe.baseRecipe, null)) kiosk.brewFinish();
 
                         });
                     }

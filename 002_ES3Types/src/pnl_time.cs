@@ -73,6 +73,7 @@ public class pnl_time : MonoBehaviour
     {
         // Inverse of the slider mapping; value 82 gives hour 13 and minute 820 - 780 = 40, so
         // minutes come back rounded down to a multiple of ten.
+        Game.gameGlobal.tick += ((int) sldrTime.value * 10 - gameTime.hour * 60 - gameTime.minute) * 20;
         gameTime.hour = (int) sldrTime.value / 6;
         gameTime.minute = (int) (sldrTime.value * 10 - gameTime.hour * 60);
     }

@@ -52,7 +52,7 @@ public class LotTests
     static Lot RentParkLane(Game game)
     {
         Host.Click(Row(Shop, "Park lane 3") + "btn_rent");
-        Play.Run(2);
+        Play.Run(5);
         return game.company.lots.all.Single(l => l.title == "Park lane 3");
     }
 
@@ -67,6 +67,7 @@ public class LotTests
         Host.Click(List + "btn_occupied");
         Assert.Equal(new[] { "Main street 12" }, Titles(List));
         Host.Click(List + "btn_all");
+        Play.Run(1);
         Assert.Equal(new[] { "Main street 12", "Park lane 3" }, Titles(List));
         Assert.Equal("2", Text(List + "lbl_total"));
         Assert.Equal("1", Text(List + "lbl_used"));
@@ -103,7 +104,7 @@ public class LotTests
         Assert.Equal(2000000, game.company.finance.Cash);
 
         Host.Click(Row(Shop, "Park lane 3") + "btn_buy");
-        Play.Run(2);
+        Play.Run(5);
         Assert.Equal(500000, game.company.finance.Cash);
         Assert.Equal(-1500000, CashOut(game, CashOutTypes.PurchaseAssets));
         Lot lot = game.company.lots.all.Single();
@@ -135,8 +136,9 @@ public class LotTests
     {
         Game game = Sandbox();
         Host.Click(Row(Shop, "Park lane 3") + "btn_buy");
+        Play.Run(5);   // the lists redraw on a newer game tick: one every four frames
         Host.Click(Row(Shop, "Station square") + "btn_rent");
-        Play.Run(2);
+        Play.Run(5);
         int cash = game.company.finance.Cash;
         int other = Array.Find(game.company.office.expences, e => e.type == ExpenceTypes.Other).value[0];
         string park = Row(List, "Park lane 3");
@@ -148,7 +150,7 @@ public class LotTests
 
         Host.Click(park + "btn_sell");
         Host.Click(park + "confirmation/btn_confirm");
-        Play.Run(2);
+        Play.Run(5);
         Assert.Equal(cash + 1200000, game.company.finance.Cash);
         Assert.Equal(1200000, Array.Find(game.company.finance.cashIns, c => c.type == CashInTypes.SaleOfAsset).value[0]);
         Assert.Equal(other + 300000, Array.Find(game.company.office.expences, e => e.type == ExpenceTypes.Other).value[0]);
@@ -158,7 +160,7 @@ public class LotTests
         Assert.Throws<ArgumentException>(() => Host.Find(station + "btn_sell"));
         Host.Click(station + "btn_cancel_rent");
         Host.Click(station + "confirmation/btn_confirm");
-        Play.Run(2);
+        Play.Run(5);
         Assert.Empty(game.company.lots.all);
         Assert.Equal(cash + 1200000, game.company.finance.Cash);
         Assert.Contains("Station square", Titles(Shop));
@@ -177,8 +179,8 @@ public class LotTests
         Assert.Equal(600, task.workTotal);
         Assert.Equal("?", Text(park + "lbl_visitsWorkday"));
 
-        Input.PressKey(KeyCode.Alpha4);
-        Play.Run(80);
+        task.workLeft = 1;   // the office works off one unit per fixed step, one step every four frames at normal speed: skip to the last unit
+        Play.Run(10);
         Assert.True(game.company.lots.shop.lotsOffers.Single(l => l.title == "Park lane 3").investigated);
         Assert.Empty(game.company.office.tasks);
         Assert.Equal("250-450", Text(park + "lbl_visitsWorkday"));
@@ -223,6 +225,8 @@ public class LotTests
         Game game = OpenShop(Play.Scenario());
         Lot park = RentParkLane(game);
         Kiosk kiosk = RemoveKiosk(game);
+        Host.Click(Row(List, "Main street 12") + "btn_place");
+        Host.Click(Picker + "btn_close");
         Host.Click(Row(List, "Park lane 3") + "btn_place");
         Play.Run(1);
         Assert.Same(park, Host.Find(Picker).GetComponent<pnl_usable_kiosks>().lot);

@@ -35,7 +35,7 @@ public class ES3Type_KioskMarketingCustomerType : ES3ObjectType
 		
 		
 	
-			writer.WriteProperty("opinion", instance.opinion, ES3Type_int.Instance);
+			writer.WriteProperty("opinion", instance.opinion, ES3Type_float.Instance);
 	
 		
 		
@@ -75,7 +75,7 @@ public class ES3Type_KioskMarketingCustomerType : ES3ObjectType
 					instance.recognitionAmount = reader.Read<System.Int32>(ES3Type_int.Instance);
 					break;
 				case "opinion":
-					instance.opinion = reader.Read<System.Int32>(ES3Type_int.Instance);
+					instance.opinion = reader.Read<System.Single>(ES3Type_float.Instance);
 					break;
 				case "nextForgetTick":
 					instance.nextForgetTick = reader.Read<System.Int32>(ES3Type_int.Instance);

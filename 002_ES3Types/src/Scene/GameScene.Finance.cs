@@ -97,6 +97,7 @@ public static partial class GameScene
         row.lbl_name = Widget<Text>("lbl_name", row.transform);
         row.lbl_name.text = name;
         row.lbl_days = Widgets<Text>("lbl_day", row.transform, columns);
+        row.lbl_week = Widget<Text>("lbl_week", row.transform);
         return row;
     }
 

@@ -30,13 +30,16 @@ public static partial class GameScene
         ui.lot_pnl.GetComponent<pnl_baserow_lot>().operationRemove = remove;
         ui.pnl_lots.base_row.GetComponent<pnl_baserow_lot>().operationRemove = remove;
 
-        // The kiosk shop: one new kiosk of each type, copied into storage when bought.
+        // The kiosk shop: one new kiosk of each type, copied into storage when bought (the Buy operation
+        // takes the offer itself), with every recipe at its standard price and an empty stock.
         foreach (BaseKiosk bk in game.baseKiosks)
         {
             Kiosk offer = Object.Instantiate(prefab, game.kiosksShop.transform).GetComponent<Kiosk>();
             offer.name = bk.title.Replace(" ", "_");
             offer.baseKioskID = bk.id;
             offer.shopPrice = offer.marketValue = 250000 * (int)bk.size;
+            offer.recipes.AddRange(game.baseRecipes.Select(r => new Kiosk.KioskRecipe(r)));
+            offer.ingredients.all.AddRange(game.baseIngredients.Select(i => new KioskIngredients.KioskIngredient { baseIngredient = i, baseIngredientID = i.id, qualityToday = 50 }));
         }
 
         // The equipment picker of the equipment tab.

@@ -20,13 +20,17 @@ public static partial class GameScene
             c.coffeemachines.usableHolder = c.coffeemachines.holder;
         }
 
-        // The operations, each with its price, points, department and tier (the first tier, which the scenario's production has).
+        // The operations, each with its price, points, department and tier: repair needs the second tier, as the scenario's
+        // advice says; the others the first, which the scenario's production has.
         Coffeemachines machines = company.coffeemachines;
         Transform ops = Obj("operations", machines.transform).transform;
         Department production = company.office.production;
-        machines.Operations.Add(Op<CoffeemachineOperationInvestigate>("Investigate", ops, "Find out wear speed, break chance and service state", 2000, 5, production, 1));
+        // Investigating is for a used machine still in the shop: a bought one counts as investigated.
+        CoffeemachineOperationInvestigate investigate = Op<CoffeemachineOperationInvestigate>("Investigate", ops, "Find out wear speed, break chance and service state", 2000, 5, production, 1);
+        investigate.shopOnly = true;
+        machines.Operations.Add(investigate);
         machines.Operations.Add(Op<CoffeemachineOperationService>("Service", ops, "Service the coffeemachine: wear speed back to low", 5000, 10, production, 1));
-        machines.Operations.Add(Op<CoffeemachineOperationRepair>("Repair", ops, "Repair a broken coffeemachine", 10000, 20, production, 1));
+        machines.Operations.Add(Op<CoffeemachineOperationRepair>("Repair", ops, "Repair a broken coffeemachine", 10000, 20, production, 2));
         machines.overhaulOperation = Op<CoffeemachineOperationOverhaul>("Overhaul", ops, "Overhaul the coffeemachine: condition back to full", 5000, 20, production, 1);
         machines.overhaulOperation.isAsset = true;
         machines.Operations.Add(machines.overhaulOperation);

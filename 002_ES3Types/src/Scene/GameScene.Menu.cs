@@ -10,7 +10,7 @@ public static partial class GameScene
         game = go.AddComponent<Game>();
         game.gametime = go.AddComponent<gametime>();
         game.version = "Alpha 1.00";
-        game.levelCap = new[] { 100, 300, 600, 1000, 1500, 2100 };
+        game.levelCap = new[] { 100, 300, 600, 1000, 1500, 2100, 2800, 3600, 4500, 5500, 6600, 7800 };
         game.cursorDefaultTexture = new Texture2D(32, 32);
         game.cursorHelpTexture = new Texture2D(32, 32);
         game.cursorDefaultHelpTexture = new Texture2D(32, 32);

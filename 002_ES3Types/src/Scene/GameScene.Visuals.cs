@@ -51,7 +51,12 @@ public static partial class GameScene
         // The help: one page shown at a time, a button per page.
         Image helpPnl = Panel("help", hud);
         ui.openPnlGameObjects.Add(helpPnl);
-        Handler("btn_help", hud.Find("bottomMenu") ?? hud, () => ui.OpenPnl(helpPnl));
+        Button helpBtn = Handler("btn_help", hud.Find("bottomMenu") ?? hud, () => ui.OpenPnl(helpPnl));
+        tooltip helpTip = helpBtn.gameObject.AddComponent<tooltip>();
+        helpTip.text = "Help: how the game works";
+        helpTip.isButton = helpTip.showOnHover = true;
+        helpTip.baseTooltip = ui.tooltip;
+        helpTip.CanvasRect = (RectTransform)canvas;
         Handler("btn_close", helpPnl.transform, () => ui.ClosePanel(helpPnl));
         Help help = helpPnl.gameObject.AddComponent<Help>();
         string[] titles = { "Goal", "Kiosks", "Customers" };
@@ -66,6 +71,10 @@ public static partial class GameScene
             Handler("btn_page" + i, help.transform, () => help.Open(p));
         }
         if (!game.lbl_baseHelp) game.lbl_baseHelp = Widget<Text>("lbl_baseHelp", help.currentPage.transform);
+
+        // Window dragging: each detail panel is its own handle.
+        foreach (Image p in new[] { ui.worker_pnl, ui.kiosk_pnl, ui.coffeemachine_pnl, ui.lot_pnl, ui.recipe_pnl, ui.customerType_pnl, ui.messageType_pnl, ui.advOutdoor_pnl, ui.customer_pnl })
+            if (p && !p.GetComponent<draghandler>()) p.gameObject.AddComponent<draghandler>().itemBeingDragged = p.gameObject;
 
         // Income and experience pop-ups: a text that the pop-up copies and destroys after its time.
         popUp pop = AddUi<popUp>("popUp", hud);

@@ -41,13 +41,14 @@ public static partial class GameScene
         {
             c.workers.prefab = prefab.gameObject;
             c.workers.usableHolder = c.workers.holder;
+            c.workers.shop = game.workersShop;
         }
         if (company.kiosks.prefab) DropZone("dropZone", company.kiosks.prefab.transform, dropZone.recievers.kiosk).kiosk = company.kiosks.prefab.GetComponent<Kiosk>();
 
-        // The operations.
+        // The operations: they need an HR manager.
         Transform ops = Obj("operations", company.workers.transform).transform;
-        company.workers.Operations.Add(Op<WorkerOperationMotivate>("Motivate", ops, "Motivate the employee: mood up", 2000, 5, company.office.hr, 1));
-        company.workers.Operations.Add(Op<WorkerOperationEducate>("Educate", ops, "Educate the employee", 5000, 10, company.office.hr, 1));
+        company.workers.Operations.Add(Op<WorkerOperationMotivate>("Motivate", ops, "Motivate the employee: mood up", 2000, 5, company.office.hr, 0));
+        company.workers.Operations.Add(Op<WorkerOperationEducate>("Educate", ops, "Educate the employee: one skill level-up", 5000, 10, company.office.hr, 0));
 
         // The applicants shop.
         shop.employees applicants = game.workersShop;
@@ -72,7 +73,8 @@ public static partial class GameScene
         DropZone("dropZone", list.transform, dropZone.recievers.company);
         ui.pnl_workers = company.workers.pnl_usable = list;
         Image listImg = list.GetComponent<Image>();
-        Handler("btn_workers", hud.Find("bottomMenu") ?? hud, () => ui.OpenPnl(listImg));
+        usable_personal free = company.workers.holder.AddComponent<usable_personal>();
+        Handler("btn_workers", hud.Find("bottomMenu") ?? hud, () => { ui.OpenPnl(listImg); free.update(); });
         company.workers.pnl_usable2 = WorkerList("pnl_pick_barista", hud, pnl_usable_workers.displayTypes.baristas);
         company.workers.pnl_usable3 = WorkerList("pnl_pick_manager", hud, pnl_usable_workers.displayTypes.managers);
         foreach (pnl_kiosk_workers k in Found<pnl_kiosk_workers>()) if (!k.pnlAvailableBaristas) k.pnlAvailableBaristas = company.workers.pnl_usable2;
@@ -80,6 +82,12 @@ public static partial class GameScene
         foreach (Pnl_manager_production m in Found<Pnl_manager_production>()) if (!m.pnlAvailableManagers) m.pnlAvailableManagers = company.workers.pnl_usable3;
         foreach (Pnl_manager_HR m in Found<Pnl_manager_HR>()) if (!m.pnlAvailableManagers) m.pnlAvailableManagers = company.workers.pnl_usable3;
         foreach (Pnl_manager_marketing m in Found<Pnl_manager_marketing>()) if (!m.pnlAvailableManagers) m.pnlAvailableManagers = company.workers.pnl_usable3;
+        // The manager and barista rows start hidden: their panels show them once they hand them a worker, so
+        // the rows wire their buttons to one.
+        foreach (Pnl_manager_production m in Found<Pnl_manager_production>()) m.pnl_manager.gameObject.SetActive(false);
+        foreach (Pnl_manager_HR m in Found<Pnl_manager_HR>()) m.pnl_manager.gameObject.SetActive(false);
+        foreach (Pnl_manager_marketing m in Found<Pnl_manager_marketing>()) m.pnl_manager.gameObject.SetActive(false);
+        foreach (pnl_kiosk_workers k in Found<pnl_kiosk_workers>()) k.pnl_barista.gameObject.SetActive(false);
 
         // The detail panel that UIManagerScript.OpenBasePnl copies.
         Image detail = Prefab("pnl_baserow_worker", true).AddComponent<Image>();
@@ -103,6 +111,7 @@ public static partial class GameScene
         Handler("btn_close", workerImg.transform, () => ui.ClosePanel(workerImg));
         pnl_usable_personal personal = AddUi<pnl_usable_personal>("pnl_usable_personal", list.transform);
         personal.workers = company.workers;
+        free.pnl_usable = personal;
         personal.rows = Ui("rows", personal.transform);
         pnl_usable_personal_row personalRow = Template<pnl_usable_personal_row>("base_row", personal.transform);
         Widget<Text>("name", Ui("info", personalRow.transform).transform);
@@ -180,6 +189,9 @@ public static partial class GameScene
         row.btn_engeneerLvlUp = Widget<Button>("btn_engeneerLvlUp", row.lvlUpBtns.transform);
         row.confirmation = SellConfirmation(t, out row.btn_confirm, out row.btn_unconfirm);
         row.lbl_confirmationText = Widget<Text>("lbl_confirmationText", row.confirmation.transform);
+        // Bargaining opens with the interview.
+        row.btn_bargain = Widget<Button>("btn_bargain", t);
+        row.btn_bargain.interactable = false;
         row.action = Ui("action", t);
         row.lbl_action_name = Widget<Text>("lbl_action_name", row.action.transform);
         row.sldr_progress = Widget<Slider>("sldr_progress", row.action.transform);

@@ -96,16 +96,17 @@ namespace shop
             row.transform.SetAsFirstSibling();
             row.transform.localScale = new Vector3(1, 1, 1);
             Worker worker = row.GetComponent<Worker>();
-            // Level ranges from 1 to 4; levelCap needs entries up to level + 1, so index 5.
+            // Level ranges from 1 to 4; exp lies within that level, below levelCap[level].
             worker.level = Random.Range(1, 5);
-            worker.exp = Random.Range(game.levelCap[worker.level], game.levelCap[worker.level + 1]);
+            worker.exp = Random.Range(game.levelCap[worker.level - 1], game.levelCap[worker.level]);
             // Level 2 with roll 1 gives 200 + 400 + 100 = 700.
             worker.Salary = 200 + worker.level * 200 + 100 * Random.Range(0, 3);
 
             int i;
-            // One random skill level-up per worker level.
+            // One random skill level-up per worker level, granted and spent at once.
             for (i = 1; i <= worker.level; i++)
             {
+                worker.lvlUps++;
                 switch (Random.Range(1, 4))
                 {
                     case 1:

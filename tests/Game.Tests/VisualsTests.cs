@@ -1,0 +1,164 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The map camera, the day light, tooltips, help and tab groups, window dragging and portraits.</summary>
+public class VisualsTests
+{
+    const string Hud = "Canvas/mainIntefrace/";
+
+    static string OpenKioskPanel(Game game)
+    {
+        Host.Click("company/kiosks/holder/" + game.company.kiosks.all[0].name);
+        Play.Run(2);
+        return Hud + "pnlsHolder/kiosk_pnl(Clone)";
+    }
+
+    [Fact]
+    public void KeysScrollAndZoomTheMapAndLocateCentresAKiosk()
+    {
+        Game game = Play.Scenario();
+        Camera cam = game.UImanager.mainCam;
+        camera_orto orto = cam.GetComponent<camera_orto>();
+        float x = cam.transform.localPosition.x;
+        Input.PressKey(KeyCode.D);
+        Play.Run(1);
+        Assert.Equal(x + 16, cam.transform.localPosition.x);
+        Input.PressKey(KeyCode.LeftShift);
+        Input.PressKey(KeyCode.A);
+        Play.Run(1);
+        Assert.Equal(x - 16, cam.transform.localPosition.x);
+
+        Input.PressKey(KeyCode.Equals);
+        Play.Run(1);
+        Input.PressKey(KeyCode.Equals);
+        Play.Run(2);
+        Assert.Equal(2f, orto.koeff);
+        Assert.Equal(Screen.height / 4f, cam.orthographicSize);
+        Input.PressKey(KeyCode.Minus);
+        Play.Run(2);
+        Assert.Equal(1f, orto.koeff);
+
+        // Far past the right edge the camera is held within the map.
+        cam.transform.localPosition = new Vector3(100000, cam.transform.localPosition.y, cam.transform.localPosition.z);
+        Play.Run(1);
+        Assert.Equal(orto.maxRight - Screen.width / 2, cam.transform.localPosition.x);
+
+        Host.Set(Hud + "sldr_volume", "0.25");
+        Assert.Equal(0.25f, AudioListener.volume);
+
+        Kiosk kiosk = game.company.kiosks.all[0];
+        Host.Click(OpenKioskPanel(game) + "/btn_locate");
+        Assert.Equal(kiosk.transform.position.x, cam.transform.position.x);
+        Assert.Equal(kiosk.transform.position.y, cam.transform.position.y);
+        Assert.Equal(2f, orto.koeff);
+    }
+
+    [Fact]
+    public void TheLightsFollowTheGameTime()
+    {
+        Game game = Play.Scenario();
+        lighting2d lights = Object.FindObjectOfType<lighting2d>();
+        Play.Run(110);
+        float morning = lights.light2d.intensity;
+        Host.Click(Hud + "pnl_time/btn_faster");
+        Play.Run(300);
+        Assert.True(lights.time >= 3600);
+        Assert.Equal(lights.time / 300, lights.x);
+        Assert.Equal(lights.x, lights.light3d.transform.eulerAngles.x, 1);
+        Assert.True(lights.light2d.intensity > morning);
+    }
+
+    [Fact]
+    public void ATooltipShowsAfterHalfASecondStillEvenPausedAtOnceOnRightClickAndHidesOnLeave()
+    {
+        Game game = Play.Scenario();
+        GameObject tip = game.UImanager.tooltip;
+        string help = Hud + "bottomMenu/btn_help";
+        Host.Click(Hud + "pnl_time/btn_pause");
+        Host.Hover(help);
+        Play.Run(10);
+        Assert.False(tip.activeSelf);
+        Play.Run(20);
+        Assert.True(tip.activeSelf);
+        Assert.StartsWith("Help: how the game works", tip.GetComponentInChildren<Text>().text);
+        Host.Leave(help);
+        Assert.False(tip.activeSelf);
+
+        Host.RightClick(help);
+        Assert.True(tip.activeSelf);
+        Host.Leave(help);
+        Helpers.Disable(Host.Find(help).GetComponent<Button>(), "Not now");
+        Host.RightClick(help);
+        Play.Run(1);
+        Assert.Contains("<color=#a52a2aff>Not now</color>", tip.GetComponentInChildren<Text>().text);
+    }
+
+    [Fact]
+    public void HelpShowsOnePageAndTabsOpenOnePanelAtATime()
+    {
+        Game game = Play.Scenario();
+        Host.Click(Hud + "bottomMenu/btn_help");
+        Host.Click(Hud + "help/btn_page2");
+        Assert.True(Host.Find(Hud + "help/page2").activeSelf);
+        Assert.False(GameObject.Find(Hud + "help/page0"));
+        Assert.Equal(new Vector3(0, -30, 0), Host.Find(Hud + "help/page2").transform.localPosition);
+
+        string tabs = OpenKioskPanel(game) + "/tabs/";
+        Transform holder = Host.Find(tabs).transform;
+        var panels = holder.GetComponent<pnl_show_hide>().elements.Select(e => e.panel).ToArray();
+        Host.Click(tabs + "btn_recipes");
+        Assert.Single(panels, p => p.activeSelf);
+        Assert.True(panels[0].activeSelf);
+        Host.Click(tabs + holder.GetComponent<pnl_show_hide>().elements[1].button.name);
+        Assert.Single(panels, p => p.activeSelf);
+        Assert.True(panels[1].activeSelf);
+    }
+
+    [Fact]
+    public void DraggingAPanelMovesItWithinTheScreenAndBringsItToTheFront()
+    {
+        Game game = Play.Scenario();
+        string kiosk = OpenKioskPanel(game);
+        Host.Click("company/lots/holder/" + game.company.lots.all[0].name);
+        Play.Run(2);
+        RectTransform panel = Host.Find(kiosk).GetComponent<RectTransform>();
+        panel.sizeDelta = new Vector2(400, 300);
+        Assert.NotEqual(panel.parent.childCount - 1, panel.GetSiblingIndex());
+
+        Input.mousePosition = new Vector3(100, 100, 0);
+        Host.Drag(kiosk, kiosk);
+        Play.Run(1);
+        Assert.Equal(panel.parent.childCount - 1, panel.GetSiblingIndex());
+        Assert.Empty(Engine.Errors);
+
+        // Dragged far off the bottom right, it stops at the screen's edge.
+        draghandler handle = panel.GetComponent<draghandler>();
+        handle.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData(null));
+        Input.mousePosition = new Vector3(5000, -5000, 0);
+        handle.OnDrag(new UnityEngine.EventSystems.PointerEventData(null));
+        Assert.Equal(new Vector2(Screen.width / 2 - 200, -Screen.height / 2 + 150), panel.anchoredPosition);
+    }
+
+    [Fact]
+    public void ThePortraitIsA64PixelFaceAndTheNextButtonsChangeIt()
+    {
+        Game game = Play.Scenario();
+        system_face face = game.faceGen;
+        Sprite portrait = game.company.workers.all[0].icon;
+        Assert.Equal(64, portrait.texture.width);
+        Assert.Equal(64, portrait.texture.height);
+
+        string gen = "Game/faceGen/";
+        int skin = face.fColorId, hair = face.hColorId;
+        Sprite shown = face.combined.sprite;
+        Host.Click(gen + "btn_next_skinColor");
+        Assert.Equal((skin + 1) % face.faceOptions.Count, face.fColorId);
+        Assert.NotSame(shown, face.combined.sprite);
+        Host.Click(gen + "btn_next_hairColor");
+        Assert.Equal((hair + 1) % face.faceOptions[face.fColorId].hairColors.Count, face.hColorId);
+        Host.Click(gen + "btn_next_face");
+        Assert.Same(face.faces[face.face_i], face.face.sprite);
+    }
+}
