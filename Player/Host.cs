@@ -28,6 +28,7 @@ public static class Host
     /// <summary>An active object by its scene path; "name[2]" picks the third active child of that name, "[2]" the third active child.</summary>
     public static GameObject Find(string path)
     {
+        Engine.StartPending();
         GameObject go = path.Contains("[") ? null : GameObject.Find(path);
         if (go == null && path.Contains("["))
         {
@@ -63,12 +64,13 @@ public static class Host
         Engine.EndFrame();
     }
 
-    /// <summary>A Button's onClick, a Toggle, a pointer-click handler, or a world object's OnMouseDown.</summary>
+    /// <summary>A Button's onClick, a Toggle, a pointer-click handler, or OnMouseDown of a world object with an enabled collider.</summary>
     public static void Click(string path)
     {
         GameObject go = Find(path);
         if (go.GetComponents<IPointerClickHandler>().Length > 0) Send<IPointerClickHandler>(go, h => h.OnPointerClick(Pointer(go)));
-        else { go.SendMessage("OnMouseDown"); Engine.EndFrame(); }
+        else if (go.GetComponents<Collider2D>().Any(c => c.enabled) || go.GetComponents<Collider>().Any(c => c.enabled)) { go.SendMessage("OnMouseDown"); Engine.EndFrame(); }
+        else throw new ArgumentException("nothing to click at " + path);
     }
 
     public static void RightClick(string path) { GameObject go = Find(path); Send<IPointerClickHandler>(go, h => h.OnPointerClick(Pointer(go, true))); }

@@ -204,6 +204,7 @@ public class KioskMarketing : MonoBehaviour {
     }
     foreach(KioskMarketingAdv adv in AdvOutdoor) {
       kiosk.finance.Expence(adv.adv.DayPrice,ExpenceTypes.Marketing);
+      company.finance.AddCashOut(adv.adv.DayPrice,CashOutTypes.Marketing);
     }
   }
 

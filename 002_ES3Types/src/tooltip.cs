@@ -51,10 +51,10 @@ public class tooltip : MonoBehaviour, IPointerExitHandler,IPointerClickHandler,I
 			timeLeft = 0f;
 		}
 		if (timeLeft > 0f) {
-			// The countdown only runs while the mouse is still. Dividing by timeScale keeps the
-			// delay in real time at any game speed.
+			// The countdown only runs while the mouse is still. Unscaled time keeps the delay in
+			// real time at any game speed, paused included.
 			if(oldMousePos==new Vector2(Input.mousePosition.x,Input.mousePosition.y))
-				timeLeft -= Time.deltaTime / Time.timeScale;
+				timeLeft -= Time.unscaledDeltaTime;
 		}
 		if(mouseOver){
 			// Any movement over the element hides the tooltip and restarts the 0.5 s delay.

@@ -49,7 +49,8 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour b) { return b.awoken && !b.destroyed && !b.destroyQueued && b.enabled && b.IsAlive && b.gameObject.activeInHierarchy; }
 
-        static void StartPending()
+        /// <summary>Start for the components that have not started, as the next frame begins (before input is handled).</summary>
+        public static void StartPending()
         {
             bool any = true;
             while (any)

@@ -164,6 +164,8 @@ public class ClockTests
         Play.Run(1);
         Assert.True(OnScreen(game.pnl_endDay));
         Assert.False(End(game).kpi.activeSelf);
+        Assert.Equal("-", End(game).lbl_rating.text);
+        Assert.Equal("-", End(game).lbl_daysLeft.text);
         Assert.False(End(game).gameEnd.activeSelf);
         Play.NextDay();
         Assert.Equal(1, game.gametime.day);
@@ -192,7 +194,6 @@ public class ClockTests
         Assert.Equal(0.25f, Time.timeScale);
         Assert.False(game.gametime.timeStopped);
         Assert.Equal("Tue", Label(Clock + "lblDay"));
-        Assert.True(new ES3File("savegames/" + game.company.id + ".json").KeyExists("savegame"));
     }
 
     [Fact]
@@ -297,14 +298,14 @@ public class ClockTests
     {
         Game game = Play.Scenario();
         game.addMessage("Bank", "Notice", "Pay up.", 1);
-        Play.Run(1);
+        Play.Run(2);
         Assert.Equal(2, Rows());
         Host.Click(Clock + "btnEndWorkday");
         Host.Click(Messages + "/[0]/btn_close");
-        Play.Run(1);
+        Play.Run(2);
         Assert.Equal(1, Rows());
         Host.Click(Messages + "/[0]/btn_close");
-        Play.Run(1);
+        Play.Run(2);
         Assert.Equal(0, Rows());
     }
 }

@@ -151,6 +151,7 @@ public class FinanceTests
     {
         Game game = PlayedMorning();
         List<string> ops = game.company.finance.operations;
+        game.company.kiosks.all[0].finance.Profit(990, ProfitTypes.DrinkSale);
         Host.Click(Hud + "bottomMenu/btn_balance");
         Play.Run(1);
         Text label = Host.Find(Hud + "bottomMenu/hover_balance/lblLastOperations").GetComponent<Text>();

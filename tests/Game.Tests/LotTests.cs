@@ -194,8 +194,9 @@ public class LotTests
     {
         Kiosk kiosk = game.company.kiosks.all.Single();
         Host.Click(Row(List, "Main street 12") + "btn_remove");
-        Input.PressKey(KeyCode.Alpha4);
-        Play.Run(20);
+        Assert.Equal(1000, kiosk.task.workTotal);
+        kiosk.task.workLeft = 1;   // skip to the task's last unit, as for the investigation
+        Play.Run(10);
         return kiosk;
     }
 
@@ -204,7 +205,9 @@ public class LotTests
     {
         Game game = OpenShop(Play.Scenario());
         Lot lot = game.company.lots.all.Single();
+        int cash = game.company.finance.Cash;
         Kiosk kiosk = RemoveKiosk(game);
+        Assert.Equal(cash - 10000, game.company.finance.Cash);
         Assert.Equal(-1, lot.kioskID);
         Assert.Equal(-1, kiosk.lotID);
         Assert.Null(lot.Kiosk);
@@ -232,11 +235,13 @@ public class LotTests
         Assert.Same(park, Host.Find(Picker).GetComponent<pnl_usable_kiosks>().lot);
         Assert.Equal("Small kiosk", Text(Picker + "rows/[0]/lbl_name"));
         Host.Click(Picker + "rows/[0]/btn_place");
-        Assert.Equal("Place kiosk at lot", game.company.office.tasks.Single().name);
+        Task task = game.company.office.tasks.Single();
+        Assert.Equal("Place kiosk at lot", task.name);
+        Assert.Equal(100, task.workTotal);
         Assert.Null(park.Kiosk);
 
-        Input.PressKey(KeyCode.Alpha4);
-        Play.Run(20);
+        task.workLeft = 1;
+        Play.Run(10);
         Assert.Same(kiosk, park.Kiosk);
         Assert.Same(park, kiosk.Lot);
         Assert.Equal(park.id, kiosk.lotID);
@@ -271,14 +276,14 @@ public class LotTests
     public void ClickingALotInTheWorldOpensItsPanelOnce()
     {
         Game game = Play.Scenario();
-        Lot lot = game.company.lots.all.Single();
-        Host.Click("company/lots/holder/[0]");
-        Host.Click("company/lots/holder/[0]");
+        Lot lot = game.shopLots.lotsOffers[0];
+        Host.Click("Shops/shopLots/[0]");
+        Host.Click("Shops/shopLots/[0]");
         Play.Run(1);
         Transform holder = game.mainIntefrace.transform.Find("pnlsHolder");
         pnl_baserow_lot panel = holder.GetComponentsInChildren<pnl_baserow_lot>().Single();
         Assert.Same(lot, panel.lot);
-        Assert.Equal("Main street 12", panel.lbl_name.text);
+        Assert.Equal(lot.title, panel.lbl_name.text);
         Host.Click("Canvas/mainIntefrace/pnlsHolder/[0]/btn_close");
         Play.Run(1);
         Assert.Empty(holder.GetComponentsInChildren<pnl_baserow_lot>());

@@ -186,13 +186,13 @@ public class MachineTests
         Host.Click(KioskPnl + "tabs/pnl_kiosk_coffeemachine/row/btn_info");
         Play.Run(1);
 
-        // The contractor costs twice the price and no points; the office costs more points than there are.
+        // At a mounted machine the kiosk's barista is a doer too; the contractor after him costs twice the price and no points.
         Host.Click(Detail + "operations/btn_Service");
         Play.Run(1);
-        Assert.Equal("Contractor", Text(Detail + "operationsPnl/holder/names/btn_doer1/lbl_name"));
-        Assert.Equal("$100", Text(Detail + "operationsPnl/holder/names/btn_doer1/lbl_costs"));
+        Assert.Equal("Contractor", Text(Detail + "operationsPnl/holder/names/btn_doer2/lbl_name"));
+        Assert.Equal("$100", Text(Detail + "operationsPnl/holder/names/btn_doer2/lbl_costs"));
         int cash = game.company.finance.Cash;
-        Host.Click(Detail + "operationsPnl/holder/names/btn_doer1");
+        Host.Click(Detail + "operationsPnl/holder/names/btn_doer2");
         Assert.Equal(cash - 10000, game.company.finance.Cash);
         RunFast(70);
         Assert.Equal(0, machine.lastService);
@@ -201,8 +201,8 @@ public class MachineTests
         Host.Click(Detail + "operations/btn_Overhaul");
         Play.Run(1);
         int overhaul = machine.getOverhaulPrice();
-        Assert.Equal("$100+" + Helpers.ToMoney(overhaul, 0), Text(Detail + "operationsPnl/holder/names/btn_doer1/lbl_costs"));
-        Host.Click(Detail + "operationsPnl/holder/names/btn_doer1");
+        Assert.Equal("$100+" + Helpers.ToMoney(overhaul, 0), Text(Detail + "operationsPnl/holder/names/btn_doer2/lbl_costs"));
+        Host.Click(Detail + "operationsPnl/holder/names/btn_doer2");
         var operations = game.company.finance.cashOuts.Single(c => c.type == CashOutTypes.Operations).value;
         RunFast(70);
         Assert.Equal(10000, machine.condition);
@@ -260,7 +260,8 @@ public class MachineTests
         Kiosk kiosk = game.company.kiosks.all[0];
         Coffeemachine machine = kiosk.coffeemachine;
         int condition = machine.condition, brewed = machine.brewed;
-        RunFast(900);
+        // The first customers are served mid-morning: runs until the first cup (the one long run here).
+        for (int i = 0; i < 18 && machine.brewed == brewed; i++) RunFast(50);
         int cups = machine.brewed - brewed;
         Assert.True(cups > 0);
         Assert.Equal(condition - cups * machine.oneCupWear, machine.condition);

@@ -151,13 +151,14 @@ public class OfficeTests
         Assert.True(Host.Find(Office + "Pnl_manager_HR/pnl_manager").activeSelf);
         Assert.Equal(hired.fullname, Label(Office + "Pnl_manager_HR/pnl_manager/lbl_name"));
 
+        Play.Run(8);
         Host.Click(Office + "Pnl_manager_HR/pnl_manager/btn_unAssign");
         Play.Run(2);
         Assert.Null(hr.manager);
         Assert.Equal(-1, hr.managerId);
         Assert.Null(hired.department);
         Assert.Equal(ObjectBehaviour.Locations.usable, hired.location);
-        Assert.False(Host.Find(Office + "Pnl_manager_HR/pnl_manager").activeSelf);
+        Assert.False(Host.Find(Office + "Pnl_manager_HR").GetComponent<Pnl_manager_HR>().pnl_manager.gameObject.activeSelf);
     }
 
     [Fact]
@@ -172,7 +173,7 @@ public class OfficeTests
         foreach (pnl_baserow_worker row in Object.FindObjectsOfType<pnl_baserow_worker>().Where(r => r.worker == manager && r.sldr_managerResearch))
             row.sldr_managerResearch.value = row.sldr_managerOperations.value = row.sldr_managerManage.value = 1;
         Host.Set(Office + "Pnl_manager_production/pnl_manager/sldr_managerResearch", "1");
-        Play.Run(2);
+        Play.Run(8);
         Assert.Equal(875, manager.manager.researchTicks);
         Assert.Equal(875, manager.manager.operationTicks);
         string tiers = Office + "Pnl_manager_production/Pnl_manager_tiers/";

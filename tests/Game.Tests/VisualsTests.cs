@@ -19,7 +19,7 @@ public class VisualsTests
     public void KeysScrollAndZoomTheMapAndLocateCentresAKiosk()
     {
         Game game = Play.Scenario();
-        Camera cam = game.UImanager.mainCam;
+        Camera cam = UIManagerScript.UIManagerGlobal.mainCam;
         camera_orto orto = cam.GetComponent<camera_orto>();
         float x = cam.transform.localPosition.x;
         Input.PressKey(KeyCode.D);
@@ -74,7 +74,7 @@ public class VisualsTests
     public void ATooltipShowsAfterHalfASecondStillEvenPausedAtOnceOnRightClickAndHidesOnLeave()
     {
         Game game = Play.Scenario();
-        GameObject tip = game.UImanager.tooltip;
+        GameObject tip = UIManagerScript.UIManagerGlobal.tooltip;
         string help = Hud + "bottomMenu/btn_help";
         Host.Click(Hud + "pnl_time/btn_pause");
         Host.Hover(help);
@@ -121,7 +121,7 @@ public class VisualsTests
     {
         Game game = Play.Scenario();
         string kiosk = OpenKioskPanel(game);
-        Host.Click("company/lots/holder/" + game.company.lots.all[0].name);
+        Host.Click("Shops/shopLots/[0]");
         Play.Run(2);
         RectTransform panel = Host.Find(kiosk).GetComponent<RectTransform>();
         panel.sizeDelta = new Vector2(400, 300);

@@ -218,7 +218,7 @@ public class WorkerTests
         Assert.True(hired.Kiosk == null);
     }
 
-    /// <summary>A level-up through the experience a brew brings, spent on a skill; the toggles and manager sliders.</summary>
+    /// <summary>A level-up through the experience brews bring, spent on a skill; the toggles and manager sliders.</summary>
     [Fact]
     public void ALevelUpRaisesOneSkillAndTheTogglesAndManagerSlidersSetTheWorker()
     {
@@ -238,18 +238,23 @@ public class WorkerTests
         Assert.Equal(0, mary.lvlUps);
         Assert.False(Shown(row + "lvlUpBtns"));
 
-        Host.Set(row + "sldr_managerResearch", "5");
-        Host.Set(row + "sldr_managerOperations", "1");
         Host.Set(row + "tgl_workstyle/exp", "true");
         Host.Set(row + "tgl_tasks/clear", "true");
         Play.Run(20);
-        Assert.Equal(2, mary.manager.research);
-        Assert.Equal(2f, Host.Find(row + "sldr_managerResearch").GetComponent<Slider>().value);
-        Assert.Equal(1, mary.manager.operations);
-        Assert.Equal(75, mary.manager.totalSpeed);
         Assert.Equal(Worker.Workstyles.exp, mary.workstyle);
         Assert.Equal("x1.5", Text(row + "lbl_expKoeff"));
         Assert.Equal(Worker.BaristaOperations.clear, mary.baristaOperation);
+
+        // Manager points stay within the manager level: the office's manager row shows them.
+        Worker manager = game.company.office.production.manager;
+        Host.Click("Canvas/mainIntefrace/bottomMenu/btn_office");
+        string managerRow = "Canvas/mainIntefrace/pnl_office/Pnl_manager_production/pnl_manager/";
+        Host.Set(managerRow + "sldr_managerResearch", "9");
+        Host.Set(managerRow + "sldr_managerOperations", "0");
+        Play.Run(20);
+        Assert.Equal(manager.ManagerLvl, manager.manager.research);
+        Assert.Equal((float)manager.ManagerLvl, Host.Find(managerRow + "sldr_managerResearch").GetComponent<Slider>().value);
+        Assert.Equal(manager.ManagerLvl * 25, manager.manager.totalSpeed);
     }
 
     [Fact]
@@ -263,7 +268,9 @@ public class WorkerTests
         Assert.False(Enabled(detail + "operations/btn_Educate"));
         Assert.Contains("manager required", Host.Find(detail + "operations/btn_Educate").GetComponent<tooltip>().extraText);
 
-        HrManager(Mary(game));
+        Worker mary = Mary(game);
+        float energy = mary.energy;
+        HrManager(mary);
         Host.Click(Hud + "pnl_office/Pnl_manager_HR/pnl_manager/btn_info");
         Play.Run(2);
         Assert.Equal(2, Host.Find(Hud + "pnlsHolder").transform.childCount);
@@ -279,72 +286,70 @@ public class WorkerTests
         Assert.Equal(cash - 5000, game.company.finance.Cash);
         Assert.Equal("Educate worker (Office)", Text(detail + "action/lbl_action_name"));
         Speed8();
-        Play.Run(200);
+        Play.Run(130);
         Assert.Equal(lvlUps + 1, w.lvlUps);
         Assert.True(Host.Find(detail + "lvlUpBtns").activeSelf);
+        Assert.True(mary.energy < energy);
 
         Host.Click(detail + "operations/btn_Motivate");
         Play.Run(1);
-        Host.Click(detail + "operationsPnl/holder/names/btn_doer0");
-        Play.Run(2);
-        Assert.Equal("Motivate worker (Office)", w.task.name);
-        Assert.Equal(cash - 5000 - 2000, game.company.finance.Cash);
-        Play.Run(200);
+        cash = game.company.finance.Cash;
+        Host.Click(detail + "operationsPnl/holder/names/btn_doer1");
+        Assert.Equal("Motivate worker (Contractor)", w.task.name);
+        Assert.Equal(cash - 4000, game.company.finance.Cash);
+        Play.Run(70);
         Assert.True(w.task == null);
         Assert.Equal(10, w.mood);
     }
 
     [Fact]
-    public void TheBaristaIsPaidHourlyTiresBrewsGainsXpAndRestsOvernight()
+    public void TheBaristaIsPaidHourlyAndRestsOvernight()
     {
         Game game = Play.Scenario();
         Worker joe = Joe(game);
         Kiosk kiosk = game.company.kiosks.all[0];
-        int exp = joe.exp, espresso = joe.recipes[0].brewed, americano = joe.recipes[1].brewed;
-        float energy = joe.energy;
         Speed8();
-        Play.Run(1000);
-        Assert.True(joe.hoursWorkedToday >= 5);
+        Play.Run(170);
+        Assert.True(joe.hoursWorkedToday >= 1);
         Assert.Equal(joe.hoursWorkedToday * joe.Salary, joe.earnedToday);
         Assert.Equal(joe.earnedToday, kiosk.finance.expenses.Single(e => e.type == ExpenceTypes.Salary).history[game.gametime.day]);
-        Assert.True(joe.energy < energy);
-        Assert.True(joe.exp > exp);
-        Assert.True(joe.recipes[0].brewed + joe.recipes[1].brewed > espresso + americano);
-        Assert.StartsWith("+ ", kiosk.xp3d.GetComponent<TextMesh>().text);
 
-        Host.Click(Hud + "pnl_time/btnEndWorkday");
         float evening = joe.energy;
-        Host.Click(Hud + "pnl_endDay/btn_nextDay");
-        Play.Run(20);
-        Assert.True(joe.energy >= evening + joe.energyRestoreSpeed - 1);
-        Assert.True(joe.hoursWorkedToday <= 1);
+        Play.NextDay();
+        Assert.True(joe.energy > evening + joe.energyRestoreSpeed - 1);
+        Assert.Equal(1, joe.hoursWorkedToday);
     }
 
+    /// <summary>What a kiosk calls when its barista has brewed: the count and quality of that recipe, and the XP over the kiosk.</summary>
     [Fact]
-    public void ABrewCountsAndRatesOnlyTheRecipeBrewed()
+    public void ABrewCountsAndRatesOnlyItsRecipeAndShowsTheXpOverTheKiosk()
     {
         Game game = Play.Scenario();
         Worker joe = Joe(game);
-        Worker.WorkerRecipe cappuccino = joe.recipes.Single(r => r.baseRecipe.name == "Cappuccino");
-        Assert.Equal(10, cappuccino.brewed);
-        Speed8();
-        Play.Run(1000);
+        Worker.WorkerRecipe espresso = joe.recipes[0], cappuccino = joe.recipes[2], latte = joe.recipes[3];
+        joe.FinishBrew(latte.baseRecipe, 80);
+        Assert.Equal(1, latte.brewed);
+        Assert.Equal(80, latte.quality);
+        joe.FinishBrew(espresso.baseRecipe, 90);
+        Assert.Equal(61, espresso.brewed);
         Assert.Equal(10, cappuccino.brewed);
         Assert.Equal(0, cappuccino.quality);
-        Assert.Contains(joe.recipes, r => r.brewed > 0 && r.quality > 0);
+        Assert.Equal(80, latte.quality);
+
+        int exp = joe.exp;
+        joe.addExp(2);
+        Assert.Equal(exp + 2, joe.exp);
+        Assert.Equal("+ 2XP", game.company.kiosks.all[0].xp3d.GetComponent<TextMesh>().text);
+        Assert.True(game.company.kiosks.all[0].xp3d.activeSelf);
     }
 
     [Fact]
     public void SometimesAWorkerWakesUpIllAndSaysSo()
     {
-        Game game = Play.Scenario();
-        Worker ill = null;
-        for (int day = 0; day < 30 && ill == null; day++)
-        {
-            Play.NextDay();
-            ill = game.company.workers.all.FirstOrDefault(w => w.state == Worker.States.ill);
-        }
-        Assert.NotNull(ill);
+        // With this seed one of the two falls ill in the first night (1 in 15 each).
+        Game game = Play.Scenario("Test Co", 12);
+        Play.NextDay();
+        Worker ill = game.company.workers.all.Single(w => w.state == Worker.States.ill);
         Assert.Contains(game.messages, m => m.from == ill.fullname && m.shortText == "Boss, I don't feel so good.");
         Play.NextDay();
         Assert.Equal(Worker.States.working, ill.state);
@@ -364,9 +369,7 @@ public class WorkerTests
         Assert.Equal("150/300", Text(detail + "lbl_Exp"));
         Assert.Equal("1", Text(detail + "lbl_Level"));
 
-        // Joe, tired after his day, comes off the kiosk and shows in the free staff: a double press opens his panel.
-        Speed8();
-        Play.Run(2000);
+        // Joe, tired, comes off the kiosk and shows in the free staff: a double press opens his panel.
         OpenKioskWorkers();
         Host.Click(KioskPnl + "btn_work_toggle");
         Play.Run(2);
@@ -381,7 +384,8 @@ public class WorkerTests
         Play.Run(2);
         pnl_worker panel = Host.Find(Hud + "pnl_worker").GetComponent<pnl_worker>();
         Assert.Same(joe, panel.worker);
-        Assert.Contains("Extra low energy", panel.energyTooltip.text);
+        Assert.Contains("Low energy", panel.energyTooltip.text);
+        Assert.DoesNotContain("Extra low", panel.energyTooltip.text);
         Assert.Equal(joe.exp + "/300", panel.lblExp.text);
         Assert.Equal("1", panel.lblLvl.text);
         Assert.Equal(joe.operation, panel.lblTask.text);

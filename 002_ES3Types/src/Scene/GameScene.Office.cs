@@ -17,17 +17,17 @@ public static partial class GameScene
 
         o.pnl_manager_production = AddUi<Pnl_manager_production>("Pnl_manager_production", panel.transform);
         o.pnl_manager_production.department = company.office.production;
-        o.pnl_manager_production.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_production.transform), false, false);
+        o.pnl_manager_production.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_production.transform), false, false, true);
         Tiers(o.pnl_manager_production.transform, company.office.production);
 
         o.pnl_manager_hr = AddUi<Pnl_manager_HR>("Pnl_manager_HR", panel.transform);
         o.pnl_manager_hr.department = company.office.hr;
-        o.pnl_manager_hr.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_hr.transform), false, false);
+        o.pnl_manager_hr.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_hr.transform), false, false, true);
         Tiers(o.pnl_manager_hr.transform, company.office.hr);
 
         o.pnl_manager_marketing = AddUi<Pnl_manager_marketing>("Pnl_manager_marketing", panel.transform);
         o.pnl_manager_marketing.department = company.office.marketing;
-        o.pnl_manager_marketing.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_marketing.transform), false, false);
+        o.pnl_manager_marketing.pnl_manager = WorkerRow(AddUi<Image>("pnl_manager", o.pnl_manager_marketing.transform), false, false, true);
         Tiers(o.pnl_manager_marketing.transform, company.office.marketing);
 
         // The running tasks, one row each, always in view.

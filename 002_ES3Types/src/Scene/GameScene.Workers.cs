@@ -160,7 +160,7 @@ public static partial class GameScene
     /// fire confirmation, the task bar, the assign button (pickers only) and, for the detail panel, the
     /// operations and the barista's recipes.
     /// </summary>
-    static pnl_baserow_worker WorkerRow(Image img, bool detail, bool assign)
+    static pnl_baserow_worker WorkerRow(Image img, bool detail, bool assign, bool manager = false)
     {
         Transform t = img.transform;
         pnl_baserow_worker row = img.gameObject.AddComponent<pnl_baserow_worker>();
@@ -171,12 +171,17 @@ public static partial class GameScene
         row.sldr_mood = RangeSlider("sldr_mood", t, -100, 100);
         row.slrd_moodPos = RangeSlider("slrd_moodPos", t, 0, 100);
         row.slrd_moodNeg = RangeSlider("slrd_moodNeg", t, -100, 0);
-        row.sldr_managerOperations = RangeSlider("sldr_managerOperations", t, 0, 10);
-        row.sldr_managerManage = RangeSlider("sldr_managerManage", t, 0, 10);
-        row.sldr_managerResearch = RangeSlider("sldr_managerResearch", t, 0, 10);
-        row.sldr_managerMaxOperations = RangeSlider("sldr_managerMaxOperations", t, 0, 10);
-        row.sldr_managerMaxManage = RangeSlider("sldr_managerMaxManage", t, 0, 10);
-        row.sldr_managerMaxResearch = RangeSlider("sldr_managerMaxResearch", t, 0, 10);
+        // The manager's point sliders sit on the office's manager rows only: every row writes them into its worker.
+        if (manager)
+        {
+            row.sldr_managerOperations = RangeSlider("sldr_managerOperations", t, 0, 10);
+            row.sldr_managerManage = RangeSlider("sldr_managerManage", t, 0, 10);
+            row.sldr_managerResearch = RangeSlider("sldr_managerResearch", t, 0, 10);
+            row.sldr_managerMaxOperations = RangeSlider("sldr_managerMaxOperations", t, 0, 10);
+            row.sldr_managerMaxManage = RangeSlider("sldr_managerMaxManage", t, 0, 10);
+            row.sldr_managerMaxResearch = RangeSlider("sldr_managerMaxResearch", t, 0, 10);
+        }
+        else Leave(row, "sldr_managerOperations", "sldr_managerManage", "sldr_managerResearch", "sldr_managerMaxOperations", "sldr_managerMaxManage", "sldr_managerMaxResearch");
         row.tgl_workstyle = Toggles("tgl_workstyle", t, Enum.GetNames(typeof(Worker.Workstyles)));
         row.tgl_tasks = Toggles("tgl_tasks", t, Enum.GetNames(typeof(Worker.BaristaOperations)));
         // On as the row starts: normal and relax, the values the row takes as last shown.

@@ -41,6 +41,7 @@ public static partial class GameScene
     {
         Engine.Reset();
         roots.Clear();
+        leftEmpty.Clear();
         Engine.ExecutionOrder[typeof(gametime)] = -300;
         Engine.ExecutionOrder[typeof(Game)] = -200;
         Engine.ExecutionOrder[typeof(Company)] = -100;
@@ -63,6 +64,7 @@ public static partial class GameScene
         BuildCustomers();
         BuildMarketing();
         BuildVisuals();
+        BuildCompetitor();
 
         foreach (GameObject go in roots.ToArray()) Link(go);
         foreach (GameObject go in roots.ToArray()) Widgets(go);
@@ -167,13 +169,19 @@ public static partial class GameScene
             }
     }
 
+    /// <summary>Widget fields a scene object leaves empty on purpose (Leave).</summary>
+    static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+
+    /// <summary>Keeps the named widget fields of the component empty, as a scene object without those widgets.</summary>
+    static void Leave(Component c, params string[] fields) { foreach (string f in fields) leftEmpty.Add((c, f)); }
+
     /// <summary>Gives each empty widget field a child object named after the field, as a scene file holds it.</summary>
     static void Widgets(GameObject root)
     {
         foreach (Component c in root.GetComponentsInChildren<Component>(true))
             foreach (FieldInfo f in InspectorFields(c))
             {
-                if (!Empty(f.GetValue(c))) continue;
+                if (!Empty(f.GetValue(c)) || leftEmpty.Contains((c, f.Name))) continue;
                 if (f.FieldType == typeof(GameObject)) f.SetValue(c, Ui(f.Name, c.transform));
                 else if (widgetTypes.Contains(f.FieldType))
                 {
