@@ -352,8 +352,8 @@ public class pnl_baserow_kiosk : MonoBehaviour
                 {
                 }
 
-                if (btn_work_toggle) if (kiosk.open == false) btn_work_toggle.GetComponentInChildren<Text>().text = "Open";
-                    else btn_work_toggle.GetComponentInChildren<Text>().text = "Close";
+                if (btn_work_toggle) if (kiosk.open == false) btn_work_toggle.GetComponentInChildren<Text>(true).text = "Open";
+                    else btn_work_toggle.GetComponentInChildren<Text>(true).text = "Close";
                 if (lbl_open) if (kiosk.open) lbl_open.text = "Working";
                     else lbl_open.text = "Closed";
                 if (img_openClose)
