@@ -185,7 +185,7 @@ public static partial class GameScene
         GameObject go = Prefab("kiosk_pnl", true);
         Image panel = go.AddComponent<Image>();
         pnl_baserow_kiosk kp = KioskRow(go);
-        Handler("btn_close", go.transform, panel.CloseBasePnl);
+        Handler("btn_close", go.transform, panel.ClosePnl);
         kp.action = ActionBar("action", go.transform);
         kp.operationsBtnsObj = Ui("operations", go.transform);
         foreach (KioskOperation op in company.kiosks.Operations) kp.operationsBtns.Add(OperationButton(op.name, kp.operationsBtnsObj.transform));

@@ -68,7 +68,7 @@ public static partial class GameScene
         GameObject panel = Prefab("lot_pnl", true);
         ui.lot_pnl = panel.AddComponent<Image>();
         LotRow(panel).action = ActionBar("action", panel.transform);
-        Handler("btn_close", panel.transform, ui.lot_pnl.CloseBasePnl);
+        Handler("btn_close", panel.transform, ui.lot_pnl.ClosePnl);
     }
 
     /// <summary>A lot row or panel: pnl_baserow_lot with its confirmation and the kiosk picker; the labels and buttons come from the Widgets pass.</summary>
@@ -96,11 +96,5 @@ public static partial class GameScene
         Button b = Widget<Button>(name, parent);
         b.gameObject.AddComponent<Image>();
         return b;
-    }
-
-    /// <summary>Closes the panel that OpenBasePnl made; a close button of a panel prefab calls it on its own Image.</summary>
-    static void CloseBasePnl(this Image panel)
-    {
-        UIManagerScript.UIManagerGlobal.DestroyPnl(panel);
     }
 }

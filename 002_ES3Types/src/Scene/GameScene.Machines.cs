@@ -72,7 +72,7 @@ public static partial class GameScene
         // The detail panel that UIManagerScript.OpenBasePnl copies.
         Image detail = Prefab("pnl_baserow_coffeemachine", true).AddComponent<Image>();
         MachineRow(detail, true, false);
-        Handler("btn_close", detail.transform, detail.CloseBasePnl);
+        Handler("btn_close", detail.transform, detail.ClosePnl);
         ui.coffeemachine_pnl = detail;
     }
 
@@ -107,7 +107,7 @@ public static partial class GameScene
     /// <summary>The components of a type that the scene built so far, prefabs included.</summary>
     static IEnumerable<T> Found<T>() where T : Component { return roots.SelectMany(r => r.GetComponentsInChildren<T>(true)).ToList(); }
 
-    /// <summary>Closes a detail panel: bound to the panel's own Image, so a copy closes itself (as CloseBasePnl).</summary>
+    /// <summary>Closes a detail panel: bound to the panel's own Image, so a copy closes itself.</summary>
     static void ClosePnl(this Image panel) { UIManagerScript.UIManagerGlobal.DestroyPnl(panel); }
 
     /// <summary>A machine list (pnl_usable_coffeemachines) with its filters and row template; a picker's rows mount.</summary>

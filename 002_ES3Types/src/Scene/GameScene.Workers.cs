@@ -92,7 +92,7 @@ public static partial class GameScene
         // The detail panel that UIManagerScript.OpenBasePnl copies.
         Image detail = Prefab("pnl_baserow_worker", true).AddComponent<Image>();
         WorkerRow(detail, true, false);
-        Handler("btn_close", detail.transform, detail.CloseBasePnl);
+        Handler("btn_close", detail.transform, detail.ClosePnl);
         ui.worker_pnl = detail;
 
         // The free staff (pnl_usable_personal): a double press on a row opens pnl_worker.
