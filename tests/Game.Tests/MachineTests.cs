@@ -271,4 +271,40 @@ public class MachineTests
         Assert.Equal(Coffeemachine.breakChances.moderate, machine.breakChance);
         Assert.Equal(Coffeemachine.WearSpeeds.moderate, machine.wearSpeed);
     }
+
+    [Fact]
+    public void ABreakdownSendsAMessageStopsBrewingAndARepairAtTheSecondTierEndsIt()
+    {
+        Game game = OpenList();
+        Kiosk kiosk = game.company.kiosks.all[0];
+        Coffeemachine machine = kiosk.coffeemachine;
+        // Worn below 30% the break chance is high: the next cup, sold from the recipes tab, breaks the machine.
+        machine.condition = 2000;
+        Host.Click("company/kiosks/holder/Kiosk(Clone)");
+        Play.Run(2);
+        int brewed = machine.brewed;
+        Host.Click(KioskPnl + "tabs/pnl_kiosk_recipes/rows/Espresso/btn_sell");
+        Play.Run(5);
+        Assert.Equal(brewed + 1, machine.brewed);
+        Assert.Equal(Coffeemachine.States.broken, machine.state);
+        Assert.Equal("Coffee machine are broken", game.messages.Last().shortText);
+        RunFast(50);
+        Assert.Equal(brewed + 1, machine.brewed);
+        Assert.All(kiosk.recipes, r => Assert.Contains("Coffeemachine broken", r.reasonsCantBrew));
+
+        // The production department researched up to the second tier.
+        game.company.office.production.researchPoints = 150;
+        game.company.office.production.tier = 2;
+        CloseKiosk(game);
+        Host.Click(List + "rows/[0]/btn_info");
+        Play.Run(1);
+        Host.Click(Detail + "operations/btn_Repair");
+        Play.Run(1);
+        int cash = game.company.finance.Cash;
+        Host.Click(Detail + "operationsPnl/holder/names/btn_doer2");
+        Assert.Equal(cash - 20000, game.company.finance.Cash);
+        RunFast(140);
+        Assert.Equal(Coffeemachine.States.operational, machine.state);
+        Assert.DoesNotContain("Coffeemachine broken", kiosk.recipes[0].reasonsCantBrew);
+    }
 }

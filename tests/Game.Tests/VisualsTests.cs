@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The map camera, the day light, tooltips, help and tab groups, window dragging and portraits.</summary>
+/// <summary>The map camera, the day light, tooltips, help and tab groups, window dragging, portraits, floating labels, the pedestrian light, the scenery and the menu and hud helpers.</summary>
 public class VisualsTests
 {
     const string Hud = "Canvas/mainIntefrace/";
@@ -47,6 +47,7 @@ public class VisualsTests
 
         Host.Set(Hud + "sldr_volume", "0.25");
         Assert.Equal(0.25f, AudioListener.volume);
+        Assert.Equal("25%", Host.Find(Hud + "lbl_volume").GetComponent<Text>().text);
 
         Kiosk kiosk = game.company.kiosks.all[0];
         Host.Click(OpenKioskPanel(game) + "/btn_locate");
@@ -160,5 +161,83 @@ public class VisualsTests
         Assert.Equal((hair + 1) % face.faceOptions[face.fColorId].hairColors.Count, face.hColorId);
         Host.Click(gen + "btn_next_face");
         Assert.Same(face.faces[face.face_i], face.face.sprite);
+    }
+
+    [Fact]
+    public void TheIncomeAndExperienceLabelsOverAKioskHideAHundredPhysicsStepsAfterASale()
+    {
+        Game game = Play.Scenario();
+        Kiosk kiosk = game.company.kiosks.all[0];
+        Host.Click(OpenKioskPanel(game) + "/tabs/pnl_kiosk_recipes/rows/Espresso/btn_sell");
+        Assert.True(kiosk.income3d.activeSelf);
+        Assert.True(kiosk.xp3d.activeSelf);
+        Host.Click(Hud + "pnl_time/btn_fast");
+        Play.Run(99);
+        Assert.True(kiosk.income3d.activeSelf);
+        Play.Run(1);
+        Assert.False(kiosk.income3d.activeSelf);
+        Assert.False(kiosk.xp3d.activeSelf);
+    }
+
+    [Fact]
+    public void ThePedestrianLightTurnsRedAndGreenInTurnEveryThreeHundredSteps()
+    {
+        Play.Scenario();
+        Assert.True(Host.Find("walkLight/green").activeSelf);
+        Host.Click(Hud + "pnl_time/btn_faster");
+        Play.Run(80);
+        Assert.True(Host.Find("walkLight/red").activeSelf);
+        Assert.Null(GameObject.Find("walkLight/green"));
+        Play.Run(75);
+        Assert.True(Host.Find("walkLight/green").activeSelf);
+        Assert.Null(GameObject.Find("walkLight/red"));
+    }
+
+    [Fact]
+    public void TheSceneryHandlePlacesItsBodyAndSpriteFromIsoCoordinatesAndTheHelpersFollow()
+    {
+        Play.Start();
+        Host.Find("scenery/handle").transform.position = new Vector3(400.7f, 100.2f, 0);
+        Play.Run(2);
+        float k = Game.gameGlobal.magicKoeff;
+        Transform body = Host.Find("scenery/object3d").transform;
+        Assert.Equal(new Vector3(200 / k, 20 / 1.4785f, 600 / k), body.position);
+        Assert.Equal(new Vector3(400, 120, 0), Host.Find("scenery/object2d").transform.position);
+        Assert.Equal(new Vector3(400, 120, 0), Host.Find("scenery/inv").transform.position);
+        Assert.True(Vector3.Distance(new Vector3(567.19f, 83.73f, 0), Host.Find("scenery/sprite").transform.position) < 0.01f);
+        Assert.Equal(400, Host.Find("scenery/marker/object3d").transform.localPosition.z, 3);
+        Assert.Equal(2002, body.GetComponent<Renderer>().sharedMaterial.renderQueue);
+    }
+
+    [Fact]
+    public void TheClearButtonsEmptyTheCompanyNames()
+    {
+        Play.Start();
+        foreach (string part in new[] { "scenario/", "sandbox/" })
+        {
+            Host.Type(Play.NewGame + part + "inpt_companyName", "Bean There");
+            Host.Click(Play.NewGame + part + "btn_clear");
+            Assert.Equal("", Host.Find(Play.NewGame + part + "inpt_companyName").GetComponent<InputField>().text);
+        }
+    }
+
+    [Fact]
+    public void TheMenuTiltsToTheMouseAndTheHudTintsTheLightAndFlipsTheOverlays()
+    {
+        Play.Start();
+        Input.mousePosition = new Vector3(Screen.width * 0.75f, Screen.height / 2, 0);
+        Play.Run(20);
+        Assert.True((Host.Find("Canvas/mainMenu/startMenu").transform.localRotation * Vector3.forward).x > 0);
+        Assert.Equal(0.75f, Host.Find("scenery/LifeBar").GetComponent<Renderer>().material.GetFloat("_Cutoff"));
+        Assert.NotEqual(0f, GameObject.Find("Objects Camera").GetComponent<Camera>().projectionMatrix[0, 2]);
+
+        Host.Type(Play.NewGame + "scenario/inpt_companyName", "Test Co");
+        Host.Click(Play.NewGame + "scenario/btn_start");
+        Play.Run(5);
+        Host.Set(Hud + "sldr_green", "0.5");
+        Assert.Equal(new Color(1, 0.5f, 1), GameObject.Find("Lights/lightAmbient").GetComponent<Light>().color);
+        Assert.Null(GameObject.Find("scenery/overlay"));
+        Host.Click(Hud + "btn_info");
+        Assert.Equal(2, Host.Find("scenery").transform.Cast<Transform>().Count(t => t.name == "overlay" && t.gameObject.activeSelf));
     }
 }

@@ -106,6 +106,8 @@ public static partial class GameScene
         k.xp3d = Add<TextMesh>("xp3d", go.transform).gameObject;
         k.income3d.SetActive(false);
         k.xp3d.SetActive(false);
+        k.income3d.AddComponent<hide3dLbl>().ticksToHide = 100;
+        k.xp3d.AddComponent<hide3dLbl>().ticksToHide = 100;
         k.checkPoint = Obj("checkPoint", go.transform);
         k.checkPoint.transform.localPosition = new Vector3(0, 0, 60);
         k.servicePoint = Obj("servicePoint", go.transform);

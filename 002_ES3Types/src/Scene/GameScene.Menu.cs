@@ -27,6 +27,7 @@ public static partial class GameScene
         MainMenu m = menu.AddComponent<MainMenu>();
 
         m.startMenu = Ui("startMenu", menu.transform);
+        m.startMenu.AddComponent<TiltWindow>();
         m.pnl_newGame = Ui("pnl_newGame", menu.transform);
         m.pauseMenu = Ui("pauseMenu", menu.transform);
         m.pnl_about = Ui("pnl_about", menu.transform);
@@ -64,6 +65,11 @@ public static partial class GameScene
         game.sldr_sandboxMoney.maxValue = 4;
         game.lbl_sandboxMoney = Widget<Text>("lbl_sandboxMoney", sandbox);
         Handler("btn_start", sandbox, game.startNewSandboxGame);
+        tmpName names = m.pnl_newGame.AddComponent<tmpName>();
+        names.inpt_companyNameScenario = scenarioPanel.lbl_name;
+        names.inpt_companyNameSandBox = sandboxPanel.lbl_name;
+        Handler("btn_clear", scenario, names.clearScenario);
+        Handler("btn_clear", sandbox, names.clearSandBox);
 
         load.rows = Ui("rows", load.transform);
         Pnl_loadGameRow row = Template<Pnl_loadGameRow>("base_row", load.transform);

@@ -1,7 +1,8 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
-/// <summary>The scene: the cameras, the day and night lights, the tooltip, the help pages and the pop-ups.</summary>
+/// <summary>The scene: the cameras, the day and night lights, the tooltip, the help pages, the pop-ups, the pedestrian light and the map scenery.</summary>
 public static partial class GameScene
 {
     static partial void BuildVisuals()
@@ -14,6 +15,7 @@ public static partial class GameScene
         camera_orto orto = main.AddComponent<camera_orto>();
         orto.camShadows = Root("Shadow Camera").AddComponent<Camera>();
         orto.camObjects = Root("Objects Camera").AddComponent<Camera>();
+        orto.camObjects.gameObject.AddComponent<ObliqueProjection>();
         orto.minLeft = -2000;
         orto.maxRight = 8000;
         orto.bottomLimit = -4000;
@@ -25,6 +27,9 @@ public static partial class GameScene
         orto.volume = Widget<Slider>("sldr_volume", hud);
         orto.volume.value = 1;
         orto.volume.onValueChanged.AddPersistentListener(v => orto.setAudio());
+        Text volumeLbl = Widget<Text>("lbl_volume", hud);
+        volumeLbl.text = "100%";
+        orto.volume.onValueChanged.AddPersistentListener(volumeLbl.gameObject.AddComponent<ShowSliderValue>().UpdateLabel);
 
         // Day and night: the lights follow the game time.
         lighting2d lights = Add<lighting2d>("Lights", null);
@@ -32,6 +37,44 @@ public static partial class GameScene
         lights.light2d = Add<Light>("light2d", lights.transform);
         lights.light3d = Add<Light>("light3d", lights.transform);
         lights.lightAmbient = Add<Light>("lightAmbient", lights.transform);
+        ChangeColor tint = lights.lightAmbient.gameObject.AddComponent<ChangeColor>();
+        foreach (var (name, set) in new (string, UnityAction<float>)[] { ("sldr_red", tint.SetRed), ("sldr_green", tint.SetGreen), ("sldr_blue", tint.SetBlue) })
+        {
+            Slider s = Widget<Slider>(name, hud);
+            s.value = 1;
+            s.onValueChanged.AddPersistentListener(set);
+        }
+
+        // The pedestrian light by the crossing: green and red in turn, 300 physics steps each.
+        walkLight walk = Add<walkLight>("walkLight", null);
+        walk.green = Obj("green", walk.transform);
+        walk.red = Obj("red", walk.transform);
+        walk.red.SetActive(false);
+        walk.greenTimer = walk.redTimer = 300;
+
+        // A piece of map scenery on iso coordinates: the handle moves its 3D body and 2D sprite, another sprite follows
+        // the body, a marker places its 3D object along the street, inv follows the 2D sprite; the hud's info button
+        // flips the overlays; the life bar's cutoff follows the mouse.
+        GameObject scenery = Root("scenery");
+        scenery.AddComponent<obscureJS>();
+        IsoObjectPlacer placer = Add<IsoObjectPlacer>("placer", scenery.transform);
+        placer.object3d = Rendered<MeshRenderer>("object3d", scenery.transform);
+        placer.object2d = Rendered<SpriteRenderer>("object2d", scenery.transform);
+        placer.x = 300;
+        placer.y = 200;
+        placer.z = 20;
+        objMover mover = Add<objMover>("handle", scenery.transform);
+        mover.obj = placer;
+        mover.height = placer.z;
+        mover.transform.position = new Vector3(placer.x, placer.y, 0);
+        Add<obj2d>("sprite", scenery.transform).object3d = placer.object3d;
+        Add<locate3dobject>("marker", scenery.transform).transform.localPosition = new Vector3(483, 0, 0);
+        placer.object2d.AddComponent<invSync>().inv = Obj("inv", scenery.transform);
+        infoOverlay info = scenery.AddComponent<infoOverlay>();
+        info.objects = new[] { Obj("overlay", scenery.transform), Obj("overlay", scenery.transform) };
+        foreach (GameObject o in info.objects) o.SetActive(false);
+        Handler("btn_info", hud, info.toggle);
+        Rendered<MeshRenderer>("LifeBar", scenery.transform).AddComponent<LifeBar>();
 
         // The tooltip every tooltip component shows, over the whole canvas.
         if (!ui.tooltip)
@@ -83,5 +126,13 @@ public static partial class GameScene
         pop.basePopUp.AddComponent<Text>();
         pop.basePopUp.AddComponent<Animator>();
         company.office.popUp = pop;
+    }
+
+    /// <summary>An object drawn with its own material.</summary>
+    static GameObject Rendered<T>(string name, Transform parent) where T : Renderer
+    {
+        T r = Add<T>(name, parent);
+        r.sharedMaterial = new Material((Shader)null);
+        return r.gameObject;
     }
 }
