@@ -305,6 +305,8 @@ public class Game : MonoBehaviour {
             UImanager.pnl_workers.updateData();
             UImanager.pnl_kiosks_marketing.updateData();
             company.finance.LoadAll();
+            // The competitor's books come back too, sized for the loaded week.
+            if (haveCompetitior && savegameFile.KeyExists("CompetitorFinance")) savegameFile.LoadInto<CompanyFinance>("CompetitorFinance", competitor.finance);
             company.office.Load();
             shopLots.LoadAll();
             initKiosksList();
@@ -359,6 +361,7 @@ public class Game : MonoBehaviour {
         company.workers.SaveAll();
         company.coffeemachines.SaveAll();
         company.finance.SaveAll();
+        if (haveCompetitior) savegameFile.Save<CompanyFinance>("CompetitorFinance", competitor.finance);
         company.office.Save();
         shopLots.SaveAll();
         foreach (baseCustomer bc in baseCustomers) {

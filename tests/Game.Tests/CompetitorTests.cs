@@ -52,10 +52,11 @@ public class CompetitorTests
     }
 
     [Fact]
-    public void ASavedGameComesBackWithTheCompetitor()
+    public void ASavedGameComesBackWithTheCompetitorAndItsBooksInALaterWeek()
     {
-        Sandbox(true);
-        Play.NextDay();
+        Game played = Sandbox(true);
+        for (int d = 0; d < 8; d++) Play.NextDay();
+        int weeks = played.competitor.finance.netWeek.Count, rent = Out(played.competitor.finance, CashOutTypes.Rent, 1);
         string saveDir = Play.SaveDir;
         Play.Start(1, saveDir);
         Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
@@ -66,6 +67,9 @@ public class CompetitorTests
         Assert.True(game.haveCompetitior);
         Assert.True(game.competitiors.activeInHierarchy);
         Assert.Contains(game.competitor.kiosks.all.Single(), game.allKiosks);
+        Play.Run(20);
+        Assert.Equal(weeks + 1, game.competitor.finance.netWeek.Count);
+        Assert.Equal(rent, Out(game.competitor.finance, CashOutTypes.Rent, 1));
     }
 
     [Fact]
