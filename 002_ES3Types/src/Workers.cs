@@ -272,6 +272,11 @@ public class Workers : MonoBehaviour
         var workersCount = game.savegameFile.Load<int>("workersCount");
         for (int i = 0; i < workersCount; i++)
             LoadPrefab(i);
+        // As the shop does at its start: offers take ids past the loaded workers', so none is reused.
+        foreach (Worker worker in all)
+            shop.id = Mathf.Max(shop.id, worker.id);
+        foreach (Worker offer in shop.employeeOffers)
+            offer.id = ++shop.id;
         update();
     }
 

@@ -45,6 +45,7 @@ public class SaveTests
     {
         Game game = Play.Scenario("Loader");
         game.company.kiosks.all[0].finance.Profit(1250, ProfitTypes.CoffeeSale);
+        HireFirstApplicant();
         Play.NextDay();
         int cash = game.company.finance.Cash;
         int[] incomeWeek = game.company.kiosks.all[0].finance.incomeWeek;
@@ -71,6 +72,17 @@ public class SaveTests
         Assert.Same(game.company.office.production, game.company.office.production.manager.department);
         game.company.kiosks.buy(game.kiosksShop.kiosksOffers[0]);
         Assert.Equal(game.company.kiosks.all.Count, game.company.kiosks.all.Select(k => k.id).Distinct().Count());
+        HireFirstApplicant();
+        Assert.Equal(workers + 1, game.company.workers.all.Select(w => w.id).Distinct().Count());
+    }
+
+    static void HireFirstApplicant()
+    {
+        Host.Click("Canvas/mainIntefrace/bottomMenu/btn_workers");
+        Host.Click("Canvas/mainIntefrace/pnl_workers/btn_shop");
+        Play.Run(2);
+        Host.Click("Canvas/mainIntefrace/pnl_shop_employee/rows/[0]/btn_hire");
+        Play.Run(2);
     }
 
     [Fact]
