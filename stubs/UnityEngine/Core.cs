@@ -343,14 +343,14 @@ namespace UnityEngine
             if (destroyed) return;
             bool wasActive = activeInHierarchy;
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (Component c in components.ToArray())
+            // As the engine: every component is disabled, then each is destroyed, so OnDisable still finds its siblings.
+            Component[] parts = components.Where(c => !(c is Transform)).ToArray();
+            if (wasActive)
+                foreach (Component c in parts)
+                    if (c.awoken && c is Behaviour b && b.enabled) Lifecycle.Call(c, "OnDisable");
+            foreach (Component c in parts)
             {
-                if (c is Transform) continue;
-                if (wasActive && c.awoken)
-                {
-                    if (c is Behaviour b && b.enabled) Lifecycle.Call(c, "OnDisable");
-                    Lifecycle.Call(c, "OnDestroy");
-                }
+                if (wasActive && c.awoken) Lifecycle.Call(c, "OnDestroy");
                 c.destroyed = true;
             }
             transform.destroyed = true;
