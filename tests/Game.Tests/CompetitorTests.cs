@@ -57,13 +57,7 @@ public class CompetitorTests
         Game played = Sandbox(true);
         for (int d = 0; d < 8; d++) Play.NextDay();
         int weeks = played.competitor.finance.netWeek.Count, rent = Out(played.competitor.finance, CashOutTypes.Rent, 1);
-        string saveDir = Play.SaveDir;
-        Play.Start(1, saveDir);
-        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
-        Play.Run(1);
-        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
-        Play.Run(5);
-        Game game = Game.gameGlobal;
+        Game game = Play.Reload();
         Assert.True(game.haveCompetitior);
         Assert.True(game.competitiors.activeInHierarchy);
         Assert.Contains(game.competitor.kiosks.all.Single(), game.allKiosks);

@@ -195,13 +195,8 @@ public class FinanceTests
         Host.Click(Credits + "btn_increase");
         Play.Run(1);
         Play.NextDay();
-        string saveDir = Play.SaveDir;
 
-        game = Play.Start(1, saveDir);
-        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
-        Play.Run(1);
-        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
-        Play.Run(5);
+        game = Play.Reload();
         CompanyFinance f = game.company.finance;
         Assert.Equal(100000, f.currentLoan);
         foreach (CompanyFinance.CashIn c in f.cashIns) Assert.Equal(Helpers.ToMoney(c.value[0], 0), Label(Books + "table/" + c.name + "/lbl_day0"));

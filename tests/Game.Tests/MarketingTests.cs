@@ -236,11 +236,7 @@ public class MarketingTests
         student.opinion = 60.5f;
         Play.NextDay();
         int attraction = student.Attraction;
-        Play.Start(1, Play.SaveDir);
-        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
-        Play.Run(1);
-        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
-        Play.Run(5);
+        Play.Reload();
         student = TypeAt(Game.gameGlobal.company.kiosks.all[0], "Student");
         Assert.Equal(60.5f, student.opinion);
         Assert.Equal(attraction, student.Attraction);

@@ -29,6 +29,17 @@ public static class Play
         return game;
     }
 
+    /// <summary>Starts the game again on the same save folder and loads its save from the main menu.</summary>
+    public static Game Reload()
+    {
+        Game game = Start(1, SaveDir);
+        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
+        Run(1);
+        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
+        Run(5);
+        return game;
+    }
+
     /// <summary>Ends the day and sleeps through the night into the next morning.</summary>
     public static void NextDay()
     {

@@ -45,21 +45,15 @@ public class SaveTests
     {
         Game game = Play.Scenario("Loader");
         game.company.kiosks.all[0].finance.Profit(1250, ProfitTypes.CoffeeSale);
-        HireFirstApplicant();
+        WorkerTests.HireFirst();
         Play.NextDay();
         int cash = game.company.finance.Cash;
         int[] incomeWeek = game.company.kiosks.all[0].finance.incomeWeek;
         int manager = game.company.office.production.manager.id;
         int kioskId = game.company.kiosks.all[0].id, lotId = game.company.kiosks.all[0].Lot.id;
         int workers = game.company.workers.all.Count, machines = game.company.coffeemachines.all.Count;
-        string saveDir = Play.SaveDir;
 
-        Play.Start(1, saveDir);
-        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
-        Play.Run(1);
-        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
-        Play.Run(5);
-        game = Game.gameGlobal;
+        game = Play.Reload();
         Assert.Equal("Loader", game.company.title);
         Assert.Equal(cash, game.company.finance.Cash);
         Assert.Equal(kioskId, game.company.kiosks.all[0].id);
@@ -72,17 +66,8 @@ public class SaveTests
         Assert.Same(game.company.office.production, game.company.office.production.manager.department);
         game.company.kiosks.buy(game.kiosksShop.kiosksOffers[0]);
         Assert.Equal(game.company.kiosks.all.Count, game.company.kiosks.all.Select(k => k.id).Distinct().Count());
-        HireFirstApplicant();
+        WorkerTests.HireFirst();
         Assert.Equal(workers + 1, game.company.workers.all.Select(w => w.id).Distinct().Count());
-    }
-
-    static void HireFirstApplicant()
-    {
-        Host.Click("Canvas/mainIntefrace/bottomMenu/btn_workers");
-        Host.Click("Canvas/mainIntefrace/pnl_workers/btn_shop");
-        Play.Run(2);
-        Host.Click("Canvas/mainIntefrace/pnl_shop_employee/rows/[0]/btn_hire");
-        Play.Run(2);
     }
 
     [Fact]

@@ -41,7 +41,7 @@ public class WorkerTests
     }
 
     /// <summary>Hires the first applicant in the shop.</summary>
-    static Worker HireFirst()
+    internal static Worker HireFirst()
     {
         OpenShop();
         Worker w = Host.Find(Shop + "rows/[0]").GetComponent<pnl_baserow_worker>().worker;
