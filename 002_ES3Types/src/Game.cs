@@ -289,9 +289,8 @@ public class Game : MonoBehaviour {
             }
             Savegame output = new Savegame();
             savegameFile.LoadInto<Savegame>("savegame", output);
-            // This fallback applies only when scenarioName is still empty, such as on the first
-            // load of a plain savegame.
-            if (scenarioName == string.Empty) {
+            // A plain savegame comes back in the mode it was saved in.
+            if (!isScenario) {
                 scenarioName = output.scenarioName;
             }
 

@@ -8,16 +8,9 @@ public class KioskOperationBuy : KioskOperation
         action = delegate (Kiosk kiosk) {
 
             return delegate () {
-                // Reparenting out of the shop must happen before removeOffer, which only destroys
-                // kiosks still under the shop.
-                kiosk.gameObject.transform.SetParent(Game.gameGlobal.company.kiosks.holder.gameObject.transform);
-                kiosk.location = ObjectBehaviour.Locations.usable;
-                kiosk.lastUpdateTick = Game.gameGlobal.tick;
-                Game.gameGlobal.kiosksShop.removeOffer(kiosk);
-                // The shop price is recorded as a purchase-assets outflow.
-                Game.gameGlobal.company.finance.AddCashOut(kiosk.shopPrice, CashOutTypes.PurchaseAssets);
-                Game.gameGlobal.company.kiosks.all.Add(kiosk);
-                Game.gameGlobal.company.kiosks.update();
+                // Bought as from the shop: a clone of the offer with an id of its own, the standard
+                // recipes and stock, paid at the shop price.
+                Game.gameGlobal.company.kiosks.buy(kiosk);
             };
         };
         // Requirement passes only while the kiosk is in the shop.

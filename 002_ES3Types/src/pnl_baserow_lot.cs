@@ -275,11 +275,11 @@ public class pnl_baserow_lot : MonoBehaviour
         }
         if (lbl_rentPrice_btn)
         {
-            lbl_rentPrice_btn.text = "$" + lot.rentPrice + "/day";
+            lbl_rentPrice_btn.text = Helpers.ToMoney(lot.rentPrice, 0) + "/day";
         }
         if (lbl_buyPrice_btn)
         {
-            lbl_buyPrice_btn.text = "$" + lot.marketValue;
+            lbl_buyPrice_btn.text = Helpers.ToMoney(lot.marketValue, 0);
         }
         if (lbl_name)
         {

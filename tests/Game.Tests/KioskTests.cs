@@ -195,7 +195,7 @@ public class KioskTests
     }
 
     [Fact]
-    public void TheBuyOperationIsOfferedInTheShopAndMovesTheOfferIntoTheCompany()
+    public void TheBuyOperationIsOfferedInTheShopAndBuysACopyWithItsOwnId()
     {
         Game game = Play.Scenario();
         Host.Click("Canvas/mainIntefrace/btn_kiosks");
@@ -206,17 +206,19 @@ public class KioskTests
         Play.Run(2);
         Assert.True(Enabled(Panel + "operations/btn_Buy"));
         Assert.False(Host.Find(Panel + "operations").transform.Find("btn_Clean").gameObject.activeSelf);
-        int cash = game.company.finance.Cash;
+        int cash = game.company.finance.Cash, owned = game.company.kiosks.all.Count;
         Host.Click(Panel + "operations/btn_Buy");
         Play.Run(1);
         Host.Click(Picker + "btn_doer1");
-        RunFastUntil(() => offer.location == ObjectBehaviour.Locations.usable, 300);
+        RunFastUntil(() => game.company.kiosks.all.Count == owned + 1, 300);
 
-        Assert.Contains(offer, game.company.kiosks.all);
-        Assert.Contains(offer, game.company.kiosks.usable);
-        Assert.DoesNotContain(offer, game.kiosksShop.kiosksOffers);
+        Kiosk bought = game.company.kiosks.all.Last();
+        Assert.NotSame(offer, bought);
+        Assert.Contains(bought, game.company.kiosks.usable);
+        Assert.Contains(offer, game.kiosksShop.kiosksOffers);
+        Assert.Equal(owned + 1, game.company.kiosks.all.Select(k => k.id).Distinct().Count());
         Assert.Equal(cash - offer.shopPrice, game.company.finance.Cash);
-        Assert.Equal(game.baseRecipes.Length, offer.recipes.Count);
+        Assert.Equal(game.baseRecipes.Length, bought.recipes.Count);
     }
 
     [Fact]
@@ -316,6 +318,9 @@ public class KioskTests
         KioskIngredients.KioskIngredient milk = kiosk.ingredients.all[2], snacks = kiosk.ingredients.all[7];
         Host.Click(Panel + "tabs/btn_stock");
         Play.Run(1);
+        Assert.False(Host.Find(Stock + "rows/Milk").GetComponent<Pnl_baserow_kioskstock>().lbl_tierReq.gameObject.activeInHierarchy);
+        Assert.False(Host.Find(Stock).GetComponent<pnl_kiosk_stock>().holderUrgentBuy.activeSelf);
+        Host.Click(Stock + "btn_urgent");
         Host.Click(Stock + "rows/Milk/btn_plan_plus");
         Host.Click(Stock + "rows/Milk/btn_plan_plus");
         Host.Click(Stock + "rows/Milk/btn_plan_minus");
@@ -362,6 +367,7 @@ public class KioskTests
         Play.Run(1);
         string[] offered = Host.Find("Canvas/mainIntefrace/pnl_usable_equipment/rows").transform.Cast<Transform>().Select(t => t.name).ToArray();
         Assert.Equal(new[] { "Cash register", "Umbrella tables" }, offered);
+        Assert.False(Host.Find(Equipment + "rows/Menu board").GetComponent<Pnl_baserow_equipment>().lbl_tierReq.gameObject.activeInHierarchy);
 
         int cash = game.company.finance.Cash;
         BaseEquipment register = game.equipment[1];

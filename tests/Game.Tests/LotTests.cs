@@ -84,6 +84,7 @@ public class LotTests
         Assert.Equal(new[] { "Park lane 3", "Station square", "Market street 7", "University gate" }, Titles(Shop));
         string station = Row(Shop, "Station square"), market = Row(Shop, "Market street 7");
         Assert.Equal("$240 once, $80/day ", Text(station + "lbl_rentPriceShop"));
+        Assert.Equal("$80/day", Text(station + "lbl_rentPrice_btn"));
         Assert.Equal("M", Text(station + "lbl_size"));
         Assert.Equal("Carul", Text(station + "lbl_district"));
         Assert.Equal("high", Text(station + "lbl_popularity"));
@@ -91,6 +92,7 @@ public class LotTests
         Assert.True(Enabled(station + "btn_rent"));
         Assert.Throws<ArgumentException>(() => Host.Find(station + "btn_buy"));
         Assert.Equal("$12,000", Text(market + "lbl_buyPrice"));
+        Assert.Equal("$12,000", Text(market + "lbl_buyPrice_btn"));
         Assert.Equal("-", Text(market + "lbl_rentPrice"));
         Assert.Throws<ArgumentException>(() => Host.Find(market + "btn_rent"));
     }

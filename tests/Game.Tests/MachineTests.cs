@@ -48,6 +48,7 @@ public class MachineTests
         Game game = OpenList();
         Assert.Equal("2", Text(List + "lbl_total"));
         Assert.Equal("1", Text(List + "lbl_used"));
+        Assert.Equal(new[] { "$275.00", "moderate", "$450.00", "high" }, new[] { "[0]/lbl_marketValue", "[0]/lbl_wearSpeed", "[1]/lbl_marketValue", "[1]/lbl_wearSpeed" }.Select(p => Text(List + "rows/" + p)));
         var rows = Host.Find(List + "rows").GetComponentsInChildren<pnl_baserow_coffeemachine>(true);
         Host.Click(List + "btn_placed");
         Assert.Equal(new[] { ObjectBehaviour.Locations.kiosk }, rows.Where(r => r.gameObject.activeSelf).Select(r => r.coffeemachine.location));

@@ -71,6 +71,28 @@ public class SaveTests
     }
 
     [Fact]
+    public void ASaveLoadedAfterAGameOfTheOtherModeComesBackInItsOwnMode()
+    {
+        Game game = Play.Scenario("Joe");
+        Play.NextDay();
+        Input.PressKey(KeyCode.Escape);
+        Play.Run(1);
+        Host.Click("Canvas/mainMenu/pauseMenu/btn_mainMenu");
+        Host.Click(Play.NewGame + "sandbox/btn_start");
+        Play.Run(5);
+        Assert.Equal("Sandbox", game.scenarioName);
+        Input.PressKey(KeyCode.Escape);
+        Play.Run(1);
+        Host.Click("Canvas/mainMenu/pauseMenu/btn_mainMenu");
+        Host.Click("Canvas/mainMenu/startMenu/btn_loadGame");
+        Play.Run(1);
+        Host.Click("Canvas/mainMenu/pnl_loadGame/rows/base_row(Clone)/btn_load");
+        Play.Run(5);
+        Assert.Equal("Joe", game.company.title);
+        Assert.Equal("Uncle Joe Challenge", Host.Find("Canvas/mainIntefrace/pnl_time/lblScenarioName").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void ASaveOfAnotherVersionShowsRedAndCannotBeLoaded()
     {
         Game game = Play.Scenario();

@@ -37,6 +37,7 @@ public class StartTests
     public void SandboxGameStartsWithTheChosenMoney()
     {
         Game game = Play.Start();
+        Assert.Throws<System.ArgumentException>(() => Host.Find(Play.NewGame + "scenario/tgl_competitior"));
         Host.Set(Play.NewGame + "sandbox/sldr_sandboxMoney", "2");
         Host.Set(Play.NewGame + "sandbox/tgl_competitior", "true");
         Play.Run(1);

@@ -178,7 +178,16 @@ public static partial class GameScene
         row.btn_remove = Widget<Button>("btn_remove", row.transform);
         (picker ? row.btn_remove : row.btn_place).gameObject.SetActive(false);
         row.lbls_effects.AddRange(Widgets<Text>("lbl_effect", row.transform, 6));
+        row.tierReq = TierReq(row.transform, out row.lbl_tierReq);
         return row;
+    }
+
+    /// <summary>A row's tier note: the label inside the object that the row hides while the tier is reached.</summary>
+    static GameObject TierReq(Transform row, out Text label)
+    {
+        GameObject tierReq = Ui("tierReq", row);
+        label = Widget<Text>("lbl_tierReq", tierReq.transform);
+        return tierReq;
     }
 
     /// <summary>The kiosk panel: header, task bar, operation buttons with the doer picker, and the tabs.</summary>
@@ -223,17 +232,23 @@ public static partial class GameScene
 
         pnl_kiosk_stock stock = Tab("btn_stock", "pnl_kiosk_stock").AddComponent<pnl_kiosk_stock>();
         stock.rows = Ui("rows", stock.transform);
-        stock.base_row = AddUi<Pnl_baserow_kioskstock>("base_row", stock.transform).gameObject;
+        Pnl_baserow_kioskstock stockRow = AddUi<Pnl_baserow_kioskstock>("base_row", stock.transform);
+        stockRow.tierReq = TierReq(stockRow.transform, out stockRow.lbl_tierReq);
+        stock.base_row = stockRow.gameObject;
         stock.filler = Ui("filler", stock.transform);
         AddUi<Text>("Text", stock.filler.transform);
         stock.action = ActionBar("action", stock.transform);
         stock.holderUrgentBuy = Ui("holderUrgentBuy", stock.transform);
         stock.rows_urgent = Ui("rows_urgent", stock.holderUrgentBuy.transform);
-        stock.base_row_urgent = AddUi<Pnl_baserow_kioskstock>("base_row_urgent", stock.holderUrgentBuy.transform).gameObject;
+        Pnl_baserow_kioskstock urgentRow = AddUi<Pnl_baserow_kioskstock>("base_row_urgent", stock.holderUrgentBuy.transform);
+        urgentRow.tierReq = TierReq(urgentRow.transform, out urgentRow.lbl_tierReq);
+        stock.base_row_urgent = urgentRow.gameObject;
         stock.btn_buy_urgent = Widget<Button>("btn_buy_urgent", stock.holderUrgentBuy.transform);
         stock.lbl_today_urgent_costs = Widget<Text>("lbl_today_urgent_costs", stock.holderUrgentBuy.transform);
         stock.lbl_today_urgent_pts = Widget<Text>("lbl_today_urgent_pts", stock.holderUrgentBuy.transform);
         stock.lbl_today_urgent_time = Widget<Text>("lbl_today_urgent_time", stock.holderUrgentBuy.transform);
+        // The urgent-buy box starts hidden, after the stock tab has filled it; btn_urgent opens it.
+        stock.gameObject.AddComponent<sub_pnls>().subPanels = new[] { stock.holderUrgentBuy };
 
         pnl_kiosk_finance finance = Tab("btn_finance", "pnl_kiosk_finance").AddComponent<pnl_kiosk_finance>();
         Pnl_baserow_kiosk_finance financeRow = AddUi<Pnl_baserow_kiosk_finance>("base_row", finance.transform);

@@ -53,6 +53,7 @@ public static partial class GameScene
         Pnl_new_game scenarioPanel = scenario.gameObject.AddComponent<Pnl_new_game>();
         scenarioPanel.lbl_name = game.inpt_companyNameScenario = Widget<InputField>("inpt_companyName", scenario);
         scenarioPanel.btn_rand = Widget<Button>("btn_rand", scenario);
+        Leave(scenarioPanel, "tgl_competitior");
         Handler("btn_start", scenario, game.startNewGame);
 
         Transform sandbox = Ui("sandbox", m.pnl_newGame.transform).transform;
