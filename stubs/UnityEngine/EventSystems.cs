@@ -10,13 +10,13 @@ namespace UnityEngine.EventSystems
 
     /// <summary>
     /// No raycasting: the host delivers pointer events itself. IsPointerOverGameObject returns
-    /// what the host put in pointerOverGameObject (false unless set).
+    /// pointerOverGameObject, which the host never sets: false unless a test sets it.
     /// </summary>
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
 
-        /// <summary>Set by the host when the pointer is over a UI object this frame.</summary>
+        /// <summary>Set only by a test, for a pointer over a UI object; the host leaves it false.</summary>
         public bool pointerOverGameObject;
 
         public bool IsPointerOverGameObject() => pointerOverGameObject;

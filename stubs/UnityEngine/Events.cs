@@ -6,9 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     /// <summary>
     /// Listeners added at run time (AddListener) are not serialized data: as in Unity a copy made by
@@ -28,8 +25,6 @@ namespace UnityEngine.Events
 
         protected void AddPersistentCall(Delegate call) { if (call != null) (m_PersistentCalls ??= new List<Delegate>()).Add(call); }
 
-        protected void RemoveCall(Delegate call) { if (call != null) Calls.Remove(call); }
-
         /// <summary>Removes the run-time listeners; persistent ones stay, as in Unity.</summary>
         public void RemoveAllListeners() { calls?.Clear(); }
 
@@ -48,7 +43,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) => AddCall(call);
         public void AddPersistentListener(UnityAction call) => AddPersistentCall(call);
-        public void RemoveListener(UnityAction call) => RemoveCall(call);
 
         public void Invoke()
         {
@@ -61,7 +55,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) => AddCall(call);
         public void AddPersistentListener(UnityAction<T0> call) => AddPersistentCall(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
 
         public void Invoke(T0 arg0)
         {

@@ -58,11 +58,6 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length; i++) result[i] = pixels[i];
             return result;
         }
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < pixels.Length) throw new ArgumentException("SetPixels32 called with invalid number of pixels in the array");
-            for (int i = 0; i < pixels.Length; i++) pixels[i] = colors[i];
-        }
         /// <summary>Nothing to upload: the pixels are already what GetPixel reads.</summary>
         public void Apply() { }
 
@@ -71,11 +66,9 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public int depth;
-        public RenderTextureFormat format;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
-            texWidth = width; texHeight = height; this.depth = depth; this.format = format;
+            texWidth = width; texHeight = height;
         }
         public bool Create() { return true; }
     }
@@ -92,19 +85,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        /// <summary>In pixels, as in Unity.</summary>
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite
-            {
-                texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit,
-                pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height)
-            };
+            return new Sprite { texture = texture };
         }
     }
 
@@ -120,24 +105,21 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps the values set on it; "_Color" is the colour property, white by default.</summary>
+    /// <summary>Keeps the colours and floats set on it; "_Color" is the colour property, white by default.</summary>
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         internal Renderer instanceOf;
 
-        public Shader shader;
         public Texture mainTexture;
         public int renderQueue = 2000;
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
         public Material(Material source)
         {
-            shader = source.shader; mainTexture = source.mainTexture; renderQueue = source.renderQueue; name = source.name;
+            mainTexture = source.mainTexture; renderQueue = source.renderQueue; name = source.name;
             floats = new Dictionary<string, float>(source.floats);
-            ints = new Dictionary<string, int>(source.ints);
             colors = new Dictionary<string, Color>(source.colors);
         }
 
@@ -146,8 +128,7 @@ namespace UnityEngine
         public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
-        public void SetInt(string name, int value) { ints[name] = value; }
-        public int GetInt(string name) { int i; return ints.TryGetValue(name, out i) ? i : 0; }
+        public void SetInt(string name, int value) { }
         public bool SetPass(int pass) { return true; }
     }
 
@@ -265,15 +246,12 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
         public Font font;
     }
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
+        public void SetFloat(string name, float value) { }
     }
 
     public class Collider : Component { public bool enabled = true; }
@@ -317,10 +295,5 @@ namespace UnityEngine.Analytics
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; private set; }
-    }
+    internal static class Placeholder { }
 }

@@ -1,6 +1,6 @@
 // Part of the plain stand-in of the Unity engine: the frame loop (Engine) that the host and the tests call,
 // the lifecycle messages by reflection, Instantiate's cloning, serialized defaults, and Time, Random,
-// Input, Screen, Cursor, Application, Debug, the attributes and UnityEngine.SceneManagement.
+// Input, Screen, Cursor, Application, Debug, the attributes and the UnityEngine.SceneManagement namespace (only imported).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,7 +22,6 @@ namespace UnityEngine
         public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested;
-        public static int FrameCount;
         /// <summary>The exceptions thrown by the scripts' messages, as the engine's console lists them.</summary>
         public static readonly List<string> Errors = new List<string>();
 
@@ -64,12 +63,10 @@ namespace UnityEngine
         /// <summary>One frame: Start for new components, FixedUpdate steps that follow Time.timeScale, Update, LateUpdate, then deferred destroys.</summary>
         public static void Frame()
         {
-            FrameCount++;
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += FrameTime;
-            Time.frameCount = FrameCount;
             StartPending();
             fixedAccumulator += Time.deltaTime;
             while (Time.timeScale > 0 && fixedAccumulator >= Time.fixedDeltaTime - 1e-6f)
@@ -111,7 +108,6 @@ namespace UnityEngine
             ExecutionOrder.Clear();
             QuitRequested = false;
             Errors.Clear();
-            FrameCount = 0;
             fixedAccumulator = 0;
             Time.timeScale = 1; Time.time = 0; Time.fixedTime = 0; Time.unscaledTime = 0; Time.deltaTime = 0;
             Input.Clear();
@@ -354,10 +350,6 @@ namespace UnityEngine
         public static float unscaledTime { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static int frameCount { get; internal set; }
     }
 
     /// <summary>Seedable generator with Unity's ranges: int max exclusive (max &lt;= min gives min), float inclusive.</summary>
@@ -390,26 +382,16 @@ namespace UnityEngine
             if (max <= min) return min;
             return min + (int)(Next() % (uint)(max - min));
         }
-        public static Vector2 insideUnitCircle
-        {
-            get { float a = Range(0f, 2f * (float)Math.PI), r = (float)Math.Sqrt(value); return new Vector2(r * (float)Math.Cos(a), r * (float)Math.Sin(a)); }
-        }
-        public static Color ColorHSV() { return new Color(value, value, value, 1f); }
     }
 
-    /// <summary>Keys and mouse for one frame, fed by the host or a test before Engine.Frame.</summary>
+    /// <summary>Keys for one frame and the mouse position, fed by the host or a test before Engine.Frame; no mouse button is ever down.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
-        static readonly bool[] mouseDown = new bool[3], mouseHeld = new bool[3];
         public static Vector3 mousePosition;
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
         /// <summary>Key is down in the next frame.</summary>
         public static void PressKey(KeyCode key) { down.Add(key); held.Add(key); }
-        /// <summary>Mouse button is pressed in the next frame.</summary>
-        public static void PressMouse(int button) { mouseDown[button] = true; mouseHeld[button] = true; }
         /// <summary>A key name as Unity's string overloads take it ("1", "escape", "a", "left shift") or a KeyCode name.</summary>
         public static KeyCode ParseKey(string name)
         {
@@ -425,41 +407,28 @@ namespace UnityEngine
             }
             return (KeyCode)Enum.Parse(typeof(KeyCode), n.Replace(" ", ""), true);
         }
-        internal static void EndFrame() { down.Clear(); held.Clear(); for (int i = 0; i < 3; i++) { mouseDown[i] = false; mouseHeld[i] = false; } }
+        internal static void EndFrame() { down.Clear(); held.Clear(); }
         internal static void Clear() { EndFrame(); mousePosition = new Vector3(0, 0, 0); }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyDown(string name) { return down.Contains(ParseKey(name)); }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKey(string name) { return held.Contains(ParseKey(name)); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
-        public static bool GetMouseButton(int button) { return mouseHeld[button]; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static float GetAxis(string axisName) { return 0f; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
     }
 
     public static class Screen
     {
         public static int width = 1920;
         public static int height = 1080;
-        public static bool fullScreen = true;
-        public static float dpi { get { return 96f; } }
     }
 
     public enum CursorMode { Auto, ForceSoftware }
-    public enum CursorLockMode { None, Locked, Confined }
 
     public static class Cursor
     {
-        public static bool visible = true;
-        public static CursorLockMode lockState;
-        /// <summary>The texture last set, for the host to show.</summary>
-        public static Texture2D current;
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { current = texture; }
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
-
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer }
 
     public static class Application
     {
@@ -469,71 +438,35 @@ namespace UnityEngine
         public static string persistentDataPath = "";
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static string version = "1.0";
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static void Quit() { Engine.QuitRequested = true; }
-        public static void OpenURL(string url) { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogWarning(object message, Object context) { Log(message); }
-        public static void LogError(object message) { Log(message); }
-        public static void LogError(object message, Object context) { Log(message); }
         public static void LogException(Exception exception) { Log(exception); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Assert(bool condition) { }
-        public static bool isDebugBuild { get { return false; } }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteAlways : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public class HelpURLAttribute : Attribute { public readonly string URL; public HelpURLAttribute(string url) { URL = url; } }
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+    public class HelpURLAttribute : Attribute { public HelpURLAttribute(string url) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true, Inherited = true)]
-    public abstract class PropertyAttribute : Attribute { public int order { get; set; } }
-    public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-    public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-    public class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    public class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+    public abstract class PropertyAttribute : Attribute { }
+    public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
+    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
+    public class SpaceAttribute : PropertyAttribute { public SpaceAttribute(float height) { } }
+    public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute(int minLines, int maxLines) { } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get { return "Main"; } }
-        public GameObject[] GetRootGameObjects() { return Engine.Roots(); }
-    }
-
-    public static class SceneManager
-    {
-        public static Scene GetActiveScene() { return new Scene(); }
-    }
+    internal static class Placeholder { }
 }

@@ -1,4 +1,4 @@
-// Part of the plain stand-in of the Unity engine: UnityEngine.UI widgets as data with their events, plus Canvas, CanvasGroup, CanvasRenderer, RectTransformUtility.
+// Part of the plain stand-in of the Unity engine: UnityEngine.UI widgets as data with their events, plus CanvasGroup, CanvasRenderer, RectTransformUtility.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -6,16 +6,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public sealed class Canvas : Behaviour { }
-
     public sealed class CanvasGroup : Behaviour
     {
-        [SerializeField] float m_Alpha = 1f;
-        [SerializeField] bool m_Interactable = true;
         [SerializeField] bool m_BlocksRaycasts = true;
 
-        public float alpha { get => m_Alpha; set => m_Alpha = value < 0f ? 0f : value > 1f ? 1f : value; }
-        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public bool blocksRaycasts { get => m_BlocksRaycasts; set => m_BlocksRaycasts = value; }
     }
 
@@ -199,7 +193,6 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
         [SerializeField] RectTransform m_FillRect;
-        [SerializeField] RectTransform m_HandleRect;
         [SerializeField] float m_MinValue;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] bool m_WholeNumbers;
@@ -207,7 +200,6 @@ namespace UnityEngine.UI
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
         public RectTransform fillRect { get => m_FillRect; set => m_FillRect = value; }
-        public RectTransform handleRect { get => m_HandleRect; set => m_HandleRect = value; }
         public SliderEvent onValueChanged { get => m_OnValueChanged ??= new SliderEvent(); set => m_OnValueChanged = value; }
 
         public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
@@ -219,8 +211,6 @@ namespace UnityEngine.UI
             get => m_WholeNumbers ? MathF.Round(m_Value, MidpointRounding.ToEven) : m_Value;
             set => Set(value, true);
         }
-
-        public void SetValueWithoutNotify(float input) => Set(input, false);
 
         void Set(float input, bool sendCallback)
         {
@@ -258,16 +248,4 @@ namespace UnityEngine.UI
             }
         }
     }
-
-    /// <summary>UI effect; data only.</summary>
-    public class Shadow : UIBehaviour
-    {
-        [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-        [SerializeField] Vector2 m_EffectDistance = new Vector2(1f, -1f);
-
-        public Color effectColor { get => m_EffectColor; set => m_EffectColor = value; }
-        public Vector2 effectDistance { get => m_EffectDistance; set => m_EffectDistance = value; }
-    }
-
-    public class Outline : Shadow { }
 }

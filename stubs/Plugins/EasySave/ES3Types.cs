@@ -10,8 +10,7 @@ namespace ES3Types
     [AttributeUsage(AttributeTargets.Class)]
     public class ES3PropertiesAttribute : Attribute
     {
-        public readonly string[] members;
-        public ES3PropertiesAttribute(params string[] members) { this.members = members; }
+        public ES3PropertiesAttribute(params string[] members) { }
     }
 
     /// <summary>A serializer for one type; the constructor registers it for that type.</summary>

@@ -9,14 +9,8 @@ namespace Pathfinding
     {
         public float speed = 3f;
         public bool canMove = true;
-        public bool canSearch = true;
-        public float repathRate = 0.5f;
         public Vector3 destination { get; set; }
-        public bool reachedEndOfPath { get; private set; }
         public bool hasPath { get; private set; }
-        public bool pathPending => false;
-        public Vector3 position => transform.position;
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
 
         Vector3 target;
         bool pendingArrival;
@@ -25,7 +19,6 @@ namespace Pathfinding
         {
             target = destination;
             hasPath = true;
-            reachedEndOfPath = false;
             pendingArrival = true;
         }
 
@@ -46,7 +39,6 @@ namespace Pathfinding
             if ((transform.position - target).sqrMagnitude < 1e-6f)
             {
                 pendingArrival = false;
-                reachedEndOfPath = true;
                 OnTargetReached();
             }
         }

@@ -6,9 +6,9 @@ namespace Pathfinding
     public class PathHandler { }
     public class GraphNode { }
     public class GraphUpdateObject { }
-    public struct GraphHitInfo { public UnityEngine.Vector3 point; public GraphNode node; }
-    public struct Int3 { public int x, y, z; public Int3(int x, int y, int z) { this.x = x; this.y = y; this.z = z; } }
-    public struct Progress { public float progress; public string description; }
+    public struct GraphHitInfo { }
+    public struct Int3 { }
+    public struct Progress { }
     public enum PathState { Created, PathQueue, Processing, ReturnQueue, Returned }
 }
 
