@@ -200,8 +200,11 @@ public class ClockTests
     public void AfterSundayTheWeekRollsOverAndABankNoticeQuotesTheCarriedDebt()
     {
         Game game = Play.Scenario();
+        CompanyFinance f = game.company.finance;
         int weeks = game.company.finance.netWeek.Count;
-        for (int i = 0; i < 5; i++) Play.NextDay();
+        Play.NextDay();
+        Assert.Equal(f.cash[0] + f.cashIn[1] + f.cashOut[1], f.cash[1]);
+        for (int i = 1; i < 5; i++) Play.NextDay();
         Assert.Equal("Sat", Label(Clock + "lblDay"));
 
         // Saturday: new applicants are drawn until the cash is almost gone, so Sunday ends in overdraft.
@@ -214,6 +217,7 @@ public class ClockTests
         Assert.Equal(0, game.company.bankruptcyLvl);
         Host.Click(Clock + "btnEndWorkday");
         Assert.Equal(1, game.company.bankruptcyLvl);
+        int closing = f.cash[6];
         Host.Click(EndDay + "btn_nextDay");
         Play.Run(100);
 
@@ -222,6 +226,10 @@ public class ClockTests
         Assert.Equal("Mon", Label(Clock + "lblDay"));
         Assert.Equal(weeks + 1, game.company.finance.netWeek.Count);
         Assert.All(Enumerable.Range(1, 6), d => Assert.Equal(0, game.company.finance.cash[d]));
+        Assert.Equal(closing + f.cashIn[0] + f.cashOut[0], f.cash[0]);
+        Assert.True(f.assets.All(a => a.value.Count > 2));
+        Assert.Equal(6000 * 100, f.liabilities.First(l => l.type == LiabilitiesTypes.Capital).value[2]);
+        Assert.Equal("-", Label("Canvas/mainIntefrace/pnl_finance/table/cash/lbl_day1"));
         Game.Message notice = game.messages.Single(m => m.from == "Bank");
         Assert.Equal("Bankruptcy moderate risk notice", notice.shortText);
         Assert.Contains("a debt of " + game.company.finance.cash[0].ToMoney() + "(an overdraft)", notice.text);

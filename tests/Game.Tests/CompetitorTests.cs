@@ -40,11 +40,17 @@ public class CompetitorTests
     public void DaysAndWeeksRollTheCompetitorsBooks()
     {
         Game game = Sandbox(true);
+        int ops = game.company.finance.operations.Count;
         Play.NextDay();
+        Assert.Equal(1, game.gametime.daysFromStart);
         // The competitor pays its own rent and barista; the player, with nothing yet, pays nothing.
         Assert.Equal(-4000, Out(game.competitor.finance, CashOutTypes.Rent, 1));
         Assert.True(Out(game.competitor.finance, CashOutTypes.Salary, 1) < 0);
         Assert.Equal(0, game.company.finance.cashOut[1]);
+        // Each pays its (nil) loan interest into its own list.
+        Assert.Equal(game.competitor, game.competitor.finance.company);
+        Assert.Contains("<color=red>Loans:0</color>\r\n", game.competitor.finance.operations);
+        Assert.Single(game.company.finance.operations.Skip(ops), o => o == "<color=red>Loans:0</color>\r\n");
         int weeks = game.competitor.finance.netWeek.Count;
         for (int d = 1; d < 7; d++) Play.NextDay();
         Assert.Equal(2, game.gametime.week);

@@ -18,16 +18,6 @@ public class CustomerTests
         return game;
     }
 
-    static bool RunUntil(Func<bool> done, int frames)
-    {
-        for (int f = 0; f < frames; f += 5)
-        {
-            Play.Run(5);
-            if (done()) return true;
-        }
-        return false;
-    }
-
     /// <summary>The host path of a customer on the street.</summary>
     static string PathOf(Customer c)
     {
@@ -41,7 +31,7 @@ public class CustomerTests
     {
         Game game = Fast();
         spawner[] spawners = GameObject.Find("NPC").GetComponentsInChildren<spawner>();
-        Assert.True(RunUntil(() => game.customers.Count > 0, 400));
+        Assert.True(Play.RunUntil(() => game.customers.Count > 0, 400));
         Assert.Equal("Early morning", game.gametime.stage);
         Assert.All(spawners, s => Assert.Equal(1700f, s.intervalMin));
         Customer c = game.customers[0];
@@ -71,7 +61,7 @@ public class CustomerTests
         Kiosk kiosk = game.company.kiosks.all[0];
         int day = game.gametime.day;
         Customer buyer = null;
-        Assert.True(RunUntil(() => (buyer = game.customers.FirstOrDefault(c => c && c.brewLog != null && c.brewLog.kiosk == kiosk)) != null, 1500));
+        Assert.True(Play.RunUntil(() => (buyer = game.customers.FirstOrDefault(c => c && c.brewLog != null && c.brewLog.kiosk == kiosk)) != null, 1500));
 
         Assert.Contains(kiosk, buyer.kiosksKnown);
         Assert.Equal(1, kiosk.marketing.customersBuy[day]);
@@ -87,7 +77,7 @@ public class CustomerTests
         Assert.Equal(Customer.states.go_away2, buyer.state);
         Assert.DoesNotContain(buyer, kiosk.line);
 
-        Assert.True(RunUntil(() => !buyer, 1000));
+        Assert.True(Play.RunUntil(() => !buyer, 1000));
         Assert.DoesNotContain(buyer, game.customers);
     }
 
@@ -103,33 +93,11 @@ public class CustomerTests
         Assert.All(kiosk.recipes, r => Assert.True(r.price >= 2000));
 
         Customer refused = null;
-        Assert.True(RunUntil(() => (refused = game.customers.FirstOrDefault(c => c && c.decisionResult == "Recipe are too expensive")) != null, 1500));
+        Assert.True(Play.RunUntil(() => (refused = game.customers.FirstOrDefault(c => c && c.decisionResult == "Recipe are too expensive")) != null, 1500));
         Assert.Equal(Customer.states.go_away, refused.state);
         Assert.True(kiosk.marketing.customersLeavePrice[game.gametime.day] >= 1);
         Assert.Equal(0, kiosk.marketing.customersBuy[game.gametime.day]);
         Assert.DoesNotContain(refused, kiosk.line);
-    }
-
-    [Fact]
-    public void ClosingTheKioskSendsItsLineStraightAway()
-    {
-        Game game = Fast();
-        Kiosk kiosk = game.company.kiosks.all[0];
-        Customer queued = null;
-        Assert.True(RunUntil(() => (queued = kiosk.line.FirstOrDefault(c => c.state == Customer.states.moving_to_line)) != null, 1500));
-        int left = kiosk.marketing.customersLeaveTime[game.gametime.day];
-
-        Host.Click("company/kiosks/holder/Kiosk(Clone)");
-        Play.Run(1);
-        Host.Click(KioskPanel + "btn_work_toggle");
-        Assert.False(kiosk.open);
-        Assert.Empty(kiosk.line);
-        Assert.Equal(Customer.states.go_away2, queued.state);
-        Assert.Equal(left + 1, kiosk.marketing.customersLeaveTime[game.gametime.day]);
-        CustomerMove move = queued.GetComponent<CustomerMove>();
-        Assert.Equal(move.waypoints.Count - 1, move.currentWaypoint);
-        Assert.Equal(queued.transform.position + new Vector3(40, 0, 0), move.destination);
-        Assert.True(RunUntil(() => !queued, 200));
     }
 
     [Fact]
@@ -138,7 +106,7 @@ public class CustomerTests
         Game game = Fast();
         Kiosk kiosk = game.company.kiosks.all[0];
         Customer c = null;
-        Assert.True(RunUntil(() => (c = game.customers.FirstOrDefault(x => x && x.kioskChosen && x.coffee.wantedRecipe)) != null, 1500));
+        Assert.True(Play.RunUntil(() => (c = game.customers.FirstOrDefault(x => x && x.kioskChosen && x.coffee.wantedRecipe)) != null, 1500));
         Host.Click(PathOf(c));
         Play.Run(1);
         Pnl_baserow_customer pnl = Host.Find("Canvas/mainIntefrace/pnlsHolder/customer_pnl(Clone)").GetComponent<Pnl_baserow_customer>();

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Finance: the books, loans, graphs, bottom bar, balance hover and the day and week roll.</summary>
+/// <summary>Finance: the books, loans, graphs, bottom bar and balance hover.</summary>
 public class FinanceTests
 {
     const string Hud = "Canvas/mainIntefrace/";
@@ -167,28 +167,6 @@ public class FinanceTests
     }
 
     [Fact]
-    public void CashCarriesForwardEachDayAndANewWeekOpensWithTheClosingCash()
-    {
-        Game game = Play.Scenario();
-        CompanyFinance f = game.company.finance;
-        Play.NextDay();
-        Assert.Equal(f.cash[0] + f.cashIn[1] + f.cashOut[1], f.cash[1]);
-        while (game.gametime.day < 6) Play.NextDay();
-        Host.Click(Hud + "pnl_time/btnEndWorkday");
-        int closing = f.cash[6];
-        Host.Click(Hud + "pnl_endDay/btn_nextDay");
-        Play.Run(100);
-
-        Assert.Equal(2, game.gametime.week);
-        Assert.Equal(0, game.gametime.day);
-        Assert.Equal(closing + f.cashIn[0] + f.cashOut[0], f.cash[0]);
-        Assert.All(Enumerable.Range(1, 6), d => Assert.Equal(0, f.cash[d]));
-        Assert.True(f.netWeek.Count > 2 && f.assets.All(a => a.value.Count > 2));
-        Assert.Equal(6000 * 100, f.liabilities.First(l => l.type == LiabilitiesTypes.Capital).value[2]);
-        Assert.Equal("-", Label(Books + "table/cash/lbl_day1"));
-    }
-
-    [Fact]
     public void AfterALoadTheRowsStillShowTheirOwnBooks()
     {
         Game game = PlayedMorning();
@@ -202,20 +180,5 @@ public class FinanceTests
         foreach (CompanyFinance.CashIn c in f.cashIns) Assert.Equal(Helpers.ToMoney(c.value[0], 0), Label(Books + "table/" + c.name + "/lbl_day0"));
         foreach (CompanyFinance.CashOut c in f.cashOuts) Assert.Equal(Helpers.ToMoney(c.value[1], 0), Label(Books + "table/" + c.name + "/lbl_day1"));
         Assert.Equal("$1,000", Label(Books + "table_liabilities/Loan/lbl_day0"));
-    }
-
-    [Fact]
-    public void TheCompetitorKeepsItsOwnBooks()
-    {
-        Game game = Play.Start();
-        Host.Set(Play.NewGame + "sandbox/tgl_competitior", "true");
-        Host.Click(Play.NewGame + "sandbox/btn_start");
-        Play.Run(5);
-        int ops = game.company.finance.operations.Count;
-        Play.NextDay();
-        Assert.Equal(game.competitor, game.competitor.finance.company);
-        // Each pays its (nil) loan interest into its own list.
-        Assert.Contains("<color=red>Loans:0</color>\r\n", game.competitor.finance.operations);
-        Assert.Single(game.company.finance.operations.Skip(ops), o => o == "<color=red>Loans:0</color>\r\n");
     }
 }

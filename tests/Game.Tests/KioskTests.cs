@@ -138,8 +138,14 @@ public class KioskTests
         Assert.Equal(Kiosk.Operations.takeOrder, kiosk.operation);
         RunFastUntil(() => kiosk.line.Count > 0, 1200);
         Customer waiting = kiosk.line[0];
+        int left = kiosk.marketing.customersLeaveTime[game.gametime.day];
 
         Host.Click(Panel + "btn_work_toggle");
+        CustomerMove move = waiting.GetComponent<CustomerMove>();
+        Assert.Equal(Customer.states.go_away2, waiting.state);
+        Assert.Equal(left + 1, kiosk.marketing.customersLeaveTime[game.gametime.day]);
+        Assert.Equal(move.waypoints.Count - 1, move.currentWaypoint);
+        Assert.Equal(waiting.transform.position + new Vector3(40, 0, 0), move.destination);
         Play.Run(1);
         Assert.False(kiosk.open);
         Assert.Empty(kiosk.line);
@@ -154,6 +160,7 @@ public class KioskTests
         Host.Click(Recipes + "rows/Espresso/btn_brew");
         Assert.True(kiosk.open);
         Assert.Same(game.baseRecipes[0], kiosk.brewRecipe);
+        Assert.True(Play.RunUntil(() => !waiting, 200));
     }
 
     [Fact]

@@ -205,9 +205,10 @@ public class LotTests
     {
         Game game = OpenShop(Play.Scenario());
         Lot lot = game.company.lots.all.Single();
-        int cash = game.company.finance.Cash;
+        int cash = game.company.finance.Cash, operations = CashOut(game, CashOutTypes.Operations);
         Kiosk kiosk = RemoveKiosk(game);
         Assert.Equal(cash - 10000, game.company.finance.Cash);
+        Assert.Equal(operations - 10000, CashOut(game, CashOutTypes.Operations));
         Assert.Equal(-1, lot.kioskID);
         Assert.Equal(-1, kiosk.lotID);
         Assert.Null(lot.Kiosk);

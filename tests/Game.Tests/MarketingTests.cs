@@ -10,16 +10,6 @@ public class MarketingTests
     const string Tab = "Canvas/mainIntefrace/pnlsHolder/kiosk_pnl(Clone)/tabs/Pnl_kiosk_marketing/";
     const string Sign = "Canvas/mainIntefrace/adverts/billboard1/";
 
-    static bool RunUntil(Func<bool> done, int frames)
-    {
-        for (int f = 0; f < frames; f += 5)
-        {
-            Play.Run(5);
-            if (done()) return true;
-        }
-        return false;
-    }
-
     /// <summary>Opens the first kiosk's panel on its marketing tab.</summary>
     static void OpenTab()
     {
@@ -111,20 +101,6 @@ public class MarketingTests
     }
 
     [Fact]
-    public void ACampaignTheCashCannotCoverCannotStart()
-    {
-        Game game = Play.Scenario();
-        OpenTab();
-        Host.Click(Tab + "btn_promote");
-        Host.Set(Tab + "promotePnl/sldr_budget", "10");
-        Host.Set(Tab + "promotePnl/sldr_duration", "30");
-        Play.Run(20);
-        Assert.False(Host.Find(Tab + "promotePnl/btn_startAdv").GetComponent<Button>().interactable);
-        Host.Click(Tab + "promotePnl/btn_startAdv");
-        Assert.Empty(game.company.kiosks.all[0].marketing.campaigns);
-    }
-
-    [Fact]
     public void AnAdvertTakesAKioskChargesItsPricesAndIsRemovedAgain()
     {
         Game game = Play.Scenario();
@@ -135,7 +111,7 @@ public class MarketingTests
         Host.Click("Canvas/mainIntefrace/pnl_advert_kiosks/rows/[0]/btn_place");
         Assert.Same(adv.task, kiosk.task);
         Input.PressKey(KeyCode.Alpha4);
-        Assert.True(RunUntil(() => adv.Kiosk, 600));
+        Assert.True(Play.RunUntil(() => adv.Kiosk, 600));
         Assert.Same(kiosk, adv.Kiosk);
         Assert.Same(adv, kiosk.marketing.AdvOutdoor.Single().adv);
         Assert.Equal("Small kiosk", Host.Find(Sign + "lbl_kioskName").GetComponent<Text>().text);
@@ -165,6 +141,12 @@ public class MarketingTests
         OpenTab();
         Host.Click(Tab + "btn_promote");
         Host.Set(Tab + "promotePnl/sldr_budget", "10");
+        // A campaign the cash cannot cover cannot start; a shorter one spends most of the cash.
+        Host.Set(Tab + "promotePnl/sldr_duration", "30");
+        Play.Run(20);
+        Assert.False(Host.Find(Tab + "promotePnl/btn_startAdv").GetComponent<Button>().interactable);
+        Host.Click(Tab + "promotePnl/btn_startAdv");
+        Assert.Empty(game.company.kiosks.all[0].marketing.campaigns);
         Host.Set(Tab + "promotePnl/sldr_duration", "2");
         Play.Run(20);
         Host.Click(Tab + "promotePnl/btn_startAdv");
@@ -184,7 +166,7 @@ public class MarketingTests
         game.company.PlaceAdvert(kiosk, adv);
         Input.PressKey(KeyCode.Alpha4);
         Customer passer = null;
-        Assert.True(RunUntil(() => (passer = game.customers.FirstOrDefault(c => c && c.advVisitedToday.Contains(adv))) != null, 1500));
+        Assert.True(Play.RunUntil(() => (passer = game.customers.FirstOrDefault(c => c && c.advVisitedToday.Contains(adv))) != null, 1500));
         int day = game.gametime.day;
         Assert.Contains(kiosk, passer.kiosksVisitedToday);
         Assert.True(adv.customersPass[day] >= 1);
@@ -212,7 +194,7 @@ public class MarketingTests
         Game game = Play.Scenario();
         Kiosk kiosk = game.company.kiosks.all[0];
         Input.PressKey(KeyCode.Alpha4);
-        Assert.True(RunUntil(() => game.customers.Any(c => c && c.kiosksKnown.Contains(kiosk)) && game.customers.Any(c => c && !c.kiosksKnown.Contains(kiosk)), 2000));
+        Assert.True(Play.RunUntil(() => game.customers.Any(c => c && c.kiosksKnown.Contains(kiosk)) && game.customers.Any(c => c && !c.kiosksKnown.Contains(kiosk)), 2000));
         Host.Click("Canvas/mainIntefrace/pnl_time/btn_pause");
         OpenTab();
         Host.Click(Tab + "btn_customersToggle");

@@ -168,8 +168,8 @@ public class OfficeTests
         DepartmentProduction production = game.company.office.production;
         Worker manager = production.manager;
         Host.Click(Hud + "bottomMenu/btn_office");
-        // The manager's points go to research, operations and management. The list rows of the same
-        // worker carry these sliders too and write them back each frame, so all of them are set.
+        // The manager's points go to research, operations and management: the office's manager row
+        // carries these sliders and writes them into its worker each frame, so all three are set.
         foreach (pnl_baserow_worker row in Object.FindObjectsOfType<pnl_baserow_worker>().Where(r => r.worker == manager && r.sldr_managerResearch))
             row.sldr_managerResearch.value = row.sldr_managerOperations.value = row.sldr_managerManage.value = 1;
         Host.Set(Office + "Pnl_manager_production/pnl_manager/sldr_managerResearch", "1");
@@ -225,18 +225,5 @@ public class OfficeTests
         office o = game.company.office;
         Assert.Equal(o.businessPoints + "/" + o.maxBusinessPoints, Label(Office + "lbl_operationPoints"));
         Assert.Equal(o.businessPoints, Value(Office + "sld_operationPoints"));
-    }
-
-    [Fact]
-    public void RemovingAKioskFromItsLotTakesTheFullTimeAndPrice()
-    {
-        Game game = Play.Scenario();
-        Host.Click(Hud + "btn_lots");
-        Play.Run(2);
-        int operations = game.company.finance.cashOuts.First(c => c.type == CashOutTypes.Operations).value[0];
-        Host.Click("Canvas/pnl_lots/rows/[0]/btn_remove");
-        Task task = game.company.office.tasks.Single();
-        Assert.Equal(1000, task.workTotal);
-        Assert.Equal(operations - 10000, game.company.finance.cashOuts.First(c => c.type == CashOutTypes.Operations).value[0]);
     }
 }

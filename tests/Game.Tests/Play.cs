@@ -54,4 +54,15 @@ public static class Play
         Engine.Run(frames);
         Assert.Empty(Engine.Errors);
     }
+
+    /// <summary>Runs five frames at a time until the condition holds; false if it still fails after the given frames.</summary>
+    public static bool RunUntil(Func<bool> done, int frames)
+    {
+        for (int f = 0; f < frames; f += 5)
+        {
+            Run(5);
+            if (done()) return true;
+        }
+        return false;
+    }
 }

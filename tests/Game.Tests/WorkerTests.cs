@@ -390,15 +390,4 @@ public class WorkerTests
         Assert.Equal("1", panel.lblLvl.text);
         Assert.Equal(joe.operation, panel.lblTask.text);
     }
-
-    [Fact]
-    public void ASandboxWithACompetitorGoesThroughTheNight()
-    {
-        Game game = Play.Start();
-        Host.Set(Play.NewGame + "sandbox/tgl_competitior", "true");
-        Host.Click(Play.NewGame + "sandbox/btn_start");
-        Play.Run(5);
-        Play.NextDay();
-        Assert.Equal(1, game.gametime.daysFromStart);
-    }
 }
