@@ -202,24 +202,24 @@ namespace UnityEngine.UI
         public RectTransform fillRect { get => m_FillRect; set => m_FillRect = value; }
         public SliderEvent onValueChanged { get => m_OnValueChanged ??= new SliderEvent(); set => m_OnValueChanged = value; }
 
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
+        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
+        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); } }
 
         public virtual float value
         {
             get => m_WholeNumbers ? MathF.Round(m_Value, MidpointRounding.ToEven) : m_Value;
-            set => Set(value, true);
+            set => Set(value);
         }
 
-        void Set(float input, bool sendCallback)
+        void Set(float input)
         {
             float v = input;
             if (v < m_MinValue) v = m_MinValue; else if (v > m_MaxValue) v = m_MaxValue;
             if (m_WholeNumbers) v = MathF.Round(v, MidpointRounding.ToEven);
             if (m_Value == v) return;
             m_Value = v;
-            if (sendCallback) onValueChanged.Invoke(v);
+            onValueChanged.Invoke(v);
         }
     }
 
