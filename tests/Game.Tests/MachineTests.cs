@@ -49,6 +49,10 @@ public class MachineTests
         Assert.Equal("2", Text(List + "lbl_total"));
         Assert.Equal("1", Text(List + "lbl_used"));
         Assert.Equal(new[] { "$275.00", "moderate", "$450.00", "high" }, new[] { "[0]/lbl_marketValue", "[0]/lbl_wearSpeed", "[1]/lbl_marketValue", "[1]/lbl_wearSpeed" }.Select(p => Text(List + "rows/" + p)));
+        // With production at tier 0, as a sandbox company starts, only the tier 1 model's shop row shows its tier note.
+        game.company.office.production.researchPoints = game.company.office.production.tier = 0;
+        Play.Run(1);
+        Assert.Equal(new[] { "", "Production tier 1 required" }, new[] { "Home_espresso", "Barista_pro" }.Select(n => Host.Find(Shop + n).GetComponent<pnl_baserow_coffeemachine>().lbl_tierReq).Select(l => l.gameObject.activeInHierarchy ? l.text : ""));
         var rows = Host.Find(List + "rows").GetComponentsInChildren<pnl_baserow_coffeemachine>(true);
         Host.Click(List + "btn_placed");
         Assert.Equal(new[] { ObjectBehaviour.Locations.kiosk }, rows.Where(r => r.gameObject.activeSelf).Select(r => r.coffeemachine.location));

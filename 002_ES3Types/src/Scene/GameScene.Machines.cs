@@ -146,6 +146,7 @@ public static partial class GameScene
         row.btn_mount = Widget<Button>("btn_mount", t);
         row.btn_mount.gameObject.SetActive(mount);
         row.action = ActionBar("action", t);
+        row.tierReq = TierReq(t, out row.lbl_tierReq);
         if (detail)
         {
             Transform holder = Ui("operations", t).transform;
