@@ -162,9 +162,8 @@ public class Coffeemachine : ObjectBehaviour
 		}
 
 		oneCupWear = (int)( 10000f / baseCoffemachine.baseCupsAmount * wS);
-		// Integer division happens before the multiply, so a shop price smaller than the cup count
-		// gives a cost of 0.
-		oneCupCost = (int)(shopPrice / baseCoffemachine.baseCupsAmount * wS  );
+		// The cost per cup is divided in floats and truncated only at the end.
+		oneCupCost = (int)((float)shopPrice / baseCoffemachine.baseCupsAmount * wS  );
 		// Dividing by wS cancels the multiplier in oneCupCost, so market value depends on cups
 		// left, not wear speed.
 		marketValue = (int)( leftCupsAmount * oneCupCost / wS  );
@@ -228,14 +227,14 @@ public class Coffeemachine : ObjectBehaviour
 			//breakChance have here old value because condition changed on end of the day
 			States prevState = state;
 			// Random.Range with ints excludes the upper bound, so this is 1 in 999, moderate is 1
-			// in 199, and high is 1 in 1, meaning every brew breaks.
+			// in 199, and high is 1 in 39.
 			if (breakChance == breakChances.low && UnityEngine.Random.Range (1, 1000) == 1) {
 				state = States.broken;
 			}
 			if (breakChance == breakChances.moderate && UnityEngine.Random.Range (1, 200) == 1) {
 				state = States.broken;
 			}
-			if (breakChance == breakChances.high && UnityEngine.Random.Range (1, 2) == 1) {
+			if (breakChance == breakChances.high && UnityEngine.Random.Range (1, 40) == 1) {
 				state = States.broken;
 			}
 
@@ -266,8 +265,8 @@ public class Coffeemachine : ObjectBehaviour
 	}
 
 	public int getRepairTime(){
-		// Condition is on a 0..10000 scale, so this goes negative for any condition above 100.
-		int repairTime = (100 - condition) * 100 ;
+		// Condition is on a 0..10000 scale, so it is taken as a percent first: 2500 gives 7500.
+		int repairTime = (100 - condition / 100) * 100 ;
 		return repairTime;
 	}
 

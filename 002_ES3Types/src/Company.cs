@@ -33,10 +33,9 @@ public class Company : MonoBehaviour
 
 	void Awake () {
 		if (!isCompetitor) {
-			// Only one player company is kept; on a duplicate the existing one is destroyed
-			// instead of the new one, and companyGlobal is not updated.
+			// Only one player company is kept; on a duplicate the new one is destroyed.
 			if (companyGlobal != null) {
-				Destroy (companyGlobal);
+				Destroy (this);
 			} else {
 				companyGlobal = this;
 			}
@@ -65,9 +64,7 @@ public class Company : MonoBehaviour
 			// recomputed every frame.
 			brand +=  bc.estimation[gametime.day];
 		}
-		// The cast applies to brand before division, so the result is truncated; an empty
-		// customers array divides by zero.
-		brand = (int) brand / game.GetComponentInChildren<BaseCustomers>().customers.Length;
+		brand = brand / game.GetComponentInChildren<BaseCustomers>().customers.Length;
 	}
 	
 	void FixedUpdate () {

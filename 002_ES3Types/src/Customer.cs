@@ -325,9 +325,8 @@ public class Customer : MonoBehaviour
 
         kiosksToCompare = kiosksVisible.Union(kiosksKnown).ToList();
 
-        // This compares list references, not contents, and a new list is built every frame, so the
-        // tick is refreshed every frame.
-        if (kiosksToCompare != kiosksToCompareOld)
+        // The lists are compared by content, as a new list is built every frame.
+        if (!kiosksToCompare.SequenceEqual(kiosksToCompareOld))
         {
             lastKiosksUpdateTick = Game.gameGlobal.tick;
         }
@@ -741,6 +740,7 @@ public class Customer : MonoBehaviour
                 {
                     if (!kiosk.open)
                     {
+                        kiosk.line.Remove(this);
                         state = states.go_away;
                         customerMove.Resume();
                         willBuy = 0;
@@ -768,6 +768,8 @@ public class Customer : MonoBehaviour
                     customerMove.ChangeSpeed(30);
                     if (!kiosk.open)
                     {
+                        kiosk.moving_to_line--;
+                        kiosk.line.Remove(this);
                         state = states.go_away;
                         customerMove.ChangeSpeed(speed);
                         customerMove.Resume();

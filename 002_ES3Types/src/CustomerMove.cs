@@ -77,9 +77,11 @@ public class CustomerMove : AILerp
 
 	public void AddWaypoint(Waypoint waypoint, int position=0)
 	{
-		// Inserting at or before the current index shifts later waypoints up; the path is
+		// Inserting before the current index shifts it up with the current target; the path is
 		// re-planned only when the insert lands on the current index.
 		waypoints.Insert(position,waypoint);
+		if (position < currentWaypoint)
+			currentWaypoint++;
 		if (currentWaypoint == position)
 		{
 			destination = waypoint.position;

@@ -17,8 +17,9 @@ public class draghandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
-		// itemBeingDragged is assigned only when a drag begins, so a press before any drag may
-		// pass null.
+		// Without an item set, the handler's own object is brought to front, as for a drag.
+		if (itemBeingDragged == null)
+			itemBeingDragged = gameObject;
 		UIManager.toFront (itemBeingDragged);
 	}
 
@@ -34,7 +35,7 @@ public class draghandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
 	public void OnDrag (PointerEventData eventData) {
 
-		Image panel = transform.GetComponent<Image>();
+		Image panel = itemBeingDragged.GetComponent<Image>();
 		
 
 		int mouseX = (int)(Input.mousePosition.x + offset.x);

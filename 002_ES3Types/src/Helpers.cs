@@ -362,6 +362,8 @@ public static class Helpers
 			{
 				color4 = (color2 * num2 + color * color.a * num3) / a;
 			}
+			// Both fully transparent: nothing to divide by, so the pixel stays transparent black.
+			if (a == 0f) color4 = new Color();
 			color4.a = a;
 			array[i] = color4;
 		}

@@ -914,6 +914,11 @@ public class Kiosk : ObjectBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		// The render texture made in Start goes with the kiosk.
+		Destroy(this.renderTexture);
+	}
+
 	public void WorkToggle() {
 		if (!open) {
 			this.Open();

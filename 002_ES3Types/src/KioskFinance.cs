@@ -176,17 +176,15 @@ public class KioskFinance : MonoBehaviour {
 
   int count = 0;
   /// <summary>
-  /// Every 1000 physics steps, salaries are charged for the assistants of every company kiosk, all
-  /// booked against this kiosk's ledger.
+  /// Every 1000 physics steps, salaries are charged for this kiosk's assistants, booked against
+  /// its ledger.
   /// </summary>
   void FixedUpdate() {
     count ++;
     if(count == 1000) {
       count = 0;
-      foreach(Kiosk kiosk in company.kiosks.all){
-        foreach (Worker worker in kiosk.assistants) {
-          Expence(worker.Salary,ExpenceTypes.Salary);
-        }
+      foreach (Worker worker in kiosk.assistants) {
+        Expence(worker.Salary,ExpenceTypes.Salary);
       }
     }
   }

@@ -138,8 +138,8 @@ public class Pnl_baserow_customerType : MonoBehaviour
 
 	void draw()
 	{
-		// Appends dots without clearing the graph, so each redraw adds the log again on top of
-		// earlier dots.
+		// The graph is cleared first, so each redraw draws the log once.
+		graph.dots.Clear();
 		foreach (BrewLogEntry br in baseCustomer.brewLog)
 		{
 			if (br.marketingLogged)

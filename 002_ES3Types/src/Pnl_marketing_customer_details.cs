@@ -63,7 +63,8 @@ public class Pnl_marketing_customer_details : MonoBehaviour
 
     private void draw()
     {
-        // Dots are appended, never cleared, so each new tick adds the whole logged history again.
+        // The graph is cleared first, so each new tick draws the logged history once.
+        graph.dots.Clear();
         foreach (BrewLogEntry brewlogitem in baseCustomer.brewLog)
         {
             if (brewlogitem.marketingLogged)

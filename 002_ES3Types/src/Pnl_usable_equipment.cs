@@ -123,10 +123,8 @@ public class Pnl_usable_equipment : MonoBehaviour
 
         showpanel.rectTransform.anchoredPosition = new Vector3(posX, posY, 0);
         showpanel.enabled = true;
-        // Rebuilds before the new kiosk is assigned, so the list reflects the previously set
-        // kiosk.
-        showpanel.GetComponent<Pnl_usable_equipment>().updateData();
         showpanel.GetComponent<Pnl_usable_equipment>().kiosk = parent.GetComponent<Pnl_kiosk_equipment>().kiosk;
+        showpanel.GetComponent<Pnl_usable_equipment>().updateData();
 
         on = true;
     }

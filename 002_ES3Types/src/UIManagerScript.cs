@@ -42,7 +42,7 @@ public class UIManagerScript : MonoBehaviour
     {
         if (UIManagerGlobal != null)
         {
-            Destroy(UIManagerGlobal);
+            Destroy(this);
             return;
         }
         UIManagerGlobal = this;
@@ -202,10 +202,12 @@ public class UIManagerScript : MonoBehaviour
     /// </summary>
     public void CloseAllPnls()
     {
-        // openBasePnlGameObjects and openPnlHolder are not emptied here, so objects whose panels
-        // were destroyed this way still count as open in OpenBasePnl.
+        // openBasePnlGameObjects and openPnlHolder are emptied too, so their objects can be
+        // opened again.
         foreach (GameObject obj in openBasePnlGameObjects)
             Destroy(obj);
+        openBasePnlGameObjects.Clear();
+        openPnlHolder = new object[0];
         foreach (Image panel in openPnlGameObjects)
             ClosePanel(panel);
     }

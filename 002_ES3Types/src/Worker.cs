@@ -371,7 +371,7 @@ public class Worker : ObjectBehaviour
                     rec.quality = coffeQuality;
 
                 if (rec.brewed > 1)
-                    rec.quality = (int)((rec.quality * rec.brewed + coffeQuality) / (rec.brewed + 1));
+                    rec.quality = (int)((rec.quality * (rec.brewed - 1) + coffeQuality) / rec.brewed);
             }
         }
 
@@ -400,9 +400,9 @@ public class Worker : ObjectBehaviour
             if(kiosk.BaseKiosk.ergonomy == Ergonomy.low)
                 spendEnergy(0.002f);
             if (kiosk.BaseKiosk.ergonomy == Ergonomy.normal)
-                spendEnergy(0.001f);
-            if (kiosk.BaseKiosk.ergonomy == Ergonomy.good)
                 spendEnergy(0.0015f);
+            if (kiosk.BaseKiosk.ergonomy == Ergonomy.good)
+                spendEnergy(0.001f);
             if (operation == "brew")
             {
                 if (kiosk.BaseKiosk.ergonomy == Ergonomy.low)
@@ -623,7 +623,7 @@ public class Worker : ObjectBehaviour
         }
         // Checks at most one level per tick, so a large gain in exp levels up over several ticks.
         // levelCap is indexed by level, so it needs an entry for each level the worker can reach.
-        if (exp > Game.gameGlobal.levelCap[level] && level <= 10)
+        if (exp > Game.gameGlobal.levelCap[level] && level < 10)
         {
             LevelUp();
         }
@@ -703,7 +703,7 @@ public class Worker : ObjectBehaviour
     public void getAway()
     {
         state = Worker.States.away;
-        game.addMessage(fullname, "Boss, I don't feel so good.", "Employee got ill. His energy are lower than usual, also his performance are bad. He will be fine tommorow.", 1);
+        game.addMessage(fullname, "Boss, I have to be away.", "Employee is away today. He will be back tommorow.", 1);
     }
 
     private void updateBrewSpeed()

@@ -43,7 +43,7 @@ public class Workers : MonoBehaviour
     public void update()
     {
         // working, usable and office are cleared here; working is filled again from kiosk
-        // baristas and usable from the free workers, office stays empty.
+        // baristas, usable and office from the workers in those locations.
         working.Clear();
         usable.Clear();
         office.Clear();
@@ -59,6 +59,10 @@ public class Workers : MonoBehaviour
             if (worker.location == ObjectBehaviour.Locations.usable)
             {
                 usable.Add(worker);
+            }
+            if (worker.location == ObjectBehaviour.Locations.office)
+            {
+                office.Add(worker);
             }
         }
 
@@ -145,8 +149,7 @@ public class Workers : MonoBehaviour
 
         worker.updateData();
         worker.getHourSalary();
-        // Unlike assignBarista, this stamps Time.fixedTime rather than the game tick.
-        kiosk.lastWorkersUpdateTick = Time.fixedTime;
+        kiosk.lastWorkersUpdateTick = Game.gameGlobal.tick;
         kiosk.updateEmployee();
         update();
     }

@@ -25,6 +25,7 @@ public class pnl_action : MonoBehaviour {
 					if(!panel.activeSelf){
 						panel.SetActive(true);
 						lbl_action_name.text=obj.task.name;
+						lbl_pause.text=obj.task.active ? "Pause" : "Resume";
 						btn_cancel.GetComponent<Button>().onClick.RemoveAllListeners();
 						btn_cancel.GetComponent<Button>().onClick.AddListener(() =>  {
 							

@@ -275,20 +275,19 @@ public class pnl_baserow_kiosk : MonoBehaviour
                 int min = 99999;
                 int max = 0;
 
+                foreach (Kiosk.KioskRecipe recipe in kiosk.recipes)
+                {
+                    if (recipe.brewTime < min) min = recipe.brewTime;
+                    if (recipe.brewTime > max) max = recipe.brewTime;
+                }
                 if (lbl_brewTime)
                 {
-                    foreach (Kiosk.KioskRecipe recipe in kiosk.recipes)
-                    {
-                        if (recipe.brewTime < min) min = recipe.brewTime;
-                        if (recipe.brewTime > max) max = recipe.brewTime;
-                    }
                     if (!kiosk.coffeemachine || !kiosk.barista) lbl_brewTime.text = "-";
                     else lbl_brewTime.text = min.ToString() + "-" + max.ToString();
                 }
 
 
-                // This reuses min and max from the brew loop, which runs only when lbl_brewTime is
-                // assigned. Without that label the total is built from 99999 and 0.
+                // This reuses min and max from the brew loop above.
                 if (lbl_totalServiceTime)
                 {
                     

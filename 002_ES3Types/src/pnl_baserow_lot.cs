@@ -398,7 +398,7 @@ public class pnl_baserow_lot : MonoBehaviour
             if (lot.investigated)
             {
                 // An investigated lot is disabled with no tooltip. Low points then override this
-                // with their own message. Neither path re-enables the button here.
+                // with their own message.
                 Helpers.Disable(btn_investigate, null);
             }
             // Investigating needs 10 business points. The points label below uses the same
@@ -406,6 +406,10 @@ public class pnl_baserow_lot : MonoBehaviour
             if (company.office.businessPoints < 10)
             {
                 Helpers.Disable(btn_investigate, "Not enough operation points");
+            }
+            if (!lot.investigated && company.office.businessPoints >= 10)
+            {
+                Helpers.Enable(btn_investigate);
             }
         }
         if (lbl_investigatePoints)

@@ -73,14 +73,15 @@ public class pnl_kiosk : MonoBehaviour {
 			lbl_line.text = kiosk.lineLenght.ToString();
 			if (kiosk.barista) {
 				btnWorker.GetComponentInChildren <Text>().text = kiosk.barista.name.ToString ();
-				// Runs every frame, so a further listener is added to the same button each frame
-				// while a barista is assigned.
+				// Runs every frame, so the listener is replaced rather than added again.
+				btnWorker.GetComponent<Button>().onClick.RemoveAllListeners ();
 				btnWorker.GetComponent<Button>().onClick.AddListener (() => {
 					UIManager.OpenBasePnl(kiosk.barista);
 				});
 			}
 			if (kiosk.Lot) {
 				btnLot.GetComponentInParent <Text>().text = kiosk.Lot.name.ToString ();
+				btnLot.onClick.RemoveAllListeners ();
 				btnLot.onClick.AddListener (() => {
 					UIManager.OpenBasePnl(kiosk.Lot);
 				});

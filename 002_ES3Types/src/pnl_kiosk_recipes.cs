@@ -375,7 +375,7 @@ public class pnl_kiosk_recipes : MonoBehaviour {
             {
                 
                 //fill lines with new data
-                if (kiosk.brewLog[day].logEntry.Count > satisfactionValuesCount[day])
+                while (kiosk.brewLog[day].logEntry.Count > satisfactionValuesCount[day])
                 {
                     graph_satisfaction.lines[day].values.Add(kiosk.brewLog[day].logEntry[satisfactionValuesCount[day]].satisfaction);
 

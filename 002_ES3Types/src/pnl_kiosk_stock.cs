@@ -67,6 +67,8 @@ public class pnl_kiosk_stock : MonoBehaviour {
                 // not reused for text.
                 GameObject fillerInstance = Instantiate(filler, transform.position, transform.rotation, rows.transform); //using filler instead of creating copy of base_row
                 fillerInstance.GetComponentInChildren<Text>().text = "For brewing:";
+                GameObject fillerInstanceUrgent = Instantiate(filler, transform.position, transform.rotation, rows_urgent.transform);
+                fillerInstanceUrgent.GetComponentInChildren<Text>().text = string.Empty;
             }
 
             if (action)
@@ -95,8 +97,8 @@ public class pnl_kiosk_stock : MonoBehaviour {
             }
 
             {
-                // Blank header in the urgent list so its rows line up with the two-header main
-                // list.
+                // Blank headers in the urgent list, here and above the brewing rows, so its rows
+                // line up with the two-header main list.
                 GameObject fillerInstance2 = Instantiate(filler, transform.position, transform.rotation, rows_urgent.transform); //using filler instead of creating copy of base_row
                 fillerInstance2.GetComponentInChildren<Text>().text = string.Empty;
 
@@ -205,6 +207,8 @@ public class pnl_kiosk_stock : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
+        // Without a kiosk Start set nothing up, so there is nothing to show.
+        if (!kiosk) return;
         // Totals are rebuilt from zero each frame from the current rows.
         int urgentCost = 0;
         int buyCost = 0;

@@ -166,6 +166,7 @@ public class pnl_kiosks : MonoBehaviour
         if (lbl_value) {
         lbl_value = Helpers.AsMoney(lbl_value, totalValue, 0);
         }
+        updateVisibility();
     }
 
 }

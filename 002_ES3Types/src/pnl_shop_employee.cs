@@ -71,8 +71,7 @@ public class pnl_shop_employee : MonoBehaviour {
 
         int rowCount = rows.transform.childCount;
 
-        // New rows start at y = -80, 110 apart, counted from here on each call rather than after
-        // the rows that are kept.
+        // Rows, kept and new, are laid out in offer order from y = -80, 110 apart.
         int c = -80;
 
         //delete irrelevant rows
@@ -109,6 +108,7 @@ public class pnl_shop_employee : MonoBehaviour {
                 if (rows.transform.GetChild(i).GetComponent<pnl_baserow_worker>().worker == employeeRow)
                 {
                     shouldCreate = false;
+                    rows.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector2(0, c);
                 }
 
             }
@@ -134,10 +134,10 @@ public class pnl_shop_employee : MonoBehaviour {
                 rowInstance.GetComponent<pnl_baserow_worker>().pnl_shop_employee = this;
 
                 rowInstance.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, c);
-                c = c - 110;
 
                 pnls.Add(rowInstance.GetComponent<pnl_baserow_worker>());
             }
+            c = c - 110;
 
 
 

@@ -143,7 +143,9 @@ public class pnl_usable_kiosks : MonoBehaviour {
 		_target.rectTransform.anchoredPosition = new Vector3 (_screenX, _screenY, 0);
 		_target.enabled = true;
 
-		// Neither target is cleared here, so a value from an earlier opening stays set.
+		// Both targets are cleared first, so a value from an earlier opening does not stay set.
+		_target.GetComponent<pnl_usable_kiosks> ().lot = null;
+		_target.GetComponent<pnl_usable_kiosks> ().advOutdoor = null;
 		if (parent.GetComponent<pnl_baserow_lot> ()) {
 			_target.GetComponent<pnl_usable_kiosks> ().lot = parent.GetComponent<pnl_baserow_lot>().lot;
 		}

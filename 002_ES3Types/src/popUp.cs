@@ -29,6 +29,7 @@ public class popUp : MonoBehaviour
         Vector2 objectScreenPos = new Vector2(
             ((viewportPos.x * objectRectTransform.sizeDelta.x) - objectRectTransform.sizeDelta.x * 0.5f),   //horizontal
             ((viewportPos.y * objectRectTransform.sizeDelta.y) - objectRectTransform.sizeDelta.y * 0.5f) + 20); //vertical
+        prefab.GetComponent<RectTransform>().anchoredPosition = objectScreenPos;
 
         Destroy(prefab, timer);
     }

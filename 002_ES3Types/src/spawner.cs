@@ -131,7 +131,7 @@ public class spawner : MonoBehaviour
         byte r = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
         byte g = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
         byte b = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-        return new Color(r, g, b, 255);
+        return new Color32(r, g, b, 255);
     }
 
 

@@ -101,8 +101,16 @@ public class system_face : MonoBehaviour {
 		if (btn_next_skinColor) {
 			btn_next_skinColor.onClick.AddListener (() => {
 				fColorId++;
-				// Changing skin keeps hColorId, which must still fit the new option's hairColors.
+				// Changing skin keeps hColorId if it still fits the new option's hairColors.
 				if(fColorId>faceOptions.Count-1){fColorId=0;}
+				if(hColorId>faceOptions[fColorId].hairColors.Count-1){hColorId=0;}
+				render();
+			});
+		}
+		if (btn_next_clothColor) {
+			btn_next_clothColor.onClick.AddListener (() => {
+				cColorId++;
+				if(cColorId>clothColors.Count-1){cColorId=0;}
 				render();
 			});
 		}

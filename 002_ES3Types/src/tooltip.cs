@@ -57,13 +57,14 @@ public class tooltip : MonoBehaviour, IPointerExitHandler,IPointerClickHandler,I
 				timeLeft -= Time.unscaledDeltaTime;
 		}
 		if(mouseOver){
-			// Any movement over the element hides the tooltip and restarts the 0.5 s delay.
+			// Any movement over the element hides the tooltip and restarts the 0.5 s delay when
+			// showOnHover.
 			if (oldMousePos != new Vector2 (Input.mousePosition.x, Input.mousePosition.y)) {
 				baseTooltip.SetActive(false);
 				baseTooltip.GetComponentInChildren<Text>(true).text = string.Empty;
 				isActive = false;
 				Cursor.SetCursor (Game.gameGlobal.cursorDefaultTexture, new Vector2 (6f, 0f), cursorMode);
-				timeLeft = 0.5f;
+				if (showOnHover) timeLeft = 0.5f;
 			}
 		}
 		// This must stay last so the next frame compares against this frame's position.

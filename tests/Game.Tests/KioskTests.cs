@@ -43,17 +43,20 @@ public class KioskTests
     public void TheListFiltersPlacedAndFreeKiosksAndTotalsTheirValue()
     {
         Game game = Play.Scenario();
+        string Rows() { return string.Join(",", Host.Find(List + "rows").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)); }
         Host.Click("Canvas/mainIntefrace/btn_kiosks");
+        Host.Click(List + "btn_placed");
         Host.Click(List + "btn_shop");
         Play.Run(1);
         Host.Click(Shop + "Small_kiosk/btn_buy");
         Host.Click(List + "btn_shop");
         Play.Run(2);
+        // The list is rebuilt for the new kiosk and keeps its filter.
+        Assert.Equal("Kiosk(Clone)", Rows());
         Assert.Equal("2", Text(List + "lbl_total"));
         Assert.Equal("1", Text(List + "lbl_used"));
         Assert.Equal(Helpers.ToMoney(game.company.kiosks.all.Sum(k => k.marketValue), 0), Text(List + "lbl_value"));
 
-        string Rows() { return string.Join(",", Host.Find(List + "rows").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)); }
         Host.Click(List + "btn_free");
         Assert.Equal("Small_kiosk(Clone)", Rows());
         Host.Click(List + "btn_placed");

@@ -177,6 +177,15 @@ public class LotTests
         Assert.False(Enabled(Row(List, "Main street 12") + "btn_investigate"));   // already investigated
         Host.Click(park + "btn_investigate");
         Assert.Equal(0, game.company.office.businessPoints);
+        // Another lot's row drawn without the points, and drawn again once they are back.
+        Lot station = game.shopLots.lotsOffers.Single(l => l.title == "Station square");
+        station.UpdateData();
+        Play.Run(5);
+        Assert.False(Enabled(Row(Shop, "Station square") + "btn_investigate"));
+        game.company.office.businessPoints = 10;
+        station.UpdateData();
+        Play.Run(5);
+        Assert.True(Enabled(Row(Shop, "Station square") + "btn_investigate"));
         Task task = game.company.office.tasks.Single();
         Assert.Equal(600, task.workTotal);
         Assert.Equal("?", Text(park + "lbl_visitsWorkday"));

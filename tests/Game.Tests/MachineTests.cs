@@ -283,18 +283,22 @@ public class MachineTests
         Game game = OpenList();
         Kiosk kiosk = game.company.kiosks.all[0];
         Coffeemachine machine = kiosk.coffeemachine;
-        // Worn below 30% the break chance is high: the next cup, sold from the recipes tab, breaks the machine.
+        // Worn below 30% the break chance is high, 1 in 39 a cup: cups sold from the recipes tab break the machine, not the first one.
         machine.condition = 2000;
         Host.Click("company/kiosks/holder/Kiosk(Clone)");
         Play.Run(2);
+        int start = machine.brewed;
+        for (int i = 0; i < 200 && machine.state != Coffeemachine.States.broken; i++)
+        {
+            Host.Click(KioskPnl + "tabs/pnl_kiosk_recipes/rows/Espresso/btn_sell");
+            Play.Run(5);
+        }
         int brewed = machine.brewed;
-        Host.Click(KioskPnl + "tabs/pnl_kiosk_recipes/rows/Espresso/btn_sell");
-        Play.Run(5);
-        Assert.Equal(brewed + 1, machine.brewed);
+        Assert.True(brewed > start + 1);
         Assert.Equal(Coffeemachine.States.broken, machine.state);
         Assert.Equal("Coffee machine are broken", game.messages.Last().shortText);
         RunFast(50);
-        Assert.Equal(brewed + 1, machine.brewed);
+        Assert.Equal(brewed, machine.brewed);
         Assert.All(kiosk.recipes, r => Assert.Contains("Coffeemachine broken", r.reasonsCantBrew));
 
         // The production department researched up to the second tier.

@@ -45,6 +45,30 @@ public class MarketingTests
         Assert.Equal("Student", details.lbl_name.text);
         Assert.Equal("8", details.lbl_maxLineLenght.text);
         Assert.Equal(game.baseCustomers[0].clearness.bad, details.sldr_clearness_refuse.value);
+
+        // Both opinion graphs show each logged sale once, however often the log grows.
+        Host.Set("Canvas/mainIntefrace/pnl_marketing/rows/[0]/tgl_details", "true");
+        for (int i = 0; i < 2; i++)
+        {
+            game.baseCustomers[0].AddLogEntry(new BrewLogEntry { marketingLogged = true, satisfaction = 50, priceDiff = 100 });
+            Play.Run(5);
+        }
+        int logged = game.baseCustomers[0].brewLog.Count(e => e.marketingLogged);
+        Assert.Equal(logged, details.graph.dots.Count);
+        Assert.Equal(logged, student.pnl_details.graph.dots.Count);
+
+        // Back in the main menu the panels close; in the next game the same type's details open again.
+        Input.PressKey(KeyCode.Escape);
+        Play.Run(1);
+        Host.Click("Canvas/mainMenu/pauseMenu/btn_mainMenu");
+        Host.Type(Play.NewGame + "scenario/inpt_companyName", "Second Co");
+        Host.Click(Play.NewGame + "scenario/btn_start");
+        Play.Run(5);
+        Host.Click("Canvas/mainIntefrace/bottomMenu/btn_marketing");
+        Play.Run(2);
+        Host.Click("Canvas/mainIntefrace/pnl_marketing/rows/[0]/btn_details");
+        Play.Run(1);
+        Assert.Same(game.baseCustomers[0], Host.Find("Canvas/mainIntefrace/pnlsHolder/customerType_pnl(Clone)").GetComponent<Pnl_baserow_customerType>().baseCustomer);
     }
 
     [Fact]

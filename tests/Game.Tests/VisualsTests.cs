@@ -87,6 +87,14 @@ public class VisualsTests
         Host.Leave(help);
         Assert.False(tip.activeSelf);
 
+        // An element without showOnHover stays quiet when the mouse moves over it and rests.
+        string sign = Hud + "adverts/billboard1/btn_assignKiosk";
+        Host.Hover(sign);
+        Input.mousePosition = new Vector3(300, 300, 0);
+        Play.Run(30);
+        Assert.False(tip.activeSelf);
+        Host.Leave(sign);
+
         Host.RightClick(help);
         Assert.True(tip.activeSelf);
         Host.Leave(help);
@@ -159,6 +167,11 @@ public class VisualsTests
         Assert.NotSame(shown, face.combined.sprite);
         Host.Click(gen + "btn_next_hairColor");
         Assert.Equal((hair + 1) % face.faceOptions[face.fColorId].hairColors.Count, face.hColorId);
+        // A skin with fewer hair colours than the one chosen starts again at its first.
+        face.faceOptions[(face.fColorId + 1) % face.faceOptions.Count].hairColors.RemoveAt(1);
+        face.hColorId = 1;
+        Host.Click(gen + "btn_next_skinColor");
+        Assert.Equal(0, face.hColorId);
         Host.Click(gen + "btn_next_face");
         Assert.Same(face.faces[face.face_i], face.face.sprite);
     }

@@ -210,6 +210,7 @@ public class WorkerTests
         Assert.Equal("Mary Brown", Text(barista + "lbl_name"));
 
         Host.Drag("company/workers/holder/" + hired.name + "/card", "company/kiosks/holder/[0]/dropZone");
+        Assert.Equal(game.tick, kiosk.lastWorkersUpdateTick);
         Play.Run(2);
         Assert.Same(kiosk, hired.Kiosk);
         Assert.Equal(hired.Salary, hired.earnedToday);
@@ -237,6 +238,11 @@ public class WorkerTests
         Assert.Equal(2, mary.ManagerLvl);
         Assert.Equal(0, mary.lvlUps);
         Assert.False(Shown(row + "lvlUpBtns"));
+        // Level 10 is the last.
+        mary.level = 10;
+        mary.addExp(game.levelCap[10] - mary.exp + 1);
+        Play.Run(5);
+        Assert.Equal(10, mary.level);
 
         Host.Set(row + "tgl_workstyle/exp", "true");
         Host.Set(row + "tgl_tasks/clear", "true");
