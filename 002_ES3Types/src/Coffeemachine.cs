@@ -84,7 +84,7 @@ public class Coffeemachine : ObjectBehaviour
 		company = Company.companyGlobal;
 		updateData();
 		leftCupsAmount = baseCoffemachine.baseCupsAmount * condition / 10000;
-		oneCupCost = shopPrice / baseCoffemachine.baseCupsAmount;
+		oneCupCost = (int)((float)shopPrice / baseCoffemachine.baseCupsAmount);
 		// FixedUpdate overwrites this with 10000 / baseCupsAmount * wS, so the start value only
 		// holds until the first physics step.
 		oneCupWear = (int)( 10000f / baseCoffemachine.baseCupsAmount * 100f);
