@@ -407,7 +407,7 @@ public class pnl_baserow_lot : MonoBehaviour
             {
                 Helpers.Disable(btn_investigate, "Not enough operation points");
             }
-            if (!lot.investigated && company.office.businessPoints >= 10)
+            else if (!lot.investigated)
             {
                 Helpers.Enable(btn_investigate);
             }
