@@ -5,11 +5,11 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class obscureJS : MonoBehaviour {
     public virtual void Start() {
-        Component[] array = GetComponentsInChildren(typeof(Renderer));
+        Renderer[] renderers = GetComponentsInChildren<Renderer>();
 
         // Runs in edit mode too, changing shared materials used by every object.
-        for (int i = 0, c = array.Length; i < c; i++) {
-            ((Renderer) array[i]).sharedMaterial.renderQueue = 2002;
+        for (int i = 0; i < renderers.Length; i++) {
+            renderers[i].sharedMaterial.renderQueue = 2002;
         }
     }
 }
