@@ -1,4 +1,4 @@
-// Stand-ins for the A* Pathfinding Project types named by the included 002_ES3Types/src/Pathfinding
+// Stand-ins for the A* Pathfinding Project types named by the included Assets/Pathfinding
 // fragments (interfaces and enums declared there are not repeated here). Empty shells.
 namespace Pathfinding
 {
