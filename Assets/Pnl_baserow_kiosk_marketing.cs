@@ -29,20 +29,20 @@ public class Pnl_baserow_kiosk_marketing : MonoBehaviour
     {
         if (kioskMarketingCustomer != null)
         {
-            if ((bool)lbl_recognition && (bool)kioskMarketingCustomer.baseCustomer)
+            if (lbl_recognition && kioskMarketingCustomer.baseCustomer)
             {
                 // Recognition is shown as a share of the base customer amount: 30 of 120 reads
                 // "25%".
                 lbl_recognition.text = (100f * kioskMarketingCustomer.recognitionAmount / kioskMarketingCustomer.baseCustomer.amount).ToString("F0") + "%";
             }
-            if ((bool)lbl_rating)
+            if (lbl_rating)
             {
                 lbl_rating.text = Helpers.ToRating(kioskMarketingCustomer.opinion);
                 lbl_rating.color = Helpers.RatingColor(kioskMarketingCustomer.opinion);
             }
             // Attraction is split over two sliders: non-negative values fill the positive one and
             // negative values fill the negative one, with the other set to zero.
-            if ((bool)slrd_arrtactivePos && (bool)slrd_arrtactiveNeg)
+            if (slrd_arrtactivePos && slrd_arrtactiveNeg)
             {
                 int attraction = kioskMarketingCustomer.Attraction;
                 if (attraction >= 0)
