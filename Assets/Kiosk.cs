@@ -567,7 +567,7 @@ public class Kiosk : ObjectBehaviour {
 			customer.coffee.coffeTaste = minCoffeeTasteFactory;
 			// The price is expressed as a percent of the standard price: 150 against a standard of
 			// 100 gives 150.
-			int priceDifferent = (int)((float)minCoffeePrice / (float)brewRecipe.standartPrice * 100f);
+			int priceDifferent = (int)((float)minCoffeePrice / brewRecipe.standartPrice * 100f);
 			customer.coffee.priceDiff = priceDifferent;
 			customer.state = Customer.states.satisfied;
 
@@ -668,7 +668,7 @@ public class Kiosk : ObjectBehaviour {
 		this.operation = Operations.none;
 		this.timerTotal = this.timerOrder = this.timerBrew = this.timerDelivery = 0;
 
-		barista.FinishBrew(brewRecipe, (int) minCoffeeTasteFactory);
+		barista.FinishBrew(brewRecipe, minCoffeeTasteFactory);
 
 		this.brewRecipe = null;
 
