@@ -998,20 +998,16 @@ public class Kiosk : ObjectBehaviour {
 
     public override int getOperationTime(Doer doer, Operation operation) {
         // Base time is 1000 scaled by the doer's percent coefficient; 50 gives 500.
-        int _time = (int)(1000.0 * (doer.timeKoeff / 100.0));
-        return _time;
+        return (int)(1000.0 * (doer.timeKoeff / 100.0));
     }
     public override int getOperationPrice(Doer doer, Operation operation) {
-        int _price = (int)(operation.basePrice * doer.priceKoeff / 100.0);
-        return _price;
+        return (int)(operation.basePrice * doer.priceKoeff / 100.0);
     }
     public override int getOperationPoints(Doer doer, Operation operation) {
-        int _points = (int)(operation.basePoints * doer.pointsKoeff / 100.0);
-        return _points;
+        return (int)(operation.basePoints * doer.pointsKoeff / 100.0);
     }
     public override int getOperationChance(Doer doer, Operation operation) {
-        int _chance = doer.chanceKoeff;
-        return _chance;
+        return doer.chanceKoeff;
     }
 
     public int GetRecipePrice(baseRecipe recipe) {
