@@ -83,17 +83,17 @@ public class Graph : MonoBehaviour
 	{
 		tex = new Texture2D(texSizeX, texSizeY);
 		oldTex = new Texture2D(texSizeX, texSizeY);
-		Color[] array = new Color[texSizeX * texSizeY];
+		Color[] pixels = new Color[texSizeX * texSizeY];
 		for (int i = 0; i < texSizeX; i++)
 		{
 			for (int j = 0; j < texSizeY; j++)
 			{
 				Color color = new Color(0.2f, 0.2f, 0.2f, 1f);
 				// Row-major index. On 128 by 64, pixel (3, 2) is element 259.
-				array[i + j * texSizeX] = color;
+				pixels[i + j * texSizeX] = color;
 			}
 		}
-		tex.SetPixels(array);
+		tex.SetPixels(pixels);
 		tex.Apply();
 		// oldTex keeps the blank background that Update copies back each frame.
 		Graphics.CopyTexture(tex, oldTex);
@@ -134,15 +134,15 @@ public class Graph : MonoBehaviour
 	{
 		// Needs at least one value. Points sit 10 pixels apart, each value is used directly as a
 		// pixel row, and extra width is drawn as copies shifted up.
-		int num = values[0];
+		int previousValue = values[0];
 		for (int i = 0; i < values.Count - 1; i++)
 		{
-			int num2 = values[i + 1];
+			int nextValue = values[i + 1];
 			for (int j = 0; j < width; j++)
 			{
-				DrawLine(tex, i * 10, num + j, (i + 1) * 10, num2 + j, col);
+				DrawLine(tex, i * 10, previousValue + j, (i + 1) * 10, nextValue + j, col);
 			}
-			num = num2;
+			previousValue = nextValue;
 		}
 	}
 
@@ -178,90 +178,90 @@ public class Graph : MonoBehaviour
 
 	private void drawCols(List<int> data, Color col)
 	{
-		int num = 2;
-		int num2 = 0;
-		int num3 = 0;
-		int num4;
-		for (num4 = 0; num4 <= values.Count - 1; num4++)
+		int gap = 2;
+		int maxValue = 0;
+		int minValue = 0;
+		int index;
+		for (index = 0; index <= values.Count - 1; index++)
 		{
-			if (values[num4] > num2)
+			if (values[index] > maxValue)
 			{
-				num2 = values[num4];
+				maxValue = values[index];
 			}
-			if (values[num4] < num3)
+			if (values[index] < minValue)
 			{
-				num3 = values[num4];
+				minValue = values[index];
 			}
 		}
-		// num6 is the largest power of ten not above the larger magnitude, capped at 100000.
-		int num5 = Mathf.Max(num2, -num3);
-		int num6 = 1;
-		if (num5 >= 10)
+		// axisStep is the largest power of ten not above the larger magnitude, capped at 100000.
+		int magnitude = Mathf.Max(maxValue, -minValue);
+		int axisStep = 1;
+		if (magnitude >= 10)
 		{
-			num6 = 10;
+			axisStep = 10;
 		}
-		if (num5 >= 100)
+		if (magnitude >= 100)
 		{
-			num6 = 100;
+			axisStep = 100;
 		}
-		if (num5 >= 1000)
+		if (magnitude >= 1000)
 		{
-			num6 = 1000;
+			axisStep = 1000;
 		}
-		if (num5 >= 10000)
+		if (magnitude >= 10000)
 		{
-			num6 = 10000;
+			axisStep = 10000;
 		}
-		if (num5 >= 100000)
+		if (magnitude >= 100000)
 		{
-			num6 = 100000;
+			axisStep = 100000;
 		}
-		// Rounds the axis top up past the larger magnitude to the next multiple of num6. For max
-		// 347 and min -20, num6 is 100 and the top becomes 400.
-		num2 = num6 * ((-num3 <= num2) ? (num2 / num6 + 1) : (-num3 / num6 + 1));
+		// Rounds the axis top up past the larger magnitude to the next multiple of axisStep. For max
+		// 347 and min -20, axisStep is 100 and the top becomes 400.
+		maxValue = axisStep * ((-minValue <= maxValue) ? (maxValue / axisStep + 1) : (-minValue / axisStep + 1));
 		// When any value is negative, the baseline moves to row 32 and bars are halved so that
 		// both signs fit.
-		int num7 = (num3 >= 0) ? 0 : 32;
+		int baseline = (minValue >= 0) ? 0 : 32;
 		// Value per pixel. For a top of 400 on 64 rows, this is 6.25.
-		float num8 = (float)num2 / (float)texSizeY;
-		if ((bool)lbl_max_y)
+		float valuePerPixel = (float)maxValue / texSizeY;
+		if (lbl_max_y)
 		{
-			// texSizeY * num8 is the axis top again. It is shown divided by 100, or by 100000 with
-			// a "K" suffix once num6 reaches 100000, so a top of 400 reads "4".
-			lbl_max_y.text = yAxisMaxPrefix + (((float)texSizeY * num8 / ((num6 != 100000) ? 100 : 100000)).ToString("F0") + ((num6 != 100000) ? string.Empty : "K"));
+			// texSizeY * valuePerPixel is the axis top again. It is shown divided by 100, or by 100000 with
+			// a "K" suffix once axisStep reaches 100000, so a top of 400 reads "4".
+			lbl_max_y.text = yAxisMaxPrefix + (((float)texSizeY * valuePerPixel / ((axisStep != 100000) ? 100 : 100000)).ToString("F0") + ((axisStep != 100000) ? string.Empty : "K"));
 		}
 		for (int i = 0; i <= values.Count - 1; i++)
 		{
 			// Bar height in pixels. For 347 at 6.25 per pixel, this is 55 rows.
-			int num9 = (int)((float)values[i] / num8 / ((num3 < 0) ? 2 : 1));
+			int barHeight = (int)((float)values[i] / valuePerPixel / ((minValue < 0) ? 2 : 1));
 			for (int j = 0; j < width; j++)
 			{
-				col = ((num9 <= 0) ? Color.red : Color.green);
+				col = ((barHeight <= 0) ? Color.red : Color.green);
 				// Bar i starts at x = 2 + i * (width + 2), so with width 5 the bars start at 2, 9
 				// and 16.
-				DrawLine(tex, num + i * (width + num) + j, num7, num + i * (width + num) + j, num7 + num9, col);
+				DrawLine(tex, gap + i * (width + gap) + j, baseline, gap + i * (width + gap) + j, baseline + barHeight, col);
 			}
 		}
 	}
 
 	private void drawLines(Line[] data, Color col)
 	{
-		int num = 2;
-		int num2 = 100;
+		int gap = 2;
+		int scaleMax = 100;
 		// Fixed 0 to 100 scale. Each value becomes a one-pixel tick row in column i.
-		float num3 = (float)num2 / (float)texSizeY;
-		if ((bool)lbl_max_y)
+		float valuePerPixel = (float)scaleMax / texSizeY;
+		if (lbl_max_y)
 		{
-			lbl_max_y.text = yAxisMaxPrefix + ((float)texSizeY * num3).ToString("F0");
+			lbl_max_y.text = yAxisMaxPrefix + ((float)texSizeY * valuePerPixel).ToString("F0");
 		}
 		for (int i = 0; i <= data.Length - 1; i++)
 		{
 			foreach (int value in data[i].values)
 			{
-				int num4 = (int)((float)value / num3);
+				int row = (int)((float)value / valuePerPixel);
 				for (int j = 0; j < width; j++)
 				{
-					DrawLine(tex, num + i * (width + num) + j, num4, num + i * (width + num) + j, num4, col);
+					DrawLine(tex, gap + i * (width + gap) + j, row, gap + i * (width + gap) + j, row, col);
 				}
 			}
 		}
@@ -269,27 +269,27 @@ public class Graph : MonoBehaviour
 
 	private void drawcircle(int x0, int y0, int radius, Color col)
 	{
-		int num = radius;
-		int num2 = 0;
-		int num3 = 0;
-		while (num >= num2)
+		int x = radius;
+		int y = 0;
+		int error = 0;
+		while (x >= y)
 		{
-			DrawLine(tex, x0 + num, y0 + num2, x0 + num2, y0 + num, col);
-			tex.SetPixel(x0 - num2, y0 + num, col);
-			tex.SetPixel(x0 - num, y0 + num2, col);
-			tex.SetPixel(x0 - num, y0 - num2, col);
-			tex.SetPixel(x0 - num2, y0 - num, col);
-			tex.SetPixel(x0 + num2, y0 - num, col);
-			tex.SetPixel(x0 + num, y0 - num2, col);
-			num2++;
-			if (num3 <= 0)
+			DrawLine(tex, x0 + x, y0 + y, x0 + y, y0 + x, col);
+			tex.SetPixel(x0 - y, y0 + x, col);
+			tex.SetPixel(x0 - x, y0 + y, col);
+			tex.SetPixel(x0 - x, y0 - y, col);
+			tex.SetPixel(x0 - y, y0 - x, col);
+			tex.SetPixel(x0 + y, y0 - x, col);
+			tex.SetPixel(x0 + x, y0 - y, col);
+			y++;
+			if (error <= 0)
 			{
-				num3 += 2 * num2 + 1;
+				error += 2 * y + 1;
 			}
-			if (num3 > 0)
+			if (error > 0)
 			{
-				num--;
-				num3 -= 2 * num + 1;
+				x--;
+				error -= 2 * x + 1;
 			}
 		}
 	}
@@ -300,59 +300,59 @@ public class Graph : MonoBehaviour
 	/// </summary>
 	private void DrawLine(Texture2D tex, int x0, int y0, int x1, int y1, Color col)
 	{
-		int num = y1 - y0;
-		int num2 = x1 - x0;
-		int num3;
-		if (num < 0)
+		int dy = y1 - y0;
+		int dx = x1 - x0;
+		int stepY;
+		if (dy < 0)
 		{
-			num = -num;
-			num3 = -1;
+			dy = -dy;
+			stepY = -1;
 		}
 		else
 		{
-			num3 = 1;
+			stepY = 1;
 		}
-		int num4;
-		if (num2 < 0)
+		int stepX;
+		if (dx < 0)
 		{
-			num2 = -num2;
-			num4 = -1;
+			dx = -dx;
+			stepX = -1;
 		}
 		else
 		{
-			num4 = 1;
+			stepX = 1;
 		}
 		// Deltas are doubled so that the half-delta starting error stays a whole number.
-		num <<= 1;
-		num2 <<= 1;
-		float num5 = 0f;
+		dy <<= 1;
+		dx <<= 1;
+		float error = 0f;
 		tex.SetPixel(x0, y0, col);
-		if (num2 > num)
+		if (dx > dy)
 		{
-			num5 = (float)(num - (num2 >> 1));
+			error = (float)(dy - (dx >> 1));
 			while (Mathf.Abs(x0 - x1) > 1)
 			{
-				if (num5 >= 0f)
+				if (error >= 0f)
 				{
-					y0 += num3;
-					num5 -= (float)num2;
+					y0 += stepY;
+					error -= (float)dx;
 				}
-				x0 += num4;
-				num5 += (float)num;
+				x0 += stepX;
+				error += (float)dy;
 				tex.SetPixel(x0, y0, col);
 			}
 			return;
 		}
-		num5 = num2 - (num >> 1);
+		error = dx - (dy >> 1);
 		while (Mathf.Abs(y0 - y1) > 1)
 		{
-			if (num5 >= 0f)
+			if (error >= 0f)
 			{
-				x0 += num4;
-				num5 -= (float)num;
+				x0 += stepX;
+				error -= (float)dy;
 			}
-			y0 += num3;
-			num5 += (float)num2;
+			y0 += stepY;
+			error += (float)dx;
 			tex.SetPixel(x0, y0, col);
 		}
 	}
