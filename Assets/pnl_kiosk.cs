@@ -102,9 +102,9 @@ public class pnl_kiosk : MonoBehaviour {
 			// Written every frame, so the toggle state always overrides any order time set
 			// elsewhere.
 			if (tglMorePause.isOn) {
-					kiosk.orderTime = (int)300;
+					kiosk.orderTime = 300;
 			} else {
-					kiosk.orderTime = (int)100;
+					kiosk.orderTime = 100;
 			}
 
 			if(kiosk.Lot != null){
