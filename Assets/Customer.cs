@@ -518,11 +518,11 @@ public class Customer : MonoBehaviour
         company.game.customers.Remove(this);
     }
 
-    void showBubble(int num)
+    void showBubble(int spriteIndex)
     {
         bubble.time = Time.time + 2;
         bubble.sprite.GetComponent<Renderer>().enabled = true;
-        bubble.sprite.GetComponent<SpriteRenderer>().sprite = bubble.sprites[num];
+        bubble.sprite.GetComponent<SpriteRenderer>().sprite = bubble.sprites[spriteIndex];
 
     }
 
