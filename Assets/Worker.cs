@@ -182,8 +182,7 @@ public class Worker : ObjectBehaviour
     {
         game = Game.gameGlobal;
         if (!company) company = game.company;
-        var sprite = game.faceGen.generate();
-        icon = sprite;
+        icon = game.faceGen.generate();
         updateData();
     }
 
@@ -328,11 +327,11 @@ public class Worker : ObjectBehaviour
         earnedToday += salary;
         hoursWorkedToday++;
         ticksFromLastSalary = 0;
-        if ((bool)Kiosk)
+        if (Kiosk)
         {
             Kiosk.finance.Expence(salary, ExpenceTypes.Salary);
         }
-        if ((bool)department)
+        if (department)
         {
             company.office.AddExpence(salary, ExpenceTypes.Salary);
         }
@@ -371,7 +370,7 @@ public class Worker : ObjectBehaviour
                     rec.quality = coffeQuality;
 
                 if (rec.brewed > 1)
-                    rec.quality = (int)((rec.quality * (rec.brewed - 1) + coffeQuality) / rec.brewed);
+                    rec.quality = (rec.quality * (rec.brewed - 1) + coffeQuality) / rec.brewed;
             }
         }
 
@@ -384,7 +383,7 @@ public class Worker : ObjectBehaviour
     {
         // Salary ticks accrue only while the worker is assigned somewhere. At more than 1200 ticks
         // an hourly wage is paid and the counter resets.
-        if (Kiosk || (bool)department)
+        if (Kiosk || department)
         {
             ticksFromLastSalary++;
         }

@@ -130,7 +130,7 @@ namespace shop
             while (exp > 0)
             {
                 baseRecipe recipeToExp = possibleRecipes[Random.Range(0, possibleRecipes.Count)];
-                exp -= (int) recipeToExp.brewTime / 10;
+                exp -= recipeToExp.brewTime / 10;
                 new List<Worker.WorkerRecipe>(worker.recipes).Find(x => x.baseRecipe == recipeToExp).brewed++;
             }
 
