@@ -17,28 +17,28 @@ public class pnl_shop_lots : MonoBehaviour {
 	
 	public void updateData (ShopLots shop,Company company) {
 		//clear out existing list items
-		int _i = rows.transform.childCount;
+		int rowCount = rows.transform.childCount;
 		// Destroy takes effect at frame end, so the child count stays fixed during this loop.
-		for (int _c = 0; _c < _i; _c++) {
-			Destroy (rows.transform.GetChild (_c).gameObject);
+		for (int i = 0; i < rowCount; i++) {
+			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 
 		int _y = -80;
 		// Sized to the offer count; every slot is filled in order below.
 		pnls = new pnl_baserow_lot[shop.lotsOffers.Count];
-		int _pc = 0;
-		foreach (Lot _o in shop.lotsOffers) {
+		int rowNum = 0;
+		foreach (Lot lotOffer in shop.lotsOffers) {
 
-			string _name = _o.name;
-			Lot _po = _o;
-			GameObject _row = Instantiate(base_row, transform.position, transform.rotation);
-			_row.SetActive (true);
-			_row.transform.SetParent(rows.transform);
-			_row.transform.localScale = new Vector3 (1, 1, 1);
-			_row.transform.name = _name;
-			_row.GetComponent<pnl_baserow_lot>().lot = _o;
-			pnls[_pc] = _row.GetComponent<pnl_baserow_lot>();
-			_pc++;
+			string lotName = lotOffer.name;
+			Lot _po = lotOffer;
+			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
+			row.SetActive (true);
+			row.transform.SetParent(rows.transform);
+			row.transform.localScale = new Vector3 (1, 1, 1);
+			row.transform.name = lotName;
+			row.GetComponent<pnl_baserow_lot>().lot = lotOffer;
+			pnls[rowNum] = row.GetComponent<pnl_baserow_lot>();
+			rowNum++;
 		}
 	}
 
