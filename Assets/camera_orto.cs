@@ -39,9 +39,9 @@ public class camera_orto : MonoBehaviour
         transform.localPosition = new Vector3(2649, -783, -20);
         game = Game.gameGlobal;
 
-        foreach (var obj in shadowQuadBorders)
+        foreach (var border in shadowQuadBorders)
         {
-            obj.SetActive(true);
+            border.SetActive(true);
         }
     }
 

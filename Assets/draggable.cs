@@ -48,17 +48,17 @@ public class draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     /// </summary>
     public void OnEndDrag(PointerEventData data) {
         itemBeingDragged.transform.SetParent(parent.transform);
-        itemBeingDragged.transform.GetComponent<CanvasGroup>().blocksRaycasts = true;Transform obj = null;
+        itemBeingDragged.transform.GetComponent<CanvasGroup>().blocksRaycasts = true;Transform target = null;
 
         if (data.pointerEnter != null) {
-            obj = data.pointerEnter.transform;
+            target = data.pointerEnter.transform;
         }
 
-        if (obj != null)
+        if (target != null)
         {
-            if (obj.gameObject.GetComponent<dropZone> () != null)
+            if (target.gameObject.GetComponent<dropZone> () != null)
             {
-                dropZone dropZone = obj.gameObject.GetComponent<dropZone> ();
+                dropZone dropZone = target.gameObject.GetComponent<dropZone> ();
                 // A drop only takes effect when the zone type matches the item type. Only personal
                 // drops change state: the company receiver unassigns the worker and the kiosk
                 // receiver assigns them.
@@ -83,7 +83,7 @@ public class draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
             }
             else
             {
-                Debug.Log("Try to drop on non-Dropzone" + obj.gameObject + ":" + obj.name);
+                Debug.Log("Try to drop on non-Dropzone" + target.gameObject + ":" + target.name);
             }
         }
 
