@@ -26,13 +26,13 @@ public class AttractionEffectRecognition : AttractionEffect
 
         // customer must not be null here. The share is in percent: 30 recognised out of 200 gives
         // 15.
-        if (((float)customer.recognitionAmount / (float)customer.baseCustomer.amount) * 100 > this.posCheck) {
+        if (((float)customer.recognitionAmount / customer.baseCustomer.amount) * 100 > this.posCheck) {
             effect = this.posValue;
             posName = "Popular";
         }
 
         // Checked after the first test, so when both pass, the second value and name win.
-        if (((float)customer.recognitionAmount / (float)customer.baseCustomer.amount) * 100 > this.posCheck2)
+        if (((float)customer.recognitionAmount / customer.baseCustomer.amount) * 100 > this.posCheck2)
         {
             effect = this.posValue2;
             posName = "Extra popular";

@@ -225,7 +225,7 @@ public class Pnl_kiosk_marketing : MonoBehaviour
 
         // Rows start 44 units below the top and step down 16 units each, so the third row sits at
         // -76.
-        int index2 = -44;
+        int rowY = -44;
 
         if (kiosk)
         {
@@ -240,8 +240,8 @@ public class Pnl_kiosk_marketing : MonoBehaviour
 
                 // The row is cloned from base_row, which stays as the template and is hidden only
                 // after the loop.
-                GameObject obj = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
-                Pnl_baserow_kiosk_marketing customerTypeRowPnl = obj.transform.GetComponent<Pnl_baserow_kiosk_marketing>();
+                GameObject customerTypeRow = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
+                Pnl_baserow_kiosk_marketing customerTypeRowPnl = customerTypeRow.transform.GetComponent<Pnl_baserow_kiosk_marketing>();
 
                 KioskMarketingCustomer kioskMarketingCustomer = new KioskMarketingCustomer();
                 kioskMarketingCustomer.customerType = customerType;
@@ -250,11 +250,11 @@ public class Pnl_kiosk_marketing : MonoBehaviour
 
 
                 customerTypeRowPnl.kioskMarketingCustomer = customerType;
-                obj.transform.name = customerName;
-                obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, index2);
-                index2 -= 16;
+                customerTypeRow.transform.name = customerName;
+                customerTypeRow.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, rowY);
+                rowY -= 16;
 
-                obj.transform.localScale = new Vector3(1f, 1f, 1f);
+                customerTypeRow.transform.localScale = new Vector3(1f, 1f, 1f);
 
                 if (customerTypeRowPnl.lbl_name)
                 {
