@@ -303,7 +303,7 @@ public class Coffeemachine : ObjectBehaviour
 		return points;
 	}
 	public override int getOperationChance(Doer doer, Operation operation){
-		int chance = (int)( doer.chanceKoeff);
+		int chance = doer.chanceKoeff;
 		return chance;
 	}
 }

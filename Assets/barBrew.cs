@@ -72,7 +72,7 @@ public class barBrew : MonoBehaviour
             operationName.text = kiosk.operation.ToString();
             timeLeft.text = kiosk.timerTotal.ToString("F0");
 
-            float cutoff = 1 - (float)(kiosk.timerTotal / koeff) / 100;
+            float cutoff = 1 - (kiosk.timerTotal / koeff) / 100;
             // Clamped so a timer above its start value cannot drive the cutoff negative.
             if (cutoff < 0) cutoff = 0;
             bar.transform.GetComponent<SpriteRenderer>().material.SetFloat("_Cutoff", cutoff);
