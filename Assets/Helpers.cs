@@ -8,7 +8,7 @@ public static class Helpers
 	{
 		// o is in hundredths. Cultures that show negative currency as "($12.34)" are turned into
 		// "-$12.34".
-		return string.Format("{0:C" + c + "}", (float)o / 100f).Replace("($", "-$").Replace(")", string.Empty);
+		return string.Format("{0:C" + c + "}", o / 100f).Replace("($", "-$").Replace(")", string.Empty);
 	}
 
 	public static string ToRating(this float c)
@@ -156,8 +156,7 @@ public static class Helpers
 		// because days are ignored.
 		int totalSeconds = ticks * 3;
 		TimeSpan timeSpan = TimeSpan.FromSeconds(totalSeconds);
-		string result = ((!formatAsString) ? string.Format("{0:D2}:{1:D2}", timeSpan.Hours, timeSpan.Minutes) : string.Format("{0:D2}h{1:D2}m", timeSpan.Hours, timeSpan.Minutes));
-		return result;
+		return ((!formatAsString) ? string.Format("{0:D2}:{1:D2}", timeSpan.Hours, timeSpan.Minutes) : string.Format("{0:D2}h{1:D2}m", timeSpan.Hours, timeSpan.Minutes));
 	}
 
 	public static Text AsMoney(this Text lbl, int value, int c = 0, string extra = "")
@@ -281,21 +280,21 @@ public static class Helpers
 		btn.interactable = false;
 		// Text alpha becomes 0.4 and Enable sets it back to 1, so any other alpha on child labels
 		// is lost.
-		if ((bool)btn.GetComponent<tooltip>())
+		if (btn.GetComponent<tooltip>())
 		{
 			btn.GetComponent<tooltip>().extraText = text;
 		}
 		Text[] componentsInChildren = btn.GetComponentsInChildren<Text>();
-		foreach (Text text2 in componentsInChildren)
+		foreach (Text label in componentsInChildren)
 		{
-			text2.color = new Color(text2.color.r, text2.color.g, text2.color.b, 0.4f);
+			label.color = new Color(label.color.r, label.color.g, label.color.b, 0.4f);
 		}
 	}
 
 	public static void Enable(this Button btn)
 	{
 		btn.interactable = true;
-		if ((bool)btn.GetComponent<tooltip>())
+		if (btn.GetComponent<tooltip>())
 		{
 			btn.GetComponent<tooltip>().extraText = null;
 		}
@@ -335,42 +334,42 @@ public static class Helpers
 		{
 			throw new InvalidOperationException("AlphaBlend only works with two equal sized images");
 		}
-		Color[] pixels = aBottom.GetPixels();
-		Color[] pixels2 = aTop.GetPixels();
-		int num = pixels.Length;
-		Color[] array = new Color[num];
-		for (int i = 0; i < num; i++)
+		Color[] bottomPixels = aBottom.GetPixels();
+		Color[] topPixels = aTop.GetPixels();
+		int pixelCount = bottomPixels.Length;
+		Color[] blendedPixels = new Color[pixelCount];
+		for (int i = 0; i < pixelCount; i++)
 		{
-			Color color = pixels[i];
-			Color color2 = pixels2[i];
-			Color color3 = new Color(r, g, b);
-			float num2 = color2.a;
-			float num3 = 1f - color2.a;
+			Color bottomColor = bottomPixels[i];
+			Color topColor = topPixels[i];
+			Color tint = new Color(r, g, b);
+			float topAlpha = topColor.a;
+			float bottomWeight = 1f - topColor.a;
 			// "Over" compositing. Top alpha 0.25 on bottom alpha 1 gives a result alpha of 0.25 +
 			// 0.75 = 1.
-			float a = num2 + num3 * color.a;
-			Color color4 = new Color();
+			float a = topAlpha + bottomWeight * bottomColor.a;
+			Color blendedColor = new Color();
 			if (r == 0f && g == 0f && b == 0f)
 			{
-				color4 = (color2 * num2 + color * color.a * num3) / a;
+				blendedColor = (topColor * topAlpha + bottomColor * bottomColor.a * bottomWeight) / a;
 			}
-			else if (color2.a != 0f)
+			else if (topColor.a != 0f)
 			{
-				color4 = (color2 * num2 + color * color.a * num3 + color3 * color2.a) / a;
+				blendedColor = (topColor * topAlpha + bottomColor * bottomColor.a * bottomWeight + tint * topColor.a) / a;
 			}
 			else
 			{
-				color4 = (color2 * num2 + color * color.a * num3) / a;
+				blendedColor = (topColor * topAlpha + bottomColor * bottomColor.a * bottomWeight) / a;
 			}
 			// Both fully transparent: nothing to divide by, so the pixel stays transparent black.
-			if (a == 0f) color4 = new Color();
-			color4.a = a;
-			array[i] = color4;
+			if (a == 0f) blendedColor = new Color();
+			blendedColor.a = a;
+			blendedPixels[i] = blendedColor;
 		}
 		// The result is a new texture, and neither input's pixels are changed.
-		Texture2D texture2D = new Texture2D(aTop.width, aTop.height);
-		texture2D.SetPixels(array);
-		texture2D.Apply();
-		return texture2D;
+		Texture2D blendedTexture = new Texture2D(aTop.width, aTop.height);
+		blendedTexture.SetPixels(blendedPixels);
+		blendedTexture.Apply();
+		return blendedTexture;
 	}
 }
