@@ -311,7 +311,7 @@ public class Game : MonoBehaviour {
             initKiosksList();
             //reset all times
             tick = gametime.daysFromStart * 1200 * 24 + 7200 + 3;
-            gametime.week = (int)(gametime.daysFromStart / 7);
+            gametime.week = gametime.daysFromStart / 7;
             gametime.day = gametime.daysFromStart - gametime.week * 7;
             gametime.hour = 6;
             gametime.minute = 0;
@@ -559,7 +559,7 @@ public class Game : MonoBehaviour {
         company.finance.cash[0] = sandboxMoney;
         foreach (CompanyFinance.Liability l in company.finance.liabilities) {
             if (l.type == LiabilitiesTypes.Capital) {
-                l.value[1] = (int)sandboxMoney;
+                l.value[1] = sandboxMoney;
             }
         }
         lbl_baseHelp.text = "This is sandboxmode. Do whatever you want.";
