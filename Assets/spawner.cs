@@ -93,9 +93,9 @@ public class spawner : MonoBehaviour
         // Desire ranges from 50 to 150.
         cust.coffee.coffeeDesire = (int) (Random.Range(0f, 100f) + 50f);
 
-        foreach (Kiosk allKiosk in game.allKiosks)
+        foreach (Kiosk kiosk in game.allKiosks)
         {
-            cust.kiosksAtLocation.Add(new Customer.KioskAtLocation(allKiosk));
+            cust.kiosksAtLocation.Add(new Customer.KioskAtLocation(kiosk));
         }
 
         int pathSelection = Random.Range(0, destinations.Length);
