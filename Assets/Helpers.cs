@@ -178,7 +178,7 @@ public static class Helpers
 		lbl.color = value.MoneyColor();
 	}
 
-	public static void ShowAsMoney(this Text lbl, System.Collections.Generic.List<int> array, int i, bool hasColor = false, int c = 0)
+	public static void ShowAsMoney(this Text lbl, System.Collections.Generic.List<int> values, int i, bool hasColor = false, int c = 0)
 	{
 		// Columns after the current game day show "-" in grey, today shows at full alpha, and
 		// earlier days show at half alpha.
@@ -190,10 +190,10 @@ public static class Helpers
 		}
 		if (i == day)
 		{
-			lbl.text = array[i].ToMoney(c);
+			lbl.text = values[i].ToMoney(c);
 			if (hasColor)
 			{
-				lbl.color = array[i].MoneyColor();
+				lbl.color = values[i].MoneyColor();
 			}
 			else
 			{
@@ -202,10 +202,10 @@ public static class Helpers
 		}
 		if (i < day)
 		{
-			lbl.text = array[i].ToMoney(c);
+			lbl.text = values[i].ToMoney(c);
 			if (hasColor)
 			{
-				lbl.color = new Color(array[i].MoneyColor().r, array[i].MoneyColor().g, array[i].MoneyColor().b, 0.5f);
+				lbl.color = new Color(values[i].MoneyColor().r, values[i].MoneyColor().g, values[i].MoneyColor().b, 0.5f);
 			}
 			else
 			{
