@@ -134,25 +134,25 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 	private void Start()
 	{
 		game = Game.gameGlobal;
-		if ((bool)selected)
+		if (selected)
 		{
 			selected.gameObject.SetActive(value: false);
 		}
-		if ((bool)action)
+		if (action)
 		{
 			action.gameObject.SetActive(value: true);
 		}
-		if ((bool)operationsPnl)
+		if (operationsPnl)
 		{
 			operationsPnl.gameObject.SetActive(value: true);
 		}
-		if ((bool)icon && (bool)coffeemachine)
+		if (icon && coffeemachine)
 		{
 			icon.sprite = coffeemachine.BaseCoffemachine.icon;
 		}
 		// A row inside a kiosk row shows that kiosk's machine, replacing any machine set on this
 		// component.
-		if ((bool)GetComponentInParent<pnl_baserow_kiosk>())
+		if (GetComponentInParent<pnl_baserow_kiosk>())
 		{
 			kiosk = GetComponentInParent<pnl_baserow_kiosk>().kiosk;
 		}
@@ -162,25 +162,25 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		}
 		company = Company.companyGlobal;
 		UIManager = UIManagerScript.UIManagerGlobal;
-		if ((bool)coffeemachine)
+		if (coffeemachine)
 		{
-			if ((bool)action)
+			if (action)
 			{
 				action.gameObject.SetActive(value: true);
 				action.obj = coffeemachine;
 			}
-			if ((bool)lbl_description)
+			if (lbl_description)
 			{
 				lbl_description.text = coffeemachine.BaseCoffemachine.description;
 			}
-			if ((bool)btn_sell)
+			if (btn_sell)
 			{
 				// Selling asks for confirmation first, showing the sell price and the discount
 				// taken off.
 				btn_sell.onClick.AddListener(delegate
 				{
 					confirmation.SetActive(value: true);
-					if ((bool)lbl_confirmationText)
+					if (lbl_confirmationText)
 					{
 						lbl_confirmationText.text = "Sell coffeemachine for " + Helpers.ToMoney(coffeemachine.GetSellPrice(), 2) + "? (" + Helpers.ToMoney(coffeemachine.GetSellDiscount(), 2) + " discount)";
 					}
@@ -197,7 +197,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					});
 				});
 			}
-			if ((bool)btn_mount)
+			if (btn_mount)
 			{
 				btn_mount.onClick.AddListener(delegate
 				{
@@ -207,9 +207,9 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 			}
 			// Clicking a row in the usable-machines list deselects every row there, then marks
 			// this one. Clicking the marker clears it again.
-			if ((bool)pnl_usable_coffeemachines && (bool)base.transform.GetComponent<Button>())
+			if (pnl_usable_coffeemachines && transform.GetComponent<Button>())
 			{
-				base.transform.GetComponent<Button>().onClick.AddListener(delegate
+				transform.GetComponent<Button>().onClick.AddListener(delegate
 				{
 					foreach (pnl_baserow_coffeemachine pnl in pnl_usable_coffeemachines.coffeemachinePnls)
 					{
@@ -222,7 +222,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					});
 				});
 			}
-			if ((bool)btn_buy)
+			if (btn_buy)
 			{
 				btn_buy.GetComponent<Button>().onClick.AddListener(delegate
 				{
@@ -240,7 +240,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 
 	private void Update()
 	{
-		if ((bool)coffeemachine)
+		if (coffeemachine)
 		{
 			if (coffeemachine.state == Coffeemachine.States.sold)
 			{
@@ -248,7 +248,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				// the current frame.
 				UIManager.DestroyPnl(GetComponent<Image>());
 			}
-			if ((bool)lbl_status)
+			if (lbl_status)
 			{
 				lbl_status.text = coffeemachine.state.ToString();
 			}
@@ -260,15 +260,15 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				updateData();
 				lastUpdateTick = coffeemachine.lastUpdateTick;
 			}
-			if ((bool)tierReq)
+			if (tierReq)
 			{
 				tierReq.SetActive(company.office.production.tier < coffeemachine.BaseCoffemachine.minTier);
 			}
-			if ((bool)lbl_tierReq)
+			if (lbl_tierReq)
 			{
 				lbl_tierReq.text = "Production tier " + coffeemachine.BaseCoffemachine.minTier + " required";
 			}
-			if ((bool)lbl_cupCost)
+			if (lbl_cupCost)
 			{
 				lbl_cupCost.text = Helpers.ToMoney(coffeemachine.oneCupCost, 2);
 			}
@@ -290,60 +290,58 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				// This cast assumes every operation placed on these buttons is a
 				// CoffeemachineOperation, as updateData assigns.
 				CoffeemachineOperation coffeemachineOperation = (CoffeemachineOperation)operationsBtn.operation;
-				bool flag = true;
-				string text = string.Empty;
+				bool allowed = true;
+				string reasons = string.Empty;
 				if (coffeemachineOperation.enabledRequirements != null)
 				{
-					List<CoffeemachineOperation.Requirement> enabledRequirements = coffeemachineOperation.enabledRequirements;
-					foreach (CoffeemachineOperation.Requirement requirement in enabledRequirements)
+					foreach (CoffeemachineOperation.Requirement requirement in coffeemachineOperation.enabledRequirements)
 					{
 						if (!requirement.check(coffeemachine))
 						{
-							flag = false;
+							allowed = false;
 							// Every unmet requirement is added as its own line, so the disabled
 							// tooltip lists all the reasons, not just the first.
-							text = text + "-" + requirement.description + "\r\n";
+							reasons = reasons + "-" + requirement.description + "\r\n";
 						}
 					}
 				}
 				// An operation tied to a department also needs that department to have a manager
 				// and to be at least the required tier.
-				if ((bool)coffeemachineOperation.department)
+				if (coffeemachineOperation.department)
 				{
 					if (!coffeemachineOperation.department.manager)
 					{
-						flag = false;
-						text = text + "- " + coffeemachineOperation.department.name + " manager required \r\n";
+						allowed = false;
+						reasons = reasons + "- " + coffeemachineOperation.department.name + " manager required \r\n";
 					}
 					if (coffeemachineOperation.department.tier < coffeemachineOperation.departmentTier)
 					{
-						flag = false;
-						string text2 = text;
-						text = text2 + "- " + coffeemachineOperation.department.name + " Tier " + coffeemachineOperation.departmentTier + " required \r\n";
+						allowed = false;
+						reasons = reasons + "- " + coffeemachineOperation.department.name + " Tier " + coffeemachineOperation.departmentTier + " required \r\n";
 					}
 				}
-				if (flag)
+				if (allowed)
 				{
 					Helpers.Enable(operationsBtn.Button);
 				}
 				else
 				{
-					Helpers.Disable(operationsBtn.Button, text);
+					Helpers.Disable(operationsBtn.Button, reasons);
 				}
 			}
 			// A machine mounted at a kiosk cannot be sold until it is removed.
-			if ((bool)coffeemachine.kiosk)
+			if (coffeemachine.kiosk)
 			{
-				if ((bool)btn_sell)
+				if (btn_sell)
 				{
 					Helpers.Disable(btn_sell, "Can't sell coffeemachine mounted at kiosk, remove it first.");
 				}
 			}
-			else if ((bool)btn_sell)
+			else if (btn_sell)
 			{
 				Helpers.Enable(btn_sell);
 			}
-			if ((bool)btn_buy)
+			if (btn_buy)
 			{
 				btn_buy.gameObject.SetActive(coffeemachine.location == ObjectBehaviour.Locations.shop);
 				// Affordability compares the market value with the cash entry for the current game
@@ -357,7 +355,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					Helpers.Disable(btn_buy, null);
 				}
 			}
-			if ((bool)lbl_marketValue && coffeemachine.location == ObjectBehaviour.Locations.shop)
+			if (lbl_marketValue && coffeemachine.location == ObjectBehaviour.Locations.shop)
 			{
 				if (coffeemachine.marketValue <= company.finance.cash[game.gametime.day])
 				{
@@ -368,7 +366,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					lbl_marketValue.color = Color.red;
 				}
 			}
-			if ((bool)btn_sell)
+			if (btn_sell)
 			{
 				btn_sell.gameObject.SetActive(coffeemachine.location != ObjectBehaviour.Locations.shop);
 			}
@@ -379,12 +377,12 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 	{
 		if (operationsBtns.Count > 0)
 		{
-			int num = 0;
+			int buttonIndex = 0;
 			// Operations are placed on the buttons in list order. There must be at least as many
 			// buttons as operations, or the index runs past the end.
 			foreach (CoffeemachineOperation operation in company.coffeemachines.Operations)
 			{
-				Btn_operation btn_operation = operationsBtns[num];
+				Btn_operation btn_operation = operationsBtns[buttonIndex];
 				btn_operation.gameObject.SetActive(value: true);
 				btn_operation.lbl_name.text = operation.name;
 				btn_operation.operation = operation;
@@ -396,12 +394,12 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				{
 					operationsPnl.Activate(coffeemachine, operation);
 				});
-				num++;
+				buttonIndex++;
 			}
 		}
-		if ((bool)lbl_kiosk_name)
+		if (lbl_kiosk_name)
 		{
-			if ((bool)coffeemachine.kiosk)
+			if (coffeemachine.kiosk)
 			{
 				lbl_kiosk_name.text = coffeemachine.kiosk.name;
 			}
@@ -410,10 +408,10 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				lbl_kiosk_name.text = "-";
 			}
 		}
-		if ((bool)coffeemachine.kiosk && (bool)btn_kiosk)
+		if (coffeemachine.kiosk && btn_kiosk)
 		{
 			btn_kiosk.onClick.RemoveAllListeners();
-			if ((bool)coffeemachine.kiosk)
+			if (coffeemachine.kiosk)
 			{
 				btn_kiosk.onClick.AddListener(delegate
 				{
@@ -421,26 +419,26 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				});
 			}
 		}
-		if ((bool)action)
+		if (action)
 		{
 			action.obj = coffeemachine;
 		}
-		if ((bool)lbl_name)
+		if (lbl_name)
 		{
 			lbl_name.text = coffeemachine.BaseCoffemachine.name;
 		}
-		if ((bool)line)
+		if (line)
 		{
 			// The underline is 6 units wide per character of the name, so a 10-character name
 			// gives a 60-unit line.
 			line.GetComponent<RectTransform>().sizeDelta = new Vector2(coffeemachine.BaseCoffemachine.name.Length * 6, 1f);
 		}
-		if ((bool)lbl_productivity)
+		if (lbl_productivity)
 		{
 			// Productivity is shown divided by 100, so 2500 displays as "25 cups/h".
 			lbl_productivity.text = (coffeemachine.productivity / 100).ToString("F0") + " cups/h";
 		}
-		if ((bool)lbl_qualityEffect)
+		if (lbl_qualityEffect)
 		{
 			// Zero and positive effects get a plus sign and green text, so 0 shows as "+0%".
 			// Negative values already carry their own minus sign.
@@ -454,21 +452,21 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				lbl_qualityEffect.color = Color.green;
 			}
 		}
-		if ((bool)lbl_condition)
+		if (lbl_condition)
 		{
 			// Condition is kept in hundredths of a percent, so 8734 shows as "87.34%" here and
 			// "87%" in the short label.
 			lbl_condition.text = ((double)coffeemachine.condition / 100.0).ToString("F2") + "%";
 		}
-		if ((bool)lbl_conditionShort)
+		if (lbl_conditionShort)
 		{
 			lbl_conditionShort.text = ((double)coffeemachine.condition / 100.0).ToString("F0") + "%";
 		}
-		if ((bool)lbl_marketValue)
+		if (lbl_marketValue)
 		{
 			lbl_marketValue = Helpers.AsMoney(lbl_marketValue, coffeemachine.marketValue, 2, string.Empty);
 		}
-		if ((bool)lbl_wearSpeed)
+		if (lbl_wearSpeed)
 		{
 			// Wear speed, break chance, last service and cups brewed stay hidden as "?" until the
 			// machine has been investigated.
@@ -481,7 +479,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				lbl_wearSpeed.text = "?";
 			}
 		}
-		if ((bool)lbl_breakChance)
+		if (lbl_breakChance)
 		{
 			if (coffeemachine.investigated)
 			{
@@ -492,27 +490,27 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				lbl_breakChance.text = "?";
 			}
 		}
-		if ((bool)lbl_lastService)
+		if (lbl_lastService)
 		{
 			lbl_lastService.text = (coffeemachine.investigated ? (coffeemachine.lastService.ToString("F0") + " cups ago") : "?");
 		}
-		if ((bool)lbl_coffeebrewed)
+		if (lbl_coffeebrewed)
 		{
 			lbl_coffeebrewed.text = (coffeemachine.investigated ? (coffeemachine.brewed + " cups") : "?");
 		}
-		if ((bool)lbl_task)
+		if (lbl_task)
 		{
 			lbl_task.text = coffeemachine.operation.ToString();
 		}
-		if ((bool)lbl_ergonomic)
+		if (lbl_ergonomic)
 		{
 			lbl_ergonomic.text = coffeemachine.ergonomic.ToString();
 		}
-		if ((bool)sldr_condition)
+		if (sldr_condition)
 		{
 			sldr_condition.value = coffeemachine.condition;
 		}
-		if ((bool)isBroken)
+		if (isBroken)
 		{
 			if (coffeemachine.state == Coffeemachine.States.broken)
 			{
@@ -523,7 +521,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				isBroken.SetActive(value: false);
 			}
 		}
-		if ((bool)isUsed)
+		if (isUsed)
 		{
 			if (coffeemachine.used)
 			{
@@ -534,11 +532,11 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				isUsed.SetActive(value: false);
 			}
 		}
-		if ((bool)lbl_location)
+		if (lbl_location)
 		{
 			lbl_location.text = coffeemachine.location.ToString();
 		}
-		if ((bool)bg_status)
+		if (bg_status)
 		{
 			bg_status.color = Helpers.ToColor(coffeemachine.location);
 		}
@@ -546,35 +544,35 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		// buttons made non-interactable.
 		if (coffeemachine.used)
 		{
-			if ((bool)lbl_used)
+			if (lbl_used)
 			{
 				lbl_used.text = "used";
 			}
-			if ((bool)btn_bargain)
+			if (btn_bargain)
 			{
 				btn_bargain.interactable = true;
 			}
-			if ((bool)btn_investigate)
+			if (btn_investigate)
 			{
 				btn_investigate.interactable = true;
 			}
 		}
 		else
 		{
-			if ((bool)lbl_used)
+			if (lbl_used)
 			{
 				lbl_used.text = "new";
 			}
-			if ((bool)btn_bargain)
+			if (btn_bargain)
 			{
 				btn_bargain.interactable = false;
 			}
-			if ((bool)btn_investigate)
+			if (btn_investigate)
 			{
 				btn_investigate.interactable = false;
 			}
 		}
-		if ((bool)btn_info)
+		if (btn_info)
 		{
 			btn_info.onClick.RemoveAllListeners();
 			btn_info.onClick.AddListener(delegate
@@ -582,7 +580,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				UIManager.OpenBasePnl(coffeemachine);
 			});
 		}
-		if ((bool)lbl_fullname)
+		if (lbl_fullname)
 		{
 			if (coffeemachine.location == ObjectBehaviour.Locations.shop)
 			{
