@@ -16,17 +16,17 @@ namespace ES3Types
 
     public ES3Type_Asset() : base(typeof (CompanyFinance.Asset))
     {
-      ES3Type_Asset.Instance = (ES3Type) this;
+      ES3Type_Asset.Instance = this;
     }
 
     // Writes the four fields under fixed keys. Renaming a key breaks loading of existing saves.
     protected override void WriteObject(object obj, ES3Writer writer)
     {
       CompanyFinance.Asset asset = (CompanyFinance.Asset) obj;
-      writer.WriteProperty("type", (object) asset.type);
-      writer.WriteProperty("name", (object) asset.name, ES3Type_string.Instance);
-      writer.WriteProperty("value", (object) asset.value);
-      writer.WriteProperty("amountWeek", (object) asset.amountWeek, ES3Type_int.Instance);
+      writer.WriteProperty("type", asset.type);
+      writer.WriteProperty("name", asset.name, ES3Type_string.Instance);
+      writer.WriteProperty("value", asset.value);
+      writer.WriteProperty("amountWeek", asset.amountWeek, ES3Type_int.Instance);
     }
 
     // Fills an existing Asset. Keys may arrive in any order, and a key absent from the file leaves
@@ -64,8 +64,8 @@ namespace ES3Types
     protected override object ReadObject<T>(ES3Reader reader)
     {
       CompanyFinance.Asset asset = new CompanyFinance.Asset();
-      this.ReadObject<T>(reader, (object) asset);
-      return (object) asset;
+      this.ReadObject<T>(reader, asset);
+      return asset;
     }
   }
 }

@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_AssetArray() : base(typeof (CompanyFinance.Asset[]), ES3Type_Asset.Instance)
     {
-      ES3Type_AssetArray.Instance = (ES3Type) this;
+      ES3Type_AssetArray.Instance = this;
     }
   }
 }

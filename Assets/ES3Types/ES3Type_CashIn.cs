@@ -14,7 +14,7 @@ namespace ES3Types
 
     public ES3Type_CashIn() : base(typeof (CompanyFinance.CashIn))
     {
-      ES3Type_CashIn.Instance = (ES3Type) this;
+      ES3Type_CashIn.Instance = this;
     }
 
     // The type and value fields use no explicit ES3 type, so their serializer is looked up from
@@ -22,10 +22,10 @@ namespace ES3Types
     protected override void WriteObject(object obj, ES3Writer writer)
     {
       CompanyFinance.CashIn cashIn = (CompanyFinance.CashIn) obj;
-      writer.WriteProperty("type", (object) cashIn.type);
-      writer.WriteProperty("name", (object) cashIn.name, ES3Type_string.Instance);
-      writer.WriteProperty("value", (object) cashIn.value);
-      writer.WriteProperty("amountWeek", (object) cashIn.amountWeek, ES3Type_int.Instance);
+      writer.WriteProperty("type", cashIn.type);
+      writer.WriteProperty("name", cashIn.name, ES3Type_string.Instance);
+      writer.WriteProperty("value", cashIn.value);
+      writer.WriteProperty("amountWeek", cashIn.amountWeek, ES3Type_int.Instance);
     }
 
     // Overwrites only the fields whose keys are present in the file; any other field keeps its
@@ -61,8 +61,8 @@ namespace ES3Types
     protected override object ReadObject<T>(ES3Reader reader)
     {
       CompanyFinance.CashIn cashIn = new CompanyFinance.CashIn();
-      this.ReadObject<T>(reader, (object) cashIn);
-      return (object) cashIn;
+      this.ReadObject<T>(reader, cashIn);
+      return cashIn;
     }
   }
 }

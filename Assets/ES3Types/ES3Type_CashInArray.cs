@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_CashInArray() : base(typeof (CompanyFinance.CashIn[]), ES3Type_CashIn.Instance)
     {
-      ES3Type_CashInArray.Instance = (ES3Type) this;
+      ES3Type_CashInArray.Instance = this;
     }
   }
 }

@@ -14,7 +14,7 @@ namespace ES3Types
 
     public ES3Type_CashOut() : base(typeof (CompanyFinance.CashOut))
     {
-      ES3Type_CashOut.Instance = (ES3Type) this;
+      ES3Type_CashOut.Instance = this;
     }
 
     // The type and value fields carry no explicit ES3 type; the rest are written as string and
@@ -22,10 +22,10 @@ namespace ES3Types
     protected override void WriteObject(object obj, ES3Writer writer)
     {
       CompanyFinance.CashOut cashOut = (CompanyFinance.CashOut) obj;
-      writer.WriteProperty("type", (object) cashOut.type);
-      writer.WriteProperty("name", (object) cashOut.name, ES3Type_string.Instance);
-      writer.WriteProperty("value", (object) cashOut.value);
-      writer.WriteProperty("amountWeek", (object) cashOut.amountWeek, ES3Type_int.Instance);
+      writer.WriteProperty("type", cashOut.type);
+      writer.WriteProperty("name", cashOut.name, ES3Type_string.Instance);
+      writer.WriteProperty("value", cashOut.value);
+      writer.WriteProperty("amountWeek", cashOut.amountWeek, ES3Type_int.Instance);
     }
 
     // Reads keys in file order, and a key missing from the file leaves its field untouched.
@@ -60,8 +60,8 @@ namespace ES3Types
     protected override object ReadObject<T>(ES3Reader reader)
     {
       CompanyFinance.CashOut cashOut = new CompanyFinance.CashOut();
-      this.ReadObject<T>(reader, (object) cashOut);
-      return (object) cashOut;
+      this.ReadObject<T>(reader, cashOut);
+      return cashOut;
     }
   }
 }

@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_CashOutArray() : base(typeof (CompanyFinance.CashOut[]), ES3Type_CashOut.Instance)
     {
-      ES3Type_CashOutArray.Instance = (ES3Type) this;
+      ES3Type_CashOutArray.Instance = this;
     }
   }
 }
