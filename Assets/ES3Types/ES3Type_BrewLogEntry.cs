@@ -14,7 +14,7 @@ namespace ES3Types
 
     public ES3Type_BrewLogEntry() : base(typeof (BrewLogEntry))
     {
-      ES3Type_BrewLogEntry.Instance = (ES3Type) this;
+      ES3Type_BrewLogEntry.Instance = this;
     }
 
     protected override void WriteObject(object obj, ES3Writer writer)
@@ -23,28 +23,28 @@ namespace ES3Types
       // Only a reference to the kiosk, customer, barista and recipe objects is written, not their
       // contents, so the referenced objects must be saved and loaded elsewhere for these to
       // resolve.
-      writer.WritePropertyByRef("kiosk", (UnityEngine.Object) brewLogEntry.kiosk);
-      writer.WritePropertyByRef("customer", (UnityEngine.Object) brewLogEntry.customer);
-      writer.WritePropertyByRef("barista", (UnityEngine.Object) brewLogEntry.barista);
-      writer.WritePropertyByRef("recipe", (UnityEngine.Object) brewLogEntry.recipe);
+      writer.WritePropertyByRef("kiosk", brewLogEntry.kiosk);
+      writer.WritePropertyByRef("customer", brewLogEntry.customer);
+      writer.WritePropertyByRef("barista", brewLogEntry.barista);
+      writer.WritePropertyByRef("recipe", brewLogEntry.recipe);
       // Each number is written with an explicit int type, so changing a field's type in
       // BrewLogEntry also means changing the type used here and in the matching read.
-      writer.WriteProperty("price", (object) brewLogEntry.price, ES3Type_int.Instance);
-      writer.WriteProperty("priceDiff", (object) brewLogEntry.priceDiff, ES3Type_int.Instance);
-      writer.WriteProperty("drinkPrice", (object) brewLogEntry.drinkPrice, ES3Type_int.Instance);
-      writer.WriteProperty("snackPrice", (object) brewLogEntry.snackPrice, ES3Type_int.Instance);
-      writer.WriteProperty("total", (object) brewLogEntry.total, ES3Type_int.Instance);
-      writer.WriteProperty("clearness", (object) brewLogEntry.clearness, ES3Type_int.Instance);
-      writer.WriteProperty("service", (object) brewLogEntry.service, ES3Type_int.Instance);
-      writer.WriteProperty("taste", (object) brewLogEntry.taste, ES3Type_int.Instance);
-      writer.WriteProperty("clearnessEffect", (object) brewLogEntry.clearnessEffect, ES3Type_int.Instance);
-      writer.WriteProperty("serviceEffect", (object) brewLogEntry.serviceEffect, ES3Type_int.Instance);
-      writer.WriteProperty("tasteEffect", (object) brewLogEntry.tasteEffect, ES3Type_int.Instance);
-      writer.WriteProperty("satisfaction", (object) brewLogEntry.satisfaction, ES3Type_int.Instance);
-      writer.WriteProperty("opinion", (object) brewLogEntry.opinion, ES3Type_int.Instance);
-      writer.WriteProperty("time", (object) brewLogEntry.time, ES3Type_int.Instance);
+      writer.WriteProperty("price", brewLogEntry.price, ES3Type_int.Instance);
+      writer.WriteProperty("priceDiff", brewLogEntry.priceDiff, ES3Type_int.Instance);
+      writer.WriteProperty("drinkPrice", brewLogEntry.drinkPrice, ES3Type_int.Instance);
+      writer.WriteProperty("snackPrice", brewLogEntry.snackPrice, ES3Type_int.Instance);
+      writer.WriteProperty("total", brewLogEntry.total, ES3Type_int.Instance);
+      writer.WriteProperty("clearness", brewLogEntry.clearness, ES3Type_int.Instance);
+      writer.WriteProperty("service", brewLogEntry.service, ES3Type_int.Instance);
+      writer.WriteProperty("taste", brewLogEntry.taste, ES3Type_int.Instance);
+      writer.WriteProperty("clearnessEffect", brewLogEntry.clearnessEffect, ES3Type_int.Instance);
+      writer.WriteProperty("serviceEffect", brewLogEntry.serviceEffect, ES3Type_int.Instance);
+      writer.WriteProperty("tasteEffect", brewLogEntry.tasteEffect, ES3Type_int.Instance);
+      writer.WriteProperty("satisfaction", brewLogEntry.satisfaction, ES3Type_int.Instance);
+      writer.WriteProperty("opinion", brewLogEntry.opinion, ES3Type_int.Instance);
+      writer.WriteProperty("time", brewLogEntry.time, ES3Type_int.Instance);
       // Written as a bool; the read side must also use ES3Type_bool.
-      writer.WriteProperty("marketingLogged", (object) brewLogEntry.marketingLogged, ES3Type_bool.Instance);
+      writer.WriteProperty("marketingLogged", brewLogEntry.marketingLogged, ES3Type_bool.Instance);
     }
 
     // Fills an existing entry in whatever order the keys appear in the file. A missing key leaves
@@ -127,8 +127,8 @@ namespace ES3Types
     protected override object ReadObject<T>(ES3Reader reader)
     {
       BrewLogEntry brewLogEntry = new BrewLogEntry();
-      this.ReadObject<T>(reader, (object) brewLogEntry);
-      return (object) brewLogEntry;
+      this.ReadObject<T>(reader, brewLogEntry);
+      return brewLogEntry;
     }
   }
 }

@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_BrewLogEntryArray() : base(typeof (BrewLogEntry[]), ES3Type_BrewLogEntry.Instance)
     {
-      ES3Type_BrewLogEntryArray.Instance = (ES3Type) this;
+      ES3Type_BrewLogEntryArray.Instance = this;
     }
   }
 }
