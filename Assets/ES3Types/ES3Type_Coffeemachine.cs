@@ -15,7 +15,7 @@ namespace ES3Types
 
     public ES3Type_Coffeemachine() : base(typeof (Coffeemachine))
     {
-      ES3Type_Coffeemachine.Instance = (ES3Type) this;
+      ES3Type_Coffeemachine.Instance = this;
     }
 
     // Component type: the values are written onto an existing Coffeemachine and no new object is
@@ -23,39 +23,39 @@ namespace ES3Types
     protected override void WriteComponent(object obj, ES3Writer writer)
     {
       Coffeemachine coffeemachine = (Coffeemachine) obj;
-      writer.WriteProperty("baseCoffeemachineID", (object) coffeemachine.baseCoffeemachineID, ES3Type_int.Instance);
-      writer.WriteProperty("marketValue", (object) coffeemachine.marketValue, ES3Type_int.Instance);
-      writer.WriteProperty("shopPrice", (object) coffeemachine.shopPrice, ES3Type_int.Instance);
-      writer.WriteProperty("oneCupCost", (object) coffeemachine.oneCupCost, ES3Type_int.Instance);
-      writer.WriteProperty("oneCupWear", (object) coffeemachine.oneCupWear, ES3Type_int.Instance);
-      writer.WriteProperty("used", (object) coffeemachine.used, ES3Type_bool.Instance);
-      writer.WriteProperty("condition", (object) coffeemachine.condition, ES3Type_int.Instance);
-      writer.WriteProperty("productivity", (object) coffeemachine.productivity, ES3Type_int.Instance);
-      writer.WriteProperty("qualityEffect", (object) coffeemachine.qualityEffect, ES3Type_int.Instance);
+      writer.WriteProperty("baseCoffeemachineID", coffeemachine.baseCoffeemachineID, ES3Type_int.Instance);
+      writer.WriteProperty("marketValue", coffeemachine.marketValue, ES3Type_int.Instance);
+      writer.WriteProperty("shopPrice", coffeemachine.shopPrice, ES3Type_int.Instance);
+      writer.WriteProperty("oneCupCost", coffeemachine.oneCupCost, ES3Type_int.Instance);
+      writer.WriteProperty("oneCupWear", coffeemachine.oneCupWear, ES3Type_int.Instance);
+      writer.WriteProperty("used", coffeemachine.used, ES3Type_bool.Instance);
+      writer.WriteProperty("condition", coffeemachine.condition, ES3Type_int.Instance);
+      writer.WriteProperty("productivity", coffeemachine.productivity, ES3Type_int.Instance);
+      writer.WriteProperty("qualityEffect", coffeemachine.qualityEffect, ES3Type_int.Instance);
       // totalWearSpeed, leftCupsAmount and baseWearSpeed are floats. Writing them as int would
       // lose the fractions and no longer match the float reads.
-      writer.WriteProperty("totalWearSpeed", (object) coffeemachine.totalWearSpeed, ES3Type_float.Instance);
-      writer.WriteProperty("investigated", (object) coffeemachine.investigated, ES3Type_bool.Instance);
-      writer.WriteProperty("leftCupsAmount", (object) coffeemachine.leftCupsAmount, ES3Type_float.Instance);
-      writer.WriteProperty("timer", (object) coffeemachine.timer, ES3Type_int.Instance);
+      writer.WriteProperty("totalWearSpeed", coffeemachine.totalWearSpeed, ES3Type_float.Instance);
+      writer.WriteProperty("investigated", coffeemachine.investigated, ES3Type_bool.Instance);
+      writer.WriteProperty("leftCupsAmount", coffeemachine.leftCupsAmount, ES3Type_float.Instance);
+      writer.WriteProperty("timer", coffeemachine.timer, ES3Type_int.Instance);
       // The enum fields are written without an explicit type, so their types are found at runtime.
       // Renaming an enum member can stop older saves from loading.
-      writer.WriteProperty("state", (object) coffeemachine.state);
-      writer.WriteProperty("operation", (object) coffeemachine.operation);
-      writer.WriteProperty("ergonomic", (object) coffeemachine.ergonomic);
-      writer.WriteProperty("breakChance", (object) coffeemachine.breakChance);
-      writer.WriteProperty("lastService", (object) coffeemachine.lastService, ES3Type_int.Instance);
-      writer.WriteProperty("wearSpeed", (object) coffeemachine.wearSpeed);
-      writer.WriteProperty("kioskID", (object) coffeemachine.kioskID, ES3Type_int.Instance);
-      writer.WriteProperty("brewed", (object) coffeemachine.brewed, ES3Type_int.Instance);
-      writer.WriteProperty("lastUpdateTick", (object) coffeemachine.lastUpdateTick, ES3Type_int.Instance);
-      writer.WriteProperty("baseWearSpeed", (object) coffeemachine.baseWearSpeed, ES3Type_float.Instance);
-      writer.WriteProperty("oldMarketValue", (object) coffeemachine.oldMarketValue, ES3Type_int.Instance);
-      writer.WriteProperty("location", (object) coffeemachine.location);
+      writer.WriteProperty("state", coffeemachine.state);
+      writer.WriteProperty("operation", coffeemachine.operation);
+      writer.WriteProperty("ergonomic", coffeemachine.ergonomic);
+      writer.WriteProperty("breakChance", coffeemachine.breakChance);
+      writer.WriteProperty("lastService", coffeemachine.lastService, ES3Type_int.Instance);
+      writer.WriteProperty("wearSpeed", coffeemachine.wearSpeed);
+      writer.WriteProperty("kioskID", coffeemachine.kioskID, ES3Type_int.Instance);
+      writer.WriteProperty("brewed", coffeemachine.brewed, ES3Type_int.Instance);
+      writer.WriteProperty("lastUpdateTick", coffeemachine.lastUpdateTick, ES3Type_int.Instance);
+      writer.WriteProperty("baseWearSpeed", coffeemachine.baseWearSpeed, ES3Type_float.Instance);
+      writer.WriteProperty("oldMarketValue", coffeemachine.oldMarketValue, ES3Type_int.Instance);
+      writer.WriteProperty("location", coffeemachine.location);
       // Task is stored only as a reference, so the task object must also exist when the save is
       // loaded.
-      writer.WritePropertyByRef("task", (UnityEngine.Object) coffeemachine.task);
-      writer.WriteProperty("id", (object) coffeemachine.id, ES3Type_int.Instance);
+      writer.WritePropertyByRef("task", coffeemachine.task);
+      writer.WriteProperty("id", coffeemachine.id, ES3Type_int.Instance);
     }
 
     // Reads into the machine already present. Keys missing from the file leave the component's

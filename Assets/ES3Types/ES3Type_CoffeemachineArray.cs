@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_CoffeemachineArray() : base(typeof (Coffeemachine[]), ES3Type_Coffeemachine.Instance)
     {
-      ES3Type_CoffeemachineArray.Instance = (ES3Type) this;
+      ES3Type_CoffeemachineArray.Instance = this;
     }
   }
 }

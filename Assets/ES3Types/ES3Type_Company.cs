@@ -13,7 +13,7 @@ namespace ES3Types
 
     public ES3Type_Company() : base(typeof (Company))
     {
-      ES3Type_Company.Instance = (ES3Type) this;
+      ES3Type_Company.Instance = this;
     }
 
     // Writes onto the existing Company component; the title is written as a string, the other
@@ -21,10 +21,10 @@ namespace ES3Types
     protected override void WriteComponent(object obj, ES3Writer writer)
     {
       Company company = (Company) obj;
-      writer.WriteProperty("id", (object) company.id, ES3Type_int.Instance);
-      writer.WriteProperty("title", (object) company.title, ES3Type_string.Instance);
-      writer.WriteProperty("bankruptcyLvl", (object) company.bankruptcyLvl, ES3Type_int.Instance);
-      writer.WriteProperty("prevBankruptcyLvl", (object) company.prevBankruptcyLvl, ES3Type_int.Instance);
+      writer.WriteProperty("id", company.id, ES3Type_int.Instance);
+      writer.WriteProperty("title", company.title, ES3Type_string.Instance);
+      writer.WriteProperty("bankruptcyLvl", company.bankruptcyLvl, ES3Type_int.Instance);
+      writer.WriteProperty("prevBankruptcyLvl", company.prevBankruptcyLvl, ES3Type_int.Instance);
     }
 
     // Fills the existing Company. Missing keys keep their current values, and unknown keys are

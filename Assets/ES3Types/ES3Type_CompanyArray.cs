@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_CompanyArray() : base(typeof (Company[]), ES3Type_Company.Instance)
     {
-      ES3Type_CompanyArray.Instance = (ES3Type) this;
+      ES3Type_CompanyArray.Instance = this;
     }
   }
 }

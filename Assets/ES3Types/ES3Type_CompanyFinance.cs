@@ -15,7 +15,7 @@ namespace ES3Types
 
     public ES3Type_CompanyFinance() : base(typeof (CompanyFinance))
     {
-      ES3Type_CompanyFinance.Instance = (ES3Type) this;
+      ES3Type_CompanyFinance.Instance = this;
     }
 
     // The List<int> series carry no explicit ES3 type, while the record arrays use their own array
@@ -23,31 +23,31 @@ namespace ES3Types
     protected override void WriteComponent(object obj, ES3Writer writer)
     {
       CompanyFinance companyFinance = (CompanyFinance) obj;
-      writer.WriteProperty("currentLoan", (object) companyFinance.currentLoan, ES3Type_int.Instance);
-      writer.WriteProperty("cashIn", (object) companyFinance.cashIn);
-      writer.WriteProperty("cashOut", (object) companyFinance.cashOut);
-      writer.WriteProperty("cashFlow", (object) companyFinance.cashFlow);
-      writer.WriteProperty("cash", (object) companyFinance.cash);
-      writer.WriteProperty("cashInWeek", (object) companyFinance.cashInWeek);
-      writer.WriteProperty("cashOutWeek", (object) companyFinance.cashOutWeek);
-      writer.WriteProperty("cashFlowWeek", (object) companyFinance.cashFlowWeek);
-      writer.WriteProperty("profitsWeek", (object) companyFinance.profitsWeek);
-      writer.WriteProperty("expencesWeek", (object) companyFinance.expencesWeek);
-      writer.WriteProperty("netWeek", (object) companyFinance.netWeek);
-      writer.WriteProperty("operations", (object) companyFinance.operations);
+      writer.WriteProperty("currentLoan", companyFinance.currentLoan, ES3Type_int.Instance);
+      writer.WriteProperty("cashIn", companyFinance.cashIn);
+      writer.WriteProperty("cashOut", companyFinance.cashOut);
+      writer.WriteProperty("cashFlow", companyFinance.cashFlow);
+      writer.WriteProperty("cash", companyFinance.cash);
+      writer.WriteProperty("cashInWeek", companyFinance.cashInWeek);
+      writer.WriteProperty("cashOutWeek", companyFinance.cashOutWeek);
+      writer.WriteProperty("cashFlowWeek", companyFinance.cashFlowWeek);
+      writer.WriteProperty("profitsWeek", companyFinance.profitsWeek);
+      writer.WriteProperty("expencesWeek", companyFinance.expencesWeek);
+      writer.WriteProperty("netWeek", companyFinance.netWeek);
+      writer.WriteProperty("operations", companyFinance.operations);
       // The CashIn, CashOut and Asset array types must be built before this runs, or null types
       // are passed here.
-      writer.WriteProperty("cashIns", (object) companyFinance.cashIns, ES3Type_CashInArray.Instance);
-      writer.WriteProperty("cashOuts", (object) companyFinance.cashOuts, ES3Type_CashOutArray.Instance);
-      writer.WriteProperty("assets", (object) companyFinance.assets, ES3Type_AssetArray.Instance);
-      writer.WriteProperty("assetsTotal", (object) companyFinance.assetsTotal);
-      writer.WriteProperty("liabilities", (object) companyFinance.liabilities, ES3Type_LiabilityArray.Instance);
-      writer.WriteProperty("liabilitiesTotal", (object) companyFinance.liabilitiesTotal);
-      writer.WriteProperty("expences", (object) companyFinance.expences, ES3Type_ExpenceArray.Instance);
-      writer.WriteProperty("expencesTotal", (object) companyFinance.expencesTotal);
-      writer.WriteProperty("profits", (object) companyFinance.profits, ES3Type_ProfitArray.Instance);
-      writer.WriteProperty("profitsTotal", (object) companyFinance.profitsTotal);
-      writer.WriteProperty("netTotal", (object) companyFinance.netTotal);
+      writer.WriteProperty("cashIns", companyFinance.cashIns, ES3Type_CashInArray.Instance);
+      writer.WriteProperty("cashOuts", companyFinance.cashOuts, ES3Type_CashOutArray.Instance);
+      writer.WriteProperty("assets", companyFinance.assets, ES3Type_AssetArray.Instance);
+      writer.WriteProperty("assetsTotal", companyFinance.assetsTotal);
+      writer.WriteProperty("liabilities", companyFinance.liabilities, ES3Type_LiabilityArray.Instance);
+      writer.WriteProperty("liabilitiesTotal", companyFinance.liabilitiesTotal);
+      writer.WriteProperty("expences", companyFinance.expences, ES3Type_ExpenceArray.Instance);
+      writer.WriteProperty("expencesTotal", companyFinance.expencesTotal);
+      writer.WriteProperty("profits", companyFinance.profits, ES3Type_ProfitArray.Instance);
+      writer.WriteProperty("profitsTotal", companyFinance.profitsTotal);
+      writer.WriteProperty("netTotal", companyFinance.netTotal);
     }
 
     // Replaces each list and array whole with what was read, instead of merging into the current

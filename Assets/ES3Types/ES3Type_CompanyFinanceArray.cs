@@ -11,7 +11,7 @@ namespace ES3Types
     /// </summary>
     public ES3Type_CompanyFinanceArray() : base(typeof (CompanyFinance[]), ES3Type_CompanyFinance.Instance)
     {
-      ES3Type_CompanyFinanceArray.Instance = (ES3Type) this;
+      ES3Type_CompanyFinanceArray.Instance = this;
     }
   }
 }
