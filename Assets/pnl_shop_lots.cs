@@ -23,14 +23,12 @@ public class pnl_shop_lots : MonoBehaviour {
 			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 
-		int _y = -80;
 		// Sized to the offer count; every slot is filled in order below.
 		pnls = new pnl_baserow_lot[shop.lotsOffers.Count];
 		int rowNum = 0;
 		foreach (Lot lotOffer in shop.lotsOffers) {
 
 			string lotName = lotOffer.name;
-			Lot _po = lotOffer;
 			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
 			row.SetActive (true);
 			row.transform.SetParent(rows.transform);

@@ -125,33 +125,32 @@ public class pnl_usable_coffeemachines : MonoBehaviour {
 	/// </summary>
 	public void updateData () {
 		//clear out existing list items
-		int _i = rows.transform.childCount;
-		for (int _c = 0; _c < _i; _c++) {
+		int rowCount = rows.transform.childCount;
+		for (int i = 0; i < rowCount; i++) {
 			// The old rows stay children until frame end, so new rows are added alongside them for
 			// one frame.
-			Destroy (rows.transform.GetChild (_c).gameObject);
+			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 		// Cleared with the rows so filtering never touches destroyed rows.
 		coffeemachinePnls.Clear ();
 
-		int _y = 0;
-		foreach (Coffeemachine _cbs in coffeemachines.all) {
+		int totalValue = 0;
+		foreach (Coffeemachine coffeemachine in coffeemachines.all) {
 
-			string _name = _cbs.name;
-			Coffeemachine _cs = _cbs;
-			GameObject _row = Instantiate(base_row, transform.position, transform.rotation);
-			_row.SetActive (true);
-			_row.transform.SetParent(rows.transform);
-			_row.transform.localScale = new Vector3 (1, 1, 1);
-			_row.transform.name = _name;
+			string machineName = coffeemachine.name;
+			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
+			row.SetActive (true);
+			row.transform.SetParent(rows.transform);
+			row.transform.localScale = new Vector3 (1, 1, 1);
+			row.transform.name = machineName;
 
 			//PreCaching
-			_row.GetComponent<pnl_baserow_coffeemachine> ().coffeemachine = _cbs;
+			row.GetComponent<pnl_baserow_coffeemachine> ().coffeemachine = coffeemachine;
 
-			coffeemachinePnls.Add (_row.GetComponent<pnl_baserow_coffeemachine> ());
+			coffeemachinePnls.Add (row.GetComponent<pnl_baserow_coffeemachine> ());
 
 			// Sum of market values, for example 120 and 80 give 200.
-			_y += _cbs.marketValue;
+			totalValue += coffeemachine.marketValue;
 		}
 
 		if (lbl_total) {
@@ -161,7 +160,7 @@ public class pnl_usable_coffeemachines : MonoBehaviour {
 			lbl_used.text = coffeemachines.working.Count.ToString ();
 		}
 		if (lbl_value) {
-			lbl_value = Helpers.AsMoney (lbl_value, _y);
+			lbl_value = Helpers.AsMoney (lbl_value, totalValue);
 		}
 		updateVisibility();
 	}
@@ -199,26 +198,26 @@ public class pnl_usable_coffeemachines : MonoBehaviour {
 	/// Places the popup at the cursor and binds the kiosk from the parent equipment panel.
 	/// </summary>
 	public void ShowPanel(Transform parent) {
-		UnityEngine.UI.Image _target = this.GetComponentInParent<UnityEngine.UI.Image> ();
+		UnityEngine.UI.Image target = this.GetComponentInParent<UnityEngine.UI.Image> ();
 		// Shifts by half the width so the left edge starts at the cursor.
-		int _screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (_target.rectTransform.sizeDelta.x / 2));
-		int _screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
+		int screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (target.rectTransform.sizeDelta.x / 2));
+		int screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
 		// Vertical limits keep the whole popup on screen; for a 1080 high screen and a 400 high
 		// popup, y stays within -340 to 340.
-		int _short = (int)((Screen.height / 2) - (_target.rectTransform.sizeDelta.y / 2));
-		int _long = (int)(-(Screen.height / 2) + (_target.rectTransform.sizeDelta.y / 2));
+		int maxY = (int)((Screen.height / 2) - (target.rectTransform.sizeDelta.y / 2));
+		int minY = (int)(-(Screen.height / 2) + (target.rectTransform.sizeDelta.y / 2));
 
-		if (_screenY > _short) {
-			_screenY = _short;
+		if (screenY > maxY) {
+			screenY = maxY;
 		}
-		if (_screenY < _long) {
-			_screenY = _long;
+		if (screenY < minY) {
+			screenY = minY;
 		}
 
-		_target.rectTransform.anchoredPosition = new Vector3 (_screenX, _screenY, 0);
-		_target.enabled = true;
+		target.rectTransform.anchoredPosition = new Vector3 (screenX, screenY, 0);
+		target.enabled = true;
 		// The parent must have a Pnl_kiosk_equipment component.
-		_target.GetComponent<pnl_usable_coffeemachines> ().kiosk = parent.GetComponent<Pnl_kiosk_equipment>().kiosk;
+		target.GetComponent<pnl_usable_coffeemachines> ().kiosk = parent.GetComponent<Pnl_kiosk_equipment>().kiosk;
 		on = true;
 	}
 

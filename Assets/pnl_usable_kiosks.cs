@@ -53,54 +53,53 @@ public class pnl_usable_kiosks : MonoBehaviour {
 
 	public void updateData () {
 		//clear out existing list items
-		int _i = rows.transform.childCount;
-		for (int _c = 0; _c < _i; _c++) {
-			Destroy (rows.transform.GetChild (_c).gameObject);
+		int rowCount = rows.transform.childCount;
+		for (int i = 0; i < rowCount; i++) {
+			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 
 		// Step is negative so rows go down; a 60 high row gives -65.
-		int _rowHeight = -1 * (int)base_row.GetComponent<RectTransform>().sizeDelta.y - 5;
+		int rowStep = -1 * (int)base_row.GetComponent<RectTransform>().sizeDelta.y - 5;
 		// With step -65 the first row sits at -42 (integer halving of -65 gives -32).
-		int _y = (_rowHeight / 2) - 10;
+		int rowY = (rowStep / 2) - 10;
 
-		List<Kiosk> _kiosks = new List<Kiosk>();
+		List<Kiosk> shownKiosks = new List<Kiosk>();
 		// Any other display value leaves the list empty.
 		if (display == displayTypes.all) {
-			_kiosks = kiosks.all;
+			shownKiosks = kiosks.all;
 		}
 		if (display == displayTypes.usable) {
-			_kiosks = kiosks.usable;
+			shownKiosks = kiosks.usable;
 		}
-		foreach (Kiosk _k in _kiosks) {
+		foreach (Kiosk kiosk in shownKiosks) {
 
-			string _name = _k.name;
-			Kiosk _ko = _k;
-			GameObject _row = Instantiate(base_row, transform.position, transform.rotation);
-			_row.SetActive (true);
-			_row.transform.SetParent(rows.transform);
-			_row.transform.localScale = new Vector3 (1, 1, 1);
-			_row.transform.name = _name;
-			_row.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,_y);
-			_y += _rowHeight;
+			string kioskName = kiosk.name;
+			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
+			row.SetActive (true);
+			row.transform.SetParent(rows.transform);
+			row.transform.localScale = new Vector3 (1, 1, 1);
+			row.transform.name = kioskName;
+			row.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,rowY);
+			rowY += rowStep;
 
-			_row.GetComponent<pnl_baserow_kiosk> ().kiosk = _k;
+			row.GetComponent<pnl_baserow_kiosk> ().kiosk = kiosk;
 
 			if (sizeMatters) {
 				// Marks kiosks bigger than the required size when the size check is on.
-				_row.GetComponent<pnl_baserow_kiosk>().sizeDiff.SetActive((int)_k.BaseKiosk.size > (int)size);
+				row.GetComponent<pnl_baserow_kiosk>().sizeDiff.SetActive((int)kiosk.BaseKiosk.size > (int)size);
 			}
 
 			//PreCaching
-			if (_row.transform.Find ("btn_place")) {
+			if (row.transform.Find ("btn_place")) {
 				// The lambda captures this row's kiosk, so each button places its own kiosk.
-				_row.transform.Find ("btn_place").GetComponent<UnityEngine.UI.Button> ().onClick.AddListener (() => 
+				row.transform.Find ("btn_place").GetComponent<UnityEngine.UI.Button> ().onClick.AddListener (() => 
 					{
 					// Lot and advert are separate checks, so if both are set both actions run.
 					if(lot) {
-						company.startPlaceKioskOnLot(lot, _k);
+						company.startPlaceKioskOnLot(lot, kiosk);
 					}
 					if(advOutdoor) {
-						company.startPlaceAdvert(_k, advOutdoor);
+						company.startPlaceAdvert(kiosk, advOutdoor);
 					}
 					UIManagerScript.ClosePanel(this.GetComponent<UnityEngine.UI.Image>());
 					}
@@ -127,30 +126,30 @@ public class pnl_usable_kiosks : MonoBehaviour {
 	/// Opens at the cursor and binds the lot or advert from whichever row component the parent has.
 	/// </summary>
 	public void ShowPanel(Transform parent) {
-		UnityEngine.UI.Image _target = this.GetComponentInParent<UnityEngine.UI.Image> ();
-		int _screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (_target.rectTransform.sizeDelta.x / 2));
-		int _screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
-		int _short = (int)((Screen.height / 2) - (_target.rectTransform.sizeDelta.y / 2));
-		int _long = (int)(-(Screen.height / 2) + (_target.rectTransform.sizeDelta.y / 2));
+		UnityEngine.UI.Image target = this.GetComponentInParent<UnityEngine.UI.Image> ();
+		int screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (target.rectTransform.sizeDelta.x / 2));
+		int screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
+		int maxY = (int)((Screen.height / 2) - (target.rectTransform.sizeDelta.y / 2));
+		int minY = (int)(-(Screen.height / 2) + (target.rectTransform.sizeDelta.y / 2));
 
-		if (_screenY > _short) {
-			_screenY = _short;
+		if (screenY > maxY) {
+			screenY = maxY;
 		}
-		if (_screenY < _long) {
-			_screenY = _long;
+		if (screenY < minY) {
+			screenY = minY;
 		}
 
-		_target.rectTransform.anchoredPosition = new Vector3 (_screenX, _screenY, 0);
-		_target.enabled = true;
+		target.rectTransform.anchoredPosition = new Vector3 (screenX, screenY, 0);
+		target.enabled = true;
 
 		// Both targets are cleared first, so a value from an earlier opening does not stay set.
-		_target.GetComponent<pnl_usable_kiosks> ().lot = null;
-		_target.GetComponent<pnl_usable_kiosks> ().advOutdoor = null;
+		target.GetComponent<pnl_usable_kiosks> ().lot = null;
+		target.GetComponent<pnl_usable_kiosks> ().advOutdoor = null;
 		if (parent.GetComponent<pnl_baserow_lot> ()) {
-			_target.GetComponent<pnl_usable_kiosks> ().lot = parent.GetComponent<pnl_baserow_lot>().lot;
+			target.GetComponent<pnl_usable_kiosks> ().lot = parent.GetComponent<pnl_baserow_lot>().lot;
 		}
 		if (parent.GetComponent<Pnl_baserow_advOutdoor> ()) {
-			_target.GetComponent<pnl_usable_kiosks> ().advOutdoor = parent.GetComponent<Pnl_baserow_advOutdoor>().advOutdoor;
+			target.GetComponent<pnl_usable_kiosks> ().advOutdoor = parent.GetComponent<Pnl_baserow_advOutdoor>().advOutdoor;
 		}
 
 		on = true;

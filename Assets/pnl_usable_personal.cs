@@ -22,27 +22,26 @@ public class pnl_usable_personal : MonoBehaviour {
 
 	public void updateData () {
 		//clear out existing list items
-		int _i = rows.transform.childCount;
-		for (int _c = 0; _c < _i; _c++) {
-			Destroy (rows.transform.GetChild (_c).gameObject);
+		int rowCount = rows.transform.childCount;
+		for (int i = 0; i < rowCount; i++) {
+			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 
-		int _y = -40;
-		foreach (Worker _wrk in workers.usable) {
+		int rowY = -40;
+		foreach (Worker worker in workers.usable) {
 
-			string _name = _wrk.gameObject.name;
-			Worker _wrkr = _wrk;
-			GameObject _row = Instantiate(base_row, transform.position, transform.rotation);
-			_row.SetActive (true);
-			_row.transform.SetParent(rows.transform);
-			_row.transform.localScale = new Vector3 (1, 1, 1);
-			_row.transform.name = _name;
-			_row.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,_y);
-			_y-=90;
+			string workerName = worker.gameObject.name;
+			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
+			row.SetActive (true);
+			row.transform.SetParent(rows.transform);
+			row.transform.localScale = new Vector3 (1, 1, 1);
+			row.transform.name = workerName;
+			row.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,rowY);
+			rowY-=90;
 
 			//PreCaching
-			_row.transform.Find("info/name").GetComponent<UnityEngine.UI.Text>().text = _name;
-			_row.GetComponent<pnl_usable_personal_row> ().employee = _wrk;
+			row.transform.Find("info/name").GetComponent<UnityEngine.UI.Text>().text = workerName;
+			row.GetComponent<pnl_usable_personal_row> ().employee = worker;
 		};
 	}
 

@@ -133,26 +133,25 @@ public class pnl_usable_workers : MonoBehaviour {
 		workerPnls.Clear ();
 
 		//clear out existing list items
-		int _i = rows.transform.childCount;
-		for (int _c = 0; _c < _i; _c++) {
-			Destroy (rows.transform.GetChild (_c).gameObject);
+		int rowCount = rows.transform.childCount;
+		for (int i = 0; i < rowCount; i++) {
+			Destroy (rows.transform.GetChild (i).gameObject);
 		}
 
-		foreach (Worker _wrk in workers.all) {
-			string _name = _wrk.gameObject.name;
-			Worker _wrkr = _wrk;
-			GameObject _row = Instantiate(base_row, transform.position, transform.rotation);
-			_row.SetActive (true);
-			_row.transform.SetParent(rows.transform);
-			_row.transform.name = _name;
-			_row.transform.localScale = new Vector3 (1, 1, 1);
+		foreach (Worker worker in workers.all) {
+			string workerName = worker.gameObject.name;
+			GameObject row = Instantiate(base_row, transform.position, transform.rotation);
+			row.SetActive (true);
+			row.transform.SetParent(rows.transform);
+			row.transform.name = workerName;
+			row.transform.localScale = new Vector3 (1, 1, 1);
 
 			//PreCaching
-			_row.GetComponent<pnl_baserow_worker> ().worker = _wrk;
+			row.GetComponent<pnl_baserow_worker> ().worker = worker;
 			// Each row gets a back reference to this popup.
-			_row.GetComponent<pnl_baserow_worker> ().pnl_usable_workers = this;
+			row.GetComponent<pnl_baserow_worker> ().pnl_usable_workers = this;
 
-			workerPnls.Add (_row.GetComponent<pnl_baserow_worker> ());
+			workerPnls.Add (row.GetComponent<pnl_baserow_worker> ());
 
 		}
 	}
@@ -177,21 +176,21 @@ public class pnl_usable_workers : MonoBehaviour {
 		// Re-enables the component so Update runs again.
 		this.enabled = true;
 
-		UnityEngine.UI.Image _target = this.GetComponentInParent<UnityEngine.UI.Image> ();
+		UnityEngine.UI.Image target = this.GetComponentInParent<UnityEngine.UI.Image> ();
 		// The same cursor placement and vertical clamp as the other popups.
-		int _screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (_target.rectTransform.sizeDelta.x / 2));
-		int _screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
-		int _short = (int)((Screen.height / 2) - (_target.rectTransform.sizeDelta.y / 2));
-		int _long = (int)(-(Screen.height / 2) + (_target.rectTransform.sizeDelta.y / 2));
+		int screenX = (int)((Input.mousePosition.x - (Screen.width / 2)) + (target.rectTransform.sizeDelta.x / 2));
+		int screenY = (int)((Input.mousePosition.y - (Screen.height / 2)));
+		int maxY = (int)((Screen.height / 2) - (target.rectTransform.sizeDelta.y / 2));
+		int minY = (int)(-(Screen.height / 2) + (target.rectTransform.sizeDelta.y / 2));
 
-		if (_screenY > _short) {
-			_screenY = _short;
+		if (screenY > maxY) {
+			screenY = maxY;
 		}
-		if (_screenY < _long) {
-			_screenY = _long;
+		if (screenY < minY) {
+			screenY = minY;
 		}
 		
-		_target.rectTransform.anchoredPosition = new Vector3 (_screenX, _screenY, 0);
+		target.rectTransform.anchoredPosition = new Vector3 (screenX, screenY, 0);
 
 		on = true;
 	}
