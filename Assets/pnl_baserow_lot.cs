@@ -237,9 +237,9 @@ public class pnl_baserow_lot : MonoBehaviour
         if (lbl_popularity)
         {
             lbl_popularity.text = lot.popularity.ToString();
-            // A popularity of 0 is also drawn red. Any value matching none of these checks keeps
+            // A very low popularity is also drawn red. Any value matching none of these checks keeps
             // its previous colour.
-            if (lot.popularity == Lot.popularities.low || lot.popularity == 0)
+            if (lot.popularity == Lot.popularities.low || lot.popularity == Lot.popularities.veryLow)
             {
                 lbl_popularity.color = Color.red;
             }
@@ -322,13 +322,13 @@ public class pnl_baserow_lot : MonoBehaviour
         }
         if (btn_buy)
         {
-            // Buy and rent are offered only when the lot's location is the enum's zero value, and
-            // only if the lot is for sale or for rent.
-            btn_buy.gameObject.SetActive(lot.location == 0 && lot.forSale);
+            // Buy and rent are offered only while the lot is in the shop, and only if the lot is for
+            // sale or for rent.
+            btn_buy.gameObject.SetActive(lot.location == ObjectBehaviour.Locations.shop && lot.forSale);
         }
         if (btn_rent)
         {
-            btn_rent.gameObject.SetActive(lot.location == 0 && lot.forRent);
+            btn_rent.gameObject.SetActive(lot.location == ObjectBehaviour.Locations.shop && lot.forRent);
         }
         if (btn_sell)
         {
@@ -341,7 +341,7 @@ public class pnl_baserow_lot : MonoBehaviour
         // This branch also uses btn_remove, so btn_place and btn_remove must be assigned together.
         if (btn_place)
         {
-            if (lot.location != 0)
+            if (lot.location != ObjectBehaviour.Locations.shop)
             {
                 if (lot.Kiosk)
                 {
@@ -423,9 +423,9 @@ public class pnl_baserow_lot : MonoBehaviour
                 lbl_investigatePoints.color = Color.green;
             }
         }
-        // Runs after the location-based visibility above and overrides it. On a lot that isn't at
-        // location zero, only sell shows when owned, and only cancel-rent shows when rented.
-        if (lot.location != 0)
+        // Runs after the location-based visibility above and overrides it. On a lot that isn't in
+        // the shop, only sell shows when owned, and only cancel-rent shows when rented.
+        if (lot.location != ObjectBehaviour.Locations.shop)
         {
             if (btn_sell)
             {
