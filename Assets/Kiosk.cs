@@ -512,7 +512,7 @@ public class Kiosk : ObjectBehaviour {
 
 		//log
         bool snacksSoldToday = UnityEngine.Random.Range(1, 5) == 1 ? true:false;
-        bool bonusSoldToday = UnityEngine.Random.Range(1, 3) == 1 ? true : false;
+        bool bonusSoldToday = UnityEngine.Random.Range(1, 3) == 1;
 
 		foreach (Kiosk.KioskRecipe kr in this.recipes) {
 			if (kr.baseRecipe == brewRecipe) {
@@ -610,7 +610,7 @@ public class Kiosk : ObjectBehaviour {
 				logBaseCustomer = customer.GetType();
 			}
 
-			bool logVariant = UnityEngine.Random.Range(0, 100) < this.barista.getLogChance ? true : false;
+			bool logVariant = UnityEngine.Random.Range(0, 100) < this.barista.getLogChance;
 
 			//Основная логика магазина (заказ)
 			BrewLogEntry logEntry = new BrewLogEntry(this.game.tick, this, logBaseCustomer, barista, brewRecipe, minCoffeePrice, priceDifferent,
@@ -720,7 +720,7 @@ public class Kiosk : ObjectBehaviour {
 			}
 
 			// The recipe is brewable only when no reason was collected and brewAllowed is set.
-			kr.canBeBrewed = kr.reasonsCantBrew.Count > 0 ? false : true;
+			kr.canBeBrewed = kr.reasonsCantBrew.Count == 0;
 
 			if (!kr.brewAllowed) {
 				kr.canBeBrewed = false;

@@ -163,12 +163,12 @@ public class pnl_kiosk_stock : MonoBehaviour {
 
         Pnl_baserow_kioskstock pnl_row_urgent = rowInstance_urgent.transform.GetComponent<Pnl_baserow_kioskstock>();
 
-        KioskIngredient kisokIngredient = new KioskIngredient();
-        kisokIngredient.ingredient = ingredientRow;
-        kisokIngredient.pnl = pnl_row;
-        kisokIngredient.pnlUrgent = pnl_row_urgent;
+        KioskIngredient kioskIngredient = new KioskIngredient();
+        kioskIngredient.ingredient = ingredientRow;
+        kioskIngredient.pnl = pnl_row;
+        kioskIngredient.pnlUrgent = pnl_row_urgent;
 
-        kioskIngredients.Add(kisokIngredient);
+        kioskIngredients.Add(kioskIngredient);
 
         pnl_row.icon.sprite = ingredientRow.baseIngredient.icon;
         pnl_row_urgent.icon.sprite = ingredientRow.baseIngredient.icon;
@@ -217,20 +217,20 @@ public class pnl_kiosk_stock : MonoBehaviour {
         {
             Pnl_baserow_kioskstock pnl_row = kioskIngredient.pnl;
             Pnl_baserow_kioskstock pnl_row_urgent = kioskIngredient.pnlUrgent;
-            KioskIngredients.KioskIngredient kisokIngredient = kioskIngredient.ingredient;
+            KioskIngredients.KioskIngredient stock = kioskIngredient.ingredient;
 
             if (pnl_row.lbl_yesterday_left)
             {
-                pnl_row.lbl_yesterday_left.text = kisokIngredient.leftYesterday.ToString();
+                pnl_row.lbl_yesterday_left.text = stock.leftYesterday.ToString();
             }
             if (pnl_row.lbl_today_planned)
             {
-                pnl_row.lbl_today_planned.text = kisokIngredient.planToday.ToString();
+                pnl_row.lbl_today_planned.text = stock.planToday.ToString();
             }
 
             // Daily purchase covers only the shortfall after yesterday's leftover and never goes
             // below zero: plan 30 with 40 left gives 0.
-            int toBuyToday = kisokIngredient.planToday - kisokIngredient.leftYesterday;
+            int toBuyToday = stock.planToday - stock.leftYesterday;
             if (toBuyToday < 0)
             {
                 toBuyToday = 0;
@@ -238,54 +238,54 @@ public class pnl_kiosk_stock : MonoBehaviour {
             if (pnl_row.lbl_today_bought)
             {
                 // Shown bought amount adds urgent purchases to the planned shortfall.
-                pnl_row.lbl_today_bought.text = (toBuyToday + kisokIngredient.urgentToday).ToString();
+                pnl_row.lbl_today_bought.text = (toBuyToday + stock.urgentToday).ToString();
             }
             if (pnl_row.lbl_today_used)
             {
-                pnl_row.lbl_today_used.text = kisokIngredient.usedToday.ToString();
+                pnl_row.lbl_today_used.text = stock.usedToday.ToString();
             }
             if (pnl_row.lbl_today_left)
             {
-                pnl_row.lbl_today_left.text = kisokIngredient.leftToday.ToString();
+                pnl_row.lbl_today_left.text = stock.leftToday.ToString();
             }
 
             //urgent
             if (pnl_row_urgent.lbl_today_urgent)
             {
-                pnl_row_urgent.lbl_today_urgent.text = kisokIngredient.urgentPlanToday.ToString();
+                pnl_row_urgent.lbl_today_urgent.text = stock.urgentPlanToday.ToString();
             }
 
             // All totals use price1 per unit; 10 urgent units at price1 50 add 500.
-            urgentCost += (kisokIngredient.baseIngredient.price1 * kisokIngredient.urgentPlanToday);
-            buyCost += (kisokIngredient.baseIngredient.price1 * kisokIngredient.toBuyTommorow);
-            assetCost += (kisokIngredient.baseIngredient.price1 * kisokIngredient.leftToday);
+            urgentCost += (stock.baseIngredient.price1 * stock.urgentPlanToday);
+            buyCost += (stock.baseIngredient.price1 * stock.toBuyTommorow);
+            assetCost += (stock.baseIngredient.price1 * stock.leftToday);
 
 
             
             // Unlike the checked assignment above, this runs without a null check, so
             // lbl_today_urgent must be assigned.
-            pnl_row_urgent.lbl_today_urgent.text = kisokIngredient.urgentPlanToday.ToString();
+            pnl_row_urgent.lbl_today_urgent.text = stock.urgentPlanToday.ToString();
 
             if (pnl_row.lbl_tommorow)
             {
-                pnl_row.lbl_tommorow.text = kisokIngredient.planTommorow.ToString();
+                pnl_row.lbl_tommorow.text = stock.planTommorow.ToString();
             }
             if (pnl_row.lbl_tommorowToBuy)
             {
-                pnl_row.lbl_tommorowToBuy.text = kisokIngredient.toBuyTommorow.ToString();
+                pnl_row.lbl_tommorowToBuy.text = stock.toBuyTommorow.ToString();
             }
             if (pnl_row.lbl_tommorowToBuyCost)
             {
-                pnl_row.lbl_tommorowToBuyCost.text = Helpers.ToMoney(kisokIngredient.toBuyTommorow * kisokIngredient.baseIngredient.price1);
+                pnl_row.lbl_tommorowToBuyCost.text = Helpers.ToMoney(stock.toBuyTommorow * stock.baseIngredient.price1);
             }
 
             if (pnl_row.tierReq)
             {
-                pnl_row.tierReq.SetActive(kisokIngredient.baseIngredient.minTier > (company.office.production.tier) ? true : false);
+                pnl_row.tierReq.SetActive(stock.baseIngredient.minTier > (company.office.production.tier));
             }
             if (pnl_row_urgent.tierReq)
             {
-                pnl_row_urgent.tierReq.SetActive(kisokIngredient.baseIngredient.minTier > (company.office.production.tier) ? true : false);
+                pnl_row_urgent.tierReq.SetActive(stock.baseIngredient.minTier > (company.office.production.tier));
             }
         }
 
