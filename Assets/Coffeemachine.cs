@@ -286,24 +286,19 @@ public class Coffeemachine : ObjectBehaviour
 	}
 
 	public override int getOperationTime(Doer doer, Operation operation){
-		int price = (int)( 1000d * (doer.timeKoeff/100d));
-		return price;
+		return (int)( 1000d * (doer.timeKoeff/100d));
 	}
 
 	public override int getOperationPrice(Doer doer, Operation operation){
-		int price = (int)( operation.basePrice * doer.priceKoeff/100d);
-		return price;
+		return (int)( operation.basePrice * doer.priceKoeff/100d);
 	}
 	public override int getOperationAssets(Operation operation){
-		int asset = getOverhaulPrice () ;
-		return asset;
+		return getOverhaulPrice () ;
 	}
 	public override int getOperationPoints(Doer doer, Operation operation){
-		int points = (int)( operation.basePoints * doer.pointsKoeff /100d);
-		return points;
+		return (int)( operation.basePoints * doer.pointsKoeff /100d);
 	}
 	public override int getOperationChance(Doer doer, Operation operation){
-		int chance = doer.chanceKoeff;
-		return chance;
+		return doer.chanceKoeff;
 	}
 }

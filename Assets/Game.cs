@@ -143,7 +143,7 @@ public class Game : MonoBehaviour {
         var allSavegames = ES3.GetFiles("savegames/");
         foreach (string sg in allSavegames) {
             savegameFile = new ES3File("savegames/" + sg);
-            GameObject newSaveGameObj = Instantiate(SavegamePrefab) as GameObject;
+            GameObject newSaveGameObj = Instantiate(SavegamePrefab);
             newSaveGameObj.transform.SetParent(SavegameHolder.transform);
             Savegame newSaveGame = newSaveGameObj.GetComponent<Savegame>();
             savegameFile.LoadInto<Savegame>("savegame", newSaveGame);
@@ -367,7 +367,7 @@ public class Game : MonoBehaviour {
             savegameFile.Save<List<BrewLogEntry>>("BrewLog" + bc.id, bc.brewLog);
         }
         //SAVEGAME
-        GameObject newSaveGameObj = Instantiate(SavegamePrefab) as GameObject;
+        GameObject newSaveGameObj = Instantiate(SavegamePrefab);
         newSaveGameObj.transform.SetParent(SavegameHolder.transform);
         Savegame newSaveGame = newSaveGameObj.GetComponent<Savegame>();
         newSaveGame.id = id;

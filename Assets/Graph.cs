@@ -228,12 +228,12 @@ public class Graph : MonoBehaviour
 		{
 			// texSizeY * valuePerPixel is the axis top again. It is shown divided by 100, or by 100000 with
 			// a "K" suffix once axisStep reaches 100000, so a top of 400 reads "4".
-			lbl_max_y.text = yAxisMaxPrefix + (((float)texSizeY * valuePerPixel / ((axisStep != 100000) ? 100 : 100000)).ToString("F0") + ((axisStep != 100000) ? string.Empty : "K"));
+			lbl_max_y.text = yAxisMaxPrefix + ((texSizeY * valuePerPixel / ((axisStep != 100000) ? 100 : 100000)).ToString("F0") + ((axisStep != 100000) ? string.Empty : "K"));
 		}
 		for (int i = 0; i <= values.Count - 1; i++)
 		{
 			// Bar height in pixels. For 347 at 6.25 per pixel, this is 55 rows.
-			int barHeight = (int)((float)values[i] / valuePerPixel / ((minValue < 0) ? 2 : 1));
+			int barHeight = (int)(values[i] / valuePerPixel / ((minValue < 0) ? 2 : 1));
 			for (int j = 0; j < width; j++)
 			{
 				col = ((barHeight <= 0) ? Color.red : Color.green);
@@ -252,13 +252,13 @@ public class Graph : MonoBehaviour
 		float valuePerPixel = (float)scaleMax / texSizeY;
 		if (lbl_max_y)
 		{
-			lbl_max_y.text = yAxisMaxPrefix + ((float)texSizeY * valuePerPixel).ToString("F0");
+			lbl_max_y.text = yAxisMaxPrefix + (texSizeY * valuePerPixel).ToString("F0");
 		}
 		for (int i = 0; i <= data.Length - 1; i++)
 		{
 			foreach (int value in data[i].values)
 			{
-				int row = (int)((float)value / valuePerPixel);
+				int row = (int)(value / valuePerPixel);
 				for (int j = 0; j < width; j++)
 				{
 					DrawLine(tex, gap + i * (width + gap) + j, row, gap + i * (width + gap) + j, row, col);
@@ -329,16 +329,16 @@ public class Graph : MonoBehaviour
 		tex.SetPixel(x0, y0, col);
 		if (dx > dy)
 		{
-			error = (float)(dy - (dx >> 1));
+			error = dy - (dx >> 1);
 			while (Mathf.Abs(x0 - x1) > 1)
 			{
 				if (error >= 0f)
 				{
 					y0 += stepY;
-					error -= (float)dx;
+					error -= dx;
 				}
 				x0 += stepX;
-				error += (float)dy;
+				error += dy;
 				tex.SetPixel(x0, y0, col);
 			}
 			return;
@@ -349,10 +349,10 @@ public class Graph : MonoBehaviour
 			if (error >= 0f)
 			{
 				x0 += stepX;
-				error -= (float)dy;
+				error -= dy;
 			}
 			y0 += stepY;
-			error += (float)dx;
+			error += dx;
 			tex.SetPixel(x0, y0, col);
 		}
 	}

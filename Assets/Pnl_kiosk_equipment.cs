@@ -86,8 +86,7 @@ public class Pnl_kiosk_equipment: MonoBehaviour {
 		foreach(KioskEquipment.Equipment equipment in kiosk.equipment.all){
 			//Generate list of rows
 			string name = equipment.baseEquipment.name;
-			KioskEquipment.Equipment current = equipment;
-			GameObject newObj = Instantiate(base_row,transform.position,transform.rotation) as GameObject;			
+			GameObject newObj = Instantiate(base_row,transform.position,transform.rotation);			
 			newObj.SetActive(true);
 			// Parenting after Instantiate can alter scale, so the scale is reset to 1 below.
 			newObj.transform.SetParent(rows.transform);

@@ -42,8 +42,8 @@ public class Pnl_manager_tiers: MonoBehaviour {
 		if(department.manager){//24 is hours, 50 is ticks in hour
 			// A day is 24 hours of 50 ticks, 1200 ticks; 600 research ticks gives "2.0/hour". Zero
 			// or negative ticks show "-" instead of dividing.
-			if(lbl_researchSpeed) {if(department.manager.manager.researchTicks <= 0){lbl_researchSpeed.text = "-";}else{lbl_researchSpeed.text = (((float)24 * (float)50) / ((float)department.manager.manager.researchTicks)).ToString("F1") + "/hour";}}
-			if(lbl_operationsSpeed) {if(department.manager.manager.operationTicks <= 0){lbl_operationsSpeed.text = "-";}else{lbl_operationsSpeed.text = (((float)24 * (float)50) / ((float)department.manager.manager.operationTicks)).ToString("F1")+"/hour";}}
+			if(lbl_researchSpeed) {if(department.manager.manager.researchTicks <= 0){lbl_researchSpeed.text = "-";}else{lbl_researchSpeed.text = (24f * 50f / department.manager.manager.researchTicks).ToString("F1") + "/hour";}}
+			if(lbl_operationsSpeed) {if(department.manager.manager.operationTicks <= 0){lbl_operationsSpeed.text = "-";}else{lbl_operationsSpeed.text = (24f * 50f / department.manager.manager.operationTicks).ToString("F1")+"/hour";}}
 		}
 	}
 }

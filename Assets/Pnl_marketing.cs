@@ -37,13 +37,12 @@ public class Pnl_marketing: MonoBehaviour {
 		// The customer types come from the BaseCustomers component under the game object.
 		baseCustomers = game.GetComponentInChildren<BaseCustomers>().customers;
 
-		int i = 0;
 		foreach(baseCustomer baseCustomer in baseCustomers){
 
 
 			string name = baseCustomer.name;
 
-			GameObject newObj = Instantiate(base_row,transform.position,transform.rotation, rows.transform) as GameObject;
+			GameObject newObj = Instantiate(base_row,transform.position,transform.rotation, rows.transform);
 
 			Pnl_marketing_customer code = newObj.transform.GetComponent<Pnl_marketing_customer>();
 			code.customer = baseCustomer;

@@ -78,7 +78,7 @@ public class Pnl_marketing_customer : MonoBehaviour
                         // base_row is the hidden template, so each clone is activated. Passing the
                         // rows transform as parent in Instantiate makes the clone start in the
                         // list.
-                        var newObj = (GameObject)Instantiate(base_row, transform.position, transform.rotation, rows.transform);
+                        var newObj = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
                         newObj.SetActive(true);
                         var script = newObj.transform.GetComponent<Pnl_baserow_kiosk_marketing>();
                         script.kioskMarketingCustomer = KMCT;

@@ -54,8 +54,7 @@ public class Pnl_messages : MonoBehaviour
             if (message.closed == false)
             {
                 var itemName = message.text;
-                Game.Message item = message;
-                var newObj = (GameObject)Instantiate(base_row, transform.position, transform.rotation);
+                var newObj = Instantiate(base_row, transform.position, transform.rotation);
                 newObj.SetActive(true);
                 // Reparented after creation, so scale is reset to 1 because SetParent keeps world
                 // scale by default.

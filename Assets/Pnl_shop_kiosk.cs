@@ -31,15 +31,13 @@ public class Pnl_shop_kiosk : MonoBehaviour
             Destroy(rows.transform.GetChild(i).gameObject);
         }
 
-        var isKioskHasItem = 0;
         // One slot per offer. An empty offer array gives an empty pnls and no rows.
         pnls = new pnl_baserow_kiosk[shop.kiosksOffers.Length];
         var index = 0;
         foreach (Kiosk kiosk in shop.kiosksOffers)
         {
             var itemName = kiosk.name;
-            var price = kiosk.shopPrice;
-            var newObj = (GameObject)Instantiate(base_row, transform.position, transform.rotation);
+            var newObj = Instantiate(base_row, transform.position, transform.rotation);
             newObj.SetActive(true);
             newObj.transform.SetParent(rows.transform);
             newObj.transform.localScale = new Vector3(1, 1, 1);

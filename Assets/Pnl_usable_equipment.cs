@@ -43,8 +43,6 @@ public class Pnl_usable_equipment : MonoBehaviour
             Destroy(rows.transform.GetChild(i).gameObject);
         }
 
-        var kiis = new Kiosk[0];
-
         foreach (BaseEquipment equipment in company.game.equipment)
         {
             // Without a kiosk no rows are made. The check sits inside the loop, so the full list
@@ -67,7 +65,7 @@ public class Pnl_usable_equipment : MonoBehaviour
                     var itemName = equipment.name;
                     BaseEquipment item = equipment;
 
-                    var newObj = (GameObject)Instantiate(base_row, transform.position, transform.rotation, rows.transform);
+                    var newObj = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
                     newObj.SetActive(true);
                     newObj.transform.name = itemName;
                     var script = newObj.GetComponent<Pnl_baserow_equipment>();

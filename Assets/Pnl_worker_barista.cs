@@ -33,7 +33,7 @@ public class Pnl_worker_barista : MonoBehaviour
         {
             foreach (Worker.WorkerRecipe recipe in worker.recipes)
             {
-                var newObj = (GameObject)Instantiate(base_row, transform.position, transform.rotation, rows.transform);
+                var newObj = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
                 var script = newObj.transform.GetComponent<Pnl_baserow_workerrecipe>();
                 var workerBaristaRecipe = new WorkerBaristaRecipe();
                 workerBaristaRecipe.workerRecipe = recipe;

@@ -95,7 +95,7 @@ public class ShopLots : MonoBehaviour
 
     private void LoadPrefab(int id)
     {
-        GameObject thisPrefab = Instantiate(prefab) as GameObject;
+        GameObject thisPrefab = Instantiate(prefab);
         game.savegameFile.LoadInto<Lot>("ShopLot" + id, thisPrefab.GetComponent<Lot>());
         game.savegameFile.LoadInto<Transform>("ShopLotTransform" + id, thisPrefab.transform);
         // The loaded local position is kept across SetParent, which otherwise preserves the world

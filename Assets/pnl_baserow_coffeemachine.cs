@@ -136,15 +136,15 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		game = Game.gameGlobal;
 		if (selected)
 		{
-			selected.gameObject.SetActive(value: false);
+			selected.gameObject.SetActive(false);
 		}
 		if (action)
 		{
-			action.gameObject.SetActive(value: true);
+			action.gameObject.SetActive(true);
 		}
 		if (operationsPnl)
 		{
-			operationsPnl.gameObject.SetActive(value: true);
+			operationsPnl.gameObject.SetActive(true);
 		}
 		if (icon && coffeemachine)
 		{
@@ -166,7 +166,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		{
 			if (action)
 			{
-				action.gameObject.SetActive(value: true);
+				action.gameObject.SetActive(true);
 				action.obj = coffeemachine;
 			}
 			if (lbl_description)
@@ -179,7 +179,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				// taken off.
 				btn_sell.onClick.AddListener(delegate
 				{
-					confirmation.SetActive(value: true);
+					confirmation.SetActive(true);
 					if (lbl_confirmationText)
 					{
 						lbl_confirmationText.text = "Sell coffeemachine for " + Helpers.ToMoney(coffeemachine.GetSellPrice(), 2) + "? (" + Helpers.ToMoney(coffeemachine.GetSellDiscount(), 2) + " discount)";
@@ -187,12 +187,12 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 					btn_unconfirm.onClick.RemoveAllListeners();
 					btn_unconfirm.onClick.AddListener(delegate
 					{
-						confirmation.SetActive(value: false);
+						confirmation.SetActive(false);
 					});
 					btn_confirm.onClick.RemoveAllListeners();
 					btn_confirm.onClick.AddListener(delegate
 					{
-						confirmation.SetActive(value: false);
+						confirmation.SetActive(false);
 						company.coffeemachines.sell(coffeemachine);
 					});
 				});
@@ -213,12 +213,12 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				{
 					foreach (pnl_baserow_coffeemachine pnl in pnl_usable_coffeemachines.coffeemachinePnls)
 					{
-						pnl.selected.gameObject.SetActive(value: false);
+						pnl.selected.gameObject.SetActive(false);
 					}
-					selected.gameObject.SetActive(value: true);
+					selected.gameObject.SetActive(true);
 					selected.GetComponent<Button>().onClick.AddListener(delegate
 					{
-						selected.gameObject.SetActive(value: false);
+						selected.gameObject.SetActive(false);
 					});
 				});
 			}
@@ -283,10 +283,10 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 				// to owned ones.
 				if (!(operationsBtn.operation.shopOnly && coffeemachine.location == ObjectBehaviour.Locations.shop || !operationsBtn.operation.shopOnly && coffeemachine.location != ObjectBehaviour.Locations.shop))
 				{
-					operationsBtn.gameObject.SetActive(value: false);
+					operationsBtn.gameObject.SetActive(false);
 					continue;
 				}
-				operationsBtn.gameObject.SetActive(value: true);
+				operationsBtn.gameObject.SetActive(true);
 				// This cast assumes every operation placed on these buttons is a
 				// CoffeemachineOperation, as updateData assigns.
 				CoffeemachineOperation coffeemachineOperation = (CoffeemachineOperation)operationsBtn.operation;
@@ -383,7 +383,7 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 			foreach (CoffeemachineOperation operation in company.coffeemachines.Operations)
 			{
 				Btn_operation btn_operation = operationsBtns[buttonIndex];
-				btn_operation.gameObject.SetActive(value: true);
+				btn_operation.gameObject.SetActive(true);
 				btn_operation.lbl_name.text = operation.name;
 				btn_operation.operation = operation;
 				btn_operation.tooltip.baseText = operation.description;
@@ -456,11 +456,11 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		{
 			// Condition is kept in hundredths of a percent, so 8734 shows as "87.34%" here and
 			// "87%" in the short label.
-			lbl_condition.text = ((double)coffeemachine.condition / 100.0).ToString("F2") + "%";
+			lbl_condition.text = (coffeemachine.condition / 100.0).ToString("F2") + "%";
 		}
 		if (lbl_conditionShort)
 		{
-			lbl_conditionShort.text = ((double)coffeemachine.condition / 100.0).ToString("F0") + "%";
+			lbl_conditionShort.text = (coffeemachine.condition / 100.0).ToString("F0") + "%";
 		}
 		if (lbl_marketValue)
 		{
@@ -514,22 +514,22 @@ public class pnl_baserow_coffeemachine : MonoBehaviour
 		{
 			if (coffeemachine.state == Coffeemachine.States.broken)
 			{
-				isBroken.SetActive(value: true);
+				isBroken.SetActive(true);
 			}
 			else
 			{
-				isBroken.SetActive(value: false);
+				isBroken.SetActive(false);
 			}
 		}
 		if (isUsed)
 		{
 			if (coffeemachine.used)
 			{
-				isUsed.SetActive(value: true);
+				isUsed.SetActive(true);
 			}
 			else
 			{
-				isUsed.SetActive(value: false);
+				isUsed.SetActive(false);
 			}
 		}
 		if (lbl_location)

@@ -159,7 +159,7 @@ public class pnl_finance : MonoBehaviour
     /// </summary>
     GameObject createRow(GameObject base_row, GameObject parent, string name, Vector2 pos)
     {
-        GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation, parent.transform) as GameObject;
+        GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation, parent.transform);
         temp.name = name;
         temp.transform.localScale = new Vector3(1, 1, 1);
 
@@ -261,7 +261,7 @@ public class pnl_finance : MonoBehaviour
         lbl_CashIn[0].transform.parent.transform.SetSiblingIndex(lastIndex);
 
         // Spacer row between the cash in group and the cash out group; the reference is not kept.
-        GameObject empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table.transform) as GameObject;
+        GameObject empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table.transform);
 
 
 
@@ -281,7 +281,7 @@ public class pnl_finance : MonoBehaviour
         lbl_CashOut[0].transform.parent.transform.SetSiblingIndex(lastIndex);
 
 
-        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table.transform) as GameObject;
+        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table.transform);
 
 
         // Cash flow and cash rows both take the same index, so the second call pushes the first
@@ -307,7 +307,7 @@ public class pnl_finance : MonoBehaviour
         //reset index for headers and totals. We are adding cash rows so those need to be after indecies
         lbl_Profits[0].transform.parent.transform.SetSiblingIndex(lastIndex);
 
-        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table_profitloss.transform) as GameObject;
+        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table_profitloss.transform);
 
 
         foreach (var kvp in finance.expences)
@@ -325,7 +325,7 @@ public class pnl_finance : MonoBehaviour
         //reset index for headers and totals. We are adding cash rows so those need to be after indecies
         lbl_Expences[0].transform.parent.transform.SetSiblingIndex(lastIndex);
 
-        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table_profitloss.transform) as GameObject;
+        empty = Instantiate(base_row_empty, this.transform.position, this.transform.rotation, table_profitloss.transform);
 
 
         // Plus one places the NET row after the spacer just added below the expense rows.

@@ -72,7 +72,7 @@ public class pnl_kiosk_finance : MonoBehaviour
                 KioskFinance.KioskExpense o = kvp;
 
                 string name = o.name;
-                GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation) as GameObject;
+                GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation);
                 temp.transform.SetParent(this.gameObject.transform);
                 // Prefixes keep income and expense names apart; Update finds the weekly label by
                 // this exact name plus "/week", so renaming a row breaks that lookup.
@@ -98,7 +98,7 @@ public class pnl_kiosk_finance : MonoBehaviour
                 KioskFinance.KioskIncome o = kvp;
 
                 string name = o.name;
-                GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation) as GameObject;
+                GameObject temp = Instantiate(base_row, this.transform.position, this.transform.rotation);
                 temp.transform.SetParent(this.gameObject.transform);
                 temp.name = "inc" + name;
                 temp.transform.localScale = new Vector3(1, 1, 1);

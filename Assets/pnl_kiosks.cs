@@ -145,7 +145,7 @@ public class pnl_kiosks : MonoBehaviour
         {
             string kioskName = kiosk.name;
             Kiosk kioskRef = kiosk;
-            GameObject base_row_clone = (GameObject)Instantiate(base_row, transform.position, transform.rotation);
+            GameObject base_row_clone = Instantiate(base_row, transform.position, transform.rotation);
             base_row_clone.SetActive(true);
             base_row_clone.transform.SetParent(rows.transform);
             // Resets the scale after re-parenting so the row is not scaled by the parent canvas.

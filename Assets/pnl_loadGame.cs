@@ -13,7 +13,7 @@ public class pnl_loadGame : MonoBehaviour {
 			Destroy(rows.transform.GetChild(i).gameObject);
 		}
 		foreach (Savegame savegame in gameGlobal.savegames) {
-			GameObject row = (GameObject)Instantiate(base_row, this.transform.position, this.transform.rotation);
+			GameObject row = Instantiate(base_row, this.transform.position, this.transform.rotation);
 			row.SetActive(true);
 			row.transform.SetParent(this.rows.transform);
 			// Each new row goes first, so the list shows savegames in reverse order.

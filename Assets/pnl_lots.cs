@@ -131,7 +131,7 @@ public class pnl_lots : MonoBehaviour
             Lot lotRef = lot;
             // Parenting to rows happens at instantiation, so no separate scale reset is needed
             // here.
-            GameObject base_row_clone = (GameObject) Instantiate(base_row, transform.position, transform.rotation, rows.transform);
+            GameObject base_row_clone = Instantiate(base_row, transform.position, transform.rotation, rows.transform);
             base_row_clone.SetActive(true);
             base_row_clone.transform.name = lotName;
             base_row_clone.GetComponent<pnl_baserow_lot>().lot = lot;

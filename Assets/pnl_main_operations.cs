@@ -44,7 +44,7 @@ public class pnl_main_operations : MonoBehaviour
         foreach (Task task in company.office.tasks) {
             string taskName = task.name;
             Task taskRef = task;
-            GameObject base_row_clone = (GameObject) Instantiate(base_row, transform.position, transform.rotation);
+            GameObject base_row_clone = Instantiate(base_row, transform.position, transform.rotation);
             base_row_clone.SetActive(true);
             base_row_clone.transform.SetParent(rows.transform);
             base_row_clone.transform.localScale = new Vector3(1, 1, 1);

@@ -26,8 +26,7 @@ public class pnl_office : MonoBehaviour {
 	void Start(){
 		// A new portrait is generated each time this component starts, so it is not kept between
 		// scenes.
-		Sprite _avatar = Game.gameGlobal.faceGen.generate();
-		icon = _avatar;
+		icon = Game.gameGlobal.faceGen.generate();
 
 		CEO.sprite = icon;
 	}

@@ -32,8 +32,6 @@ public class pnl_shop_coffeemachine : MonoBehaviour  {
             Destroy(rows.transform.GetChild(i).gameObject);
         }
 
-        int c = 0;
-
         // pnls is reallocated to the offer count; the old row objects are destroyed separately
         // above.
         pnls = new pnl_baserow_coffeemachine[shop.coffeemachineOffers.GetLength(0)];
@@ -42,7 +40,6 @@ public class pnl_shop_coffeemachine : MonoBehaviour  {
         foreach (Coffeemachine coffeemachineRow in shop.coffeemachineOffers)
         {
             string name = coffeemachineRow.name;
-            int price = coffeemachineRow.shopPrice;
 
             GameObject rowInstance = Instantiate(base_row, transform.position, transform.rotation);
             rowInstance.SetActive(true);

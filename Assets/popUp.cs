@@ -12,7 +12,7 @@ public class popUp : MonoBehaviour
     /// </summary>
     public void showPopUp(string text, Vector3 position, Color color)
     {
-        GameObject prefab = Instantiate(basePopUp, transform.position, transform.rotation) as GameObject;
+        GameObject prefab = Instantiate(basePopUp, transform.position, transform.rotation);
         prefab.transform.SetParent(transform);
 
         prefab.GetComponent<Text>().text = text;
